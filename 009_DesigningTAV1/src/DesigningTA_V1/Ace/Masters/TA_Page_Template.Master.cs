@@ -31,7 +31,7 @@ public partial class Masters_TA_Page_Template : System.Web.UI.MasterPage
             string cachedData = Convert.ToString(Cache[Session["EmployeeId"].ToString().ToUpper()]);
             if (cachedData == null || cachedData == string.Empty)
             {
-                Response.Redirect("index.aspx");
+                Response.Redirect("~/Index.aspx");
             }
             else
             {
@@ -43,14 +43,14 @@ public partial class Masters_TA_Page_Template : System.Web.UI.MasterPage
 
                 if (Session.SessionID != sessionId)
                 {
-                    Response.Redirect("index.aspx");
+                    Response.Redirect("~/Index.aspx");
                 }
             }
         }
 
         if (Session["user"] == null || Session["user"].ToString() == "")
         {
-            Response.Redirect("Index.aspx");
+            Response.Redirect("~/Index.aspx");
         }
         else
         {
@@ -310,6 +310,6 @@ public partial class Masters_TA_Page_Template : System.Web.UI.MasterPage
                 Session.Clear();
             }
         }
-        HttpContext.Current.Response.Redirect("../Index.aspx");
+        HttpContext.Current.Response.Redirect("~/Index.aspx");
     }
 }

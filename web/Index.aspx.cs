@@ -1,0 +1,50 @@
+using System;
+using System.Data;
+using System.Web.Caching;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+/// <summary>The start of the site: checks the login and fills the session that the pages and the master page read.</summary>
+public class Index : Page
+{
+    protected TextBox txtUserName;
+    protected TextBox txtPassword;
+    protected Label lblMessage;
+
+    protected void btnLogin_Click(object sender, EventArgs e)
+    {
+        DataTable user = new LoginListEventData().CheckLogin(txtUserName.Text.Trim(), txtPassword.Text);
+        if (user.Rows.Count == 0)
+        {
+            lblMessage.Text = "Invalid user name or password";
+            return;
+        }
+        DataRow row = user.Rows[0];
+        string loginId = Convert.ToString(row["LoginId"]);
+        Session.Clear();
+        Session["user"] = Convert.ToString(row["Employee_Name"]);
+        Session["EmployeeId"] = loginId;
+        Session["EmpAutoID"] = Convert.ToString(row["Employee_Id"]);
+        Session["EmployeeCodeId"] = Convert.ToString(row["Employee_Code_Id"]);
+        Session["userGroup_Id"] = Convert.ToString(row["UserGroup_Id"]);
+        Session["UserGroupName"] = Convert.ToString(row["UserGroupName"]);
+        Session["ReportsBasedOn"] = Convert.ToString(row["ReportsBasedOn"]);
+        Session["LevelRights"] = Convert.ToString(row["LevelRights"]);
+        Session["GradeLevel"] = Convert.ToString(row["GradeLevel"]);
+        Session["parentLevelId"] = "0";
+        Session["Session_ActiveLanguage"] = "Resources.Resource";
+        Session["SiteMapProvider"] = "SiteMapEnglish";
+        Session["MDateFormat"] = "dd/MM/yyyy";
+        Session["IDateFormat"] = "dd/mm/yy";
+        Session["MTimeFormat"] = "HH:mm";
+        Session["ITimeFormat"] = "HH:mm";
+        Session["GridCSS"] = ResolveUrl("~/Styles/Grid.css");
+        Session["Demo"] = string.Empty;
+        Session["EmployeeCountryGetDateTime"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm");
+        Session["HostServerURL"] = Request.Url.GetLeftPart(UriPartial.Authority) + ResolveUrl("~/Index.aspx");
+        Cache.Insert(loginId.ToUpper(), loginId + "," + Session["userGroup_Id"] + "," + Session.SessionID, null,
+            Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(Session.Timeout));
+        new LoginListEventData().UpdateLastLogin(loginId);
+        Response.Redirect("~/Masters/MasterLandingPage.aspx");
+    }
+}

@@ -1,0 +1,1 @@
+// Client functions that the pages' registered scripts call.
