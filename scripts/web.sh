@@ -8,8 +8,8 @@ mkdir -p "$RUN/nginx"
 [ "$NO_BUILD" = 1 ] || dotnet build "$ROOT/EnterpriseApplications.sln" -v q -nologo
 "$ROOT/scripts/db.sh"
 if ! [ -f "$RUN/fastcgi.pid" ] || ! kill -0 "$(cat "$RUN/fastcgi.pid")" 2>/dev/null; then
-  rm -rf /tmp/$(id -un)-temp-aspnet-0
-  fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
+  rm -rf "$RUN/aspnet" && mkdir -p "$RUN/aspnet"
+  TMPDIR="$RUN/aspnet" fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
   echo $! >"$RUN/fastcgi.pid"
 fi
 sed "s#@ROOT@#$ROOT#g" "$ROOT/scripts/nginx.conf" >"$RUN/nginx.conf"
