@@ -3,7 +3,7 @@
 set -e
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 cd "$ROOT"
-dotnet build EnterpriseApplications.sln -v q -nologo
+[ "$NO_BUILD" = 1 ] || dotnet build EnterpriseApplications.sln -v q -nologo
 STARTED=0
 if ! curl -s -o /dev/null -m 5 http://127.0.0.1:8080/Index.aspx; then STARTED=1; fi
 NO_BUILD=1 scripts/web.sh
