@@ -36,7 +36,7 @@ namespace ASP
     protected System.Web.UI.WebControls.Label lblFilter;
     protected System.Web.UI.WebControls.Label Label1;
     protected System.Web.UI.WebControls.Label lbl_GraphReportName;
-    protected System.Web.UI.HtmlControls.HtmlIframe iframePopup;
+    protected System.Web.UI.HtmlControls.HtmlGenericControl iframePopup;
     protected System.Web.UI.WebControls.HiddenField Hidden1;
     protected System.Web.UI.WebControls.HiddenField Hidden2;
     protected System.Web.UI.WebControls.HiddenField hdnReportFilters;
