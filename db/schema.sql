@@ -163,3 +163,147 @@ CREATE TABLE TA_Tbl_ProcessedData (
   YearSettingId INT NULL,
   UNIQUE KEY (Employee_Id, PDate)
 );
+
+-- Issues 4 and 5 (TimeCheckDataProcessService): what the service reads and writes beyond the punches and attendance.
+ALTER TABLE TA_Tbl_Employee ADD OT_Eligible VARCHAR(5) NOT NULL DEFAULT 'True', ADD CompOff_Eligible VARCHAR(5) NOT NULL DEFAULT 'False';
+
+-- Errors of the service's data layer (DataFunction.WriteToErrLog).
+CREATE TABLE TA_Tbl_ErrLog (
+  ErrId INT AUTO_INCREMENT PRIMARY KEY,
+  ErrMessage TEXT NULL,
+  ErrSource VARCHAR(200) NULL,
+  ErrStackTrace TEXT NULL,
+  ErrException VARCHAR(200) NULL,
+  ErrDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+-- A company's processing settings: attendance is made for ProcessFromDate..MonthClosure_EndDate. Flexible hours:
+-- IsFlexible 'True' with FlexibleFlag 1 (all employees) or 2 (employees whose IsFlexible is 'True'). Margins in minutes:
+-- LateEntry (flexible late coming), EarlyExit (flexible early going), LateExit (OT counted from this late exit on),
+-- EarlyEntry (early coming counted as OT from this on). WeekOffOT/HolidayOT: OT rate on weekly offs/holidays (0 = none).
+-- otOption 'ShiftTime' (OT = early entry + late exit) or 'WorkHours' (OT = hours worked beyond the hours to work).
+CREATE TABLE TA_Tbl_ShiftSettings (
+  ShiftSettingId INT AUTO_INCREMENT PRIMARY KEY,
+  CompanyId INT NOT NULL,
+  ProcessFromDate DATE NOT NULL,
+  MonthClosure_EndDate DATE NULL,
+  IsFlexible VARCHAR(5) NOT NULL DEFAULT 'False',
+  FlexibleFlag INT NOT NULL DEFAULT 0,
+  HalfDayAttendance VARCHAR(5) NOT NULL DEFAULT 'True',
+  WeekOffOT DECIMAL(5,2) NOT NULL DEFAULT 1,
+  HolidayOT DECIMAL(5,2) NOT NULL DEFAULT 1,
+  otOption VARCHAR(20) NOT NULL DEFAULT 'ShiftTime',
+  OTRoundoffEnable VARCHAR(5) NOT NULL DEFAULT 'False',
+  LateExit INT NOT NULL DEFAULT 0,
+  EarlyExit INT NOT NULL DEFAULT 0,
+  LateEntry INT NOT NULL DEFAULT 0,
+  EarlyEntry INT NOT NULL DEFAULT 0
+);
+
+-- OT round-off: OT minutes in FromMins..ToMins become RoundOffMins (beyond the ranges: down to whole half hours).
+CREATE TABLE TA_Tbl_OTRoundOff (
+  ShiftSettingId INT NOT NULL,
+  FromMins INT NOT NULL,
+  ToMins INT NOT NULL,
+  RoundOffMins INT NOT NULL
+);
+
+-- Shifts: times 'hh:mm tt', durations 'HH:mm'; HalfDayMins/FullDayMins: minutes worked for a half/full day.
+CREATE TABLE TA_Tbl_Shift (
+  Shift_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Shift_Name VARCHAR(50) NOT NULL,
+  CompanyId INT NOT NULL,
+  Shift_StartTime VARCHAR(8) NOT NULL,
+  Shift_EndTime VARCHAR(8) NOT NULL,
+  Shift_GraceInTime VARCHAR(5) NOT NULL DEFAULT '00:00',
+  Shift_GraceOutTime VARCHAR(5) NOT NULL DEFAULT '00:00',
+  Shift_BreakStartTime1 VARCHAR(8) NULL,
+  Shift_BreakEndTime1 VARCHAR(8) NULL,
+  Shift_BreakStartTime2 VARCHAR(8) NULL,
+  Shift_BreakEndTime2 VARCHAR(8) NULL,
+  Shift_BreakStartTime3 VARCHAR(8) NULL,
+  Shift_BreakEndTime3 VARCHAR(8) NULL,
+  `24HrsShift` VARCHAR(5) NOT NULL DEFAULT 'False',
+  Shift_WorkHours VARCHAR(5) NOT NULL,
+  Shift_FirstHalfWorkingHours VARCHAR(5) NOT NULL,
+  Shift_SecondHalfWorkingHours VARCHAR(5) NOT NULL,
+  Shift_SecondHalfStartTime VARCHAR(8) NOT NULL,
+  Shift_HalfDayMins INT NOT NULL,
+  Shift_FullDayMins INT NOT NULL
+);
+
+-- An employee's shift and weekly off days (day names) from a date on.
+CREATE TABLE TA_Tbl_EmployeeShift (
+  Employee_Id INT NOT NULL,
+  Shift_Id INT NOT NULL,
+  FromDate DATE NOT NULL,
+  WeeklyOff1 VARCHAR(10) NULL,
+  WeeklyOff2 VARCHAR(10) NULL,
+  PRIMARY KEY (Employee_Id, FromDate)
+);
+
+-- Additional weekly offs of a level and the levels under it, e.g. 'Saturday' of the 'Second Week'.
+CREATE TABLE TA_Tbl_AdditionalWeekOff (
+  LevelId INT NOT NULL,
+  Addl_WeekOff_Day VARCHAR(10) NOT NULL,
+  Addl_WeekOff_Week VARCHAR(15) NOT NULL
+);
+
+-- Holidays of a company (LevelId NULL) or of one level and the levels under it; HolidayType 'G' general.
+CREATE TABLE TA_Tbl_Holiday (
+  Holiday_Id INT AUTO_INCREMENT PRIMARY KEY,
+  CompanyId INT NOT NULL,
+  LevelId INT NULL,
+  HolidayDate DATE NOT NULL,
+  HolidayName VARCHAR(100) NOT NULL,
+  HolidayType VARCHAR(5) NOT NULL DEFAULT 'G'
+);
+
+CREATE TABLE TA_Tbl_YearSettings (
+  YearSettings_Id INT AUTO_INCREMENT PRIMARY KEY,
+  CompanyId INT NOT NULL,
+  FromDate DATE NOT NULL,
+  ToDate DATE NOT NULL
+);
+
+-- Leave types: Type is the category ('Leave', 'Restricted Holiday', 'Comp Off', 'ESI', 'LOP'); LeaveCode is the attendance code.
+CREATE TABLE TA_Tbl_LeaveType (
+  LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY,
+  LeaveTypeName VARCHAR(50) NOT NULL,
+  LeaveCode VARCHAR(10) NOT NULL,
+  Type VARCHAR(30) NOT NULL DEFAULT 'Leave'
+);
+
+-- Applied leaves; sessions 'First half' / 'Second half'; only Status 'Approved' counts.
+CREATE TABLE TA_Tbl_LeaveApplication (
+  Leave_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Code_Id VARCHAR(30) NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  Leave_FromDate DATE NOT NULL,
+  Leave_ToDate DATE NOT NULL,
+  Leave_SessionFrom VARCHAR(15) NOT NULL,
+  Leave_SessionTo VARCHAR(15) NOT NULL,
+  Reason VARCHAR(200) NULL,
+  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
+);
+
+-- Permissions (hours off within a day), times 'HH:mm'; only Status 'Approved' counts.
+CREATE TABLE TA_Tbl_Permission (
+  Permission_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Code_Id VARCHAR(30) NOT NULL,
+  Permission_Date DATE NOT NULL,
+  Permission_FromTime VARCHAR(5) NOT NULL,
+  Permission_ToTime VARCHAR(5) NOT NULL,
+  No_Of_Hours VARCHAR(5) NOT NULL,
+  Reason VARCHAR(200) NULL,
+  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
+);
+
+-- The service's work tables: the levels of the company in process and its processing end date.
+CREATE TABLE TA_Tbl_ServiceLevels (
+  LevelId INT NOT NULL PRIMARY KEY
+);
+CREATE TABLE TA_Tbl_ServiceProcessDate (
+  CompanyId INT NOT NULL PRIMARY KEY,
+  ToDate DATE NOT NULL
+);

@@ -49,3 +49,105 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 1, PageId FROM TA_Tb
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 2, PageId FROM TA_Tbl_Pages;
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePrv) VALUES
  (3, 3, 'False', 'False', 'False'), (3, 100, 'False', 'False', 'False'), (3, 105, 'False', 'False', 'False'), (3, 37, 'False', 'False', 'False');
+
+-- Issues 4 and 5 (TimeCheckDataProcessService): settings, shift, calendar, leaves, permissions and a fortnight of punches
+-- (2026-11-02 Mon .. 2026-11-15 Sun) that the service turns into TA_Tbl_ProcessedData rows (ProcessFlag 1), one per
+-- employee-day. Nothing here is processed by hand: scripts/service.sh (or the tests' fixture) makes the attendance.
+-- Shift 1 'General' 09:00 AM-06:00 PM for everyone, break 01:00-02:00 PM, grace 10 min in and out, 8 h to work,
+-- half day from 4 h worked, full day from 7 h. Weekly off Sunday (8th, 15th); additional weekly off the second
+-- Saturday (14th); holiday Wednesday 11th. OT from 30 min late exit / 30 min early entry, rounded to the nearest
+-- half hour; weekly-off OT x1.5, holiday OT x2. Company OT approval is off, so OT is 'Approved'.
+-- Expected results (besides on-time days 09:00-18:00 -> Present):
+--  E001 (C1001): 03 late in 25 min; 04 early out 30 min; 05 08:30-19:45 OT 135 -> 150 min; 09 leave CL (full day);
+--                12 permission 09:00-10:00, in 10:00 -> not late, Present, PermissionHrs 01:00.
+--  E002 (C1002): 03 absent; 04 in 09:05 (within grace); 05 late in 40 min; 06 09:00-13:00 half day (FN Present, AN Absent);
+--                07 OT 120 min; 08 Sunday worked 10:00-14:00 -> Weekly Off, OffOT 3 h x1.5 = 04:30; 10 in punch only -> Absent;
+--                11 holiday worked 09:00-13:00 -> Holiday, HolOT 4 h x2 = 08:00; 13 CL first half + 14:00-18:00 (FN CL, AN Present).
+--  E003 (C1003): 04 CL second half + 09:00-13:00 (FN Present, AN CL); 05 on duty 11:00-12:30 between punches -> 8 h worked; 12 absent.
+--  E004 (C1004, flexible hours: LateEntry 60, EarlyExit 60 min windows, OT over the 8 h): 02 10:00-19:00 not late;
+--                03 10:30-19:30 late in 30 min (after 10:00); 04 08:00-19:30 OT 150 min; 05 09:00-15:00 half day, early out 120 min.
+--  E005 (C1005, not OT eligible): 05 09:00-20:00 no OT (HrsExtra 02:00); 06 permission 16:00-18:00, out 16:00 -> not early;
+--                10 Comp Off (full day).
+UPDATE TA_Tbl_Employee SET OT_Eligible = 'False' WHERE Employee_Id = 5;
+
+INSERT INTO TA_Tbl_ShiftSettings (ShiftSettingId, CompanyId, ProcessFromDate, MonthClosure_EndDate, IsFlexible, FlexibleFlag, HalfDayAttendance, WeekOffOT, HolidayOT, otOption, OTRoundoffEnable, LateExit, EarlyExit, LateEntry, EarlyEntry) VALUES
+ (1, 1, '2026-11-02', '2026-11-15', 'True', 2, 'True', 1.5, 2, 'ShiftTime', 'True', 30, 60, 60, 30);
+
+INSERT INTO TA_Tbl_OTRoundOff (ShiftSettingId, FromMins, ToMins, RoundOffMins) VALUES
+ (1, 0, 14, 0), (1, 15, 44, 30), (1, 45, 74, 60), (1, 75, 104, 90), (1, 105, 134, 120), (1, 135, 164, 150), (1, 165, 194, 180), (1, 195, 224, 210), (1, 225, 254, 240), (1, 255, 284, 270), (1, 285, 314, 300);
+
+INSERT INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_BreakStartTime1, Shift_BreakEndTime1, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
+ (1, 'General', 1, '09:00 AM', '06:00 PM', '00:10', '00:10', '01:00 PM', '02:00 PM', '08:00', '04:00', '04:00', '02:00 PM', 240, 420);
+
+INSERT INTO TA_Tbl_EmployeeShift (Employee_Id, Shift_Id, FromDate, WeeklyOff1) VALUES
+ (1, 1, '2026-01-01', 'Sunday'), (2, 1, '2026-01-01', 'Sunday'), (3, 1, '2026-01-01', 'Sunday'), (4, 1, '2026-01-01', 'Sunday'), (5, 1, '2026-01-01', 'Sunday');
+
+INSERT INTO TA_Tbl_AdditionalWeekOff (LevelId, Addl_WeekOff_Day, Addl_WeekOff_Week) VALUES (1, 'Saturday', 'Second Week');
+
+INSERT INTO TA_Tbl_Holiday (CompanyId, LevelId, HolidayDate, HolidayName) VALUES (1, NULL, '2026-11-11', 'Foundation Day');
+
+INSERT INTO TA_Tbl_YearSettings (YearSettings_Id, CompanyId, FromDate, ToDate) VALUES (1, 1, '2026-01-01', '2026-12-31');
+
+INSERT INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveTypeName, LeaveCode, Type) VALUES
+ (1, 'Casual Leave', 'CL', 'Leave'), (2, 'Sick Leave', 'SL', 'Leave'), (3, 'Comp Off', 'CO', 'Comp Off');
+
+INSERT INTO TA_Tbl_LeaveApplication (Employee_Code_Id, LeaveType_Id, Leave_FromDate, Leave_ToDate, Leave_SessionFrom, Leave_SessionTo, Reason) VALUES
+ ('E001', 1, '2026-11-09', '2026-11-09', 'First half', 'Second half', 'Family function'),
+ ('E002', 1, '2026-11-13', '2026-11-13', 'First half', 'First half', 'Bank work'),
+ ('E003', 1, '2026-11-04', '2026-11-04', 'Second half', 'Second half', 'Doctor visit'),
+ ('E005', 3, '2026-11-10', '2026-11-10', 'First half', 'Second half', 'Weekend work');
+
+INSERT INTO TA_Tbl_Permission (Employee_Code_Id, Permission_Date, Permission_FromTime, Permission_ToTime, No_Of_Hours, Reason) VALUES
+ ('E001', '2026-11-12', '09:00', '10:00', '01:00', 'School visit'),
+ ('E005', '2026-11-06', '16:00', '18:00', '02:00', 'Personal');
+
+INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime, Clk_InPunchType, Clk_OutPunchType, Clk_TerminalId) VALUES
+ ('C1001', '2026-11-02', '2026-11-02', '08:55', '2026-11-02', '18:05', 'In', 'Out', 1),
+ ('C1001', '2026-11-03', '2026-11-03', '09:25', '2026-11-03', '18:00', 'In', 'Out', 1),
+ ('C1001', '2026-11-04', '2026-11-04', '09:00', '2026-11-04', '17:30', 'In', 'Out', 1),
+ ('C1001', '2026-11-05', '2026-11-05', '08:30', '2026-11-05', '19:45', 'In', 'Out', 1),
+ ('C1001', '2026-11-06', '2026-11-06', '09:00', '2026-11-06', '18:00', 'In', 'Out', 1),
+ ('C1001', '2026-11-07', '2026-11-07', '09:00', '2026-11-07', '18:00', 'In', 'Out', 1),
+ ('C1001', '2026-11-10', '2026-11-10', '09:00', '2026-11-10', '18:00', 'In', 'Out', 1),
+ ('C1001', '2026-11-12', '2026-11-12', '10:00', '2026-11-12', '18:00', 'In', 'Out', 1),
+ ('C1001', '2026-11-13', '2026-11-13', '09:00', '2026-11-13', '18:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-02', '2026-11-02', '09:00', '2026-11-02', '18:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-04', '2026-11-04', '09:05', '2026-11-04', '18:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-05', '2026-11-05', '09:40', '2026-11-05', '18:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-06', '2026-11-06', '09:00', '2026-11-06', '13:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-07', '2026-11-07', '09:00', '2026-11-07', '20:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-08', '2026-11-08', '10:00', '2026-11-08', '14:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-09', '2026-11-09', '09:00', '2026-11-09', '18:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-10', '2026-11-10', '09:00', NULL, NULL, 'In', NULL, 1),
+ ('C1002', '2026-11-11', '2026-11-11', '09:00', '2026-11-11', '13:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-12', '2026-11-12', '09:00', '2026-11-12', '18:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-13', '2026-11-13', '14:00', '2026-11-13', '18:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-02', '2026-11-02', '09:00', '2026-11-02', '18:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-03', '2026-11-03', '09:00', '2026-11-03', '18:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-04', '2026-11-04', '09:00', '2026-11-04', '13:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-05', '2026-11-05', '09:00', '2026-11-05', '11:00', 'In', 'In Duty', 1),
+ ('C1003', '2026-11-05', '2026-11-05', '12:30', '2026-11-05', '18:00', 'Out Duty', 'Out', 1),
+ ('C1003', '2026-11-06', '2026-11-06', '09:00', '2026-11-06', '18:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-07', '2026-11-07', '09:00', '2026-11-07', '18:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-09', '2026-11-09', '09:00', '2026-11-09', '18:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-10', '2026-11-10', '09:00', '2026-11-10', '18:00', 'In', 'Out', 1),
+ ('C1003', '2026-11-13', '2026-11-13', '09:00', '2026-11-13', '18:00', 'In', 'Out', 1),
+ ('C1004', '2026-11-02', '2026-11-02', '10:00', '2026-11-02', '19:00', 'In', 'Out', 1),
+ ('C1004', '2026-11-03', '2026-11-03', '10:30', '2026-11-03', '19:30', 'In', 'Out', 1),
+ ('C1004', '2026-11-04', '2026-11-04', '08:00', '2026-11-04', '19:30', 'In', 'Out', 1),
+ ('C1004', '2026-11-05', '2026-11-05', '09:00', '2026-11-05', '15:00', 'In', 'Out', 1),
+ ('C1004', '2026-11-06', '2026-11-06', '09:00', '2026-11-06', '18:00', 'In', 'Out', 1),
+ ('C1004', '2026-11-07', '2026-11-07', '09:00', '2026-11-07', '18:00', 'In', 'Out', 1),
+ ('C1004', '2026-11-09', '2026-11-09', '09:00', '2026-11-09', '18:00', 'In', 'Out', 1),
+ ('C1004', '2026-11-10', '2026-11-10', '09:30', '2026-11-10', '17:30', 'In', 'Out', 1),
+ ('C1004', '2026-11-12', '2026-11-12', '09:00', '2026-11-12', '18:00', 'In', 'Out', 1),
+ ('C1004', '2026-11-13', '2026-11-13', '09:00', '2026-11-13', '18:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-02', '2026-11-02', '09:00', '2026-11-02', '18:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-03', '2026-11-03', '09:00', '2026-11-03', '18:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-04', '2026-11-04', '09:00', '2026-11-04', '18:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-05', '2026-11-05', '09:00', '2026-11-05', '20:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-06', '2026-11-06', '09:00', '2026-11-06', '16:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-07', '2026-11-07', '09:00', '2026-11-07', '18:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-09', '2026-11-09', '09:00', '2026-11-09', '18:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-12', '2026-11-12', '09:00', '2026-11-12', '18:00', 'In', 'Out', 1),
+ ('C1005', '2026-11-13', '2026-11-13', '09:00', '2026-11-13', '18:00', 'In', 'Out', 1);
