@@ -163,3 +163,62 @@ CREATE TABLE TA_Tbl_ProcessedData (
   YearSettingId INT NULL,
   UNIQUE KEY (Employee_Id, PDate)
 );
+
+-- Issue 7 (masters M1-M8): names of the organisation's depths, entrances with their In/Out terminals, rooms entered
+-- through an entrance (an entrance in use), the policy configuration row.
+CREATE TABLE TA_Tbl_LevelNames (
+  LevelNo INT PRIMARY KEY,
+  LevelName VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE TA_Tbl_Entrance (
+  Entrance_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Entrance_Name VARCHAR(100) NOT NULL,
+  Entrance_Description VARCHAR(200) NULL,
+  LevelId INT NOT NULL,
+  NoOfInTerminals INT NOT NULL DEFAULT 0,
+  NoOfOutTerminals INT NOT NULL DEFAULT 0,
+  IsDeleted TINYINT NOT NULL DEFAULT 0,
+  ModifiedBy INT NULL,
+  ModifiedOn DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_EntranceTerminal (
+  Entrance_Id INT NOT NULL,
+  Direction VARCHAR(3) NOT NULL,
+  SlNo INT NOT NULL,
+  Terminal_Name VARCHAR(100) NOT NULL,
+  Reader_Id INT NOT NULL DEFAULT 1,
+  PRIMARY KEY (Entrance_Id, Direction, SlNo)
+);
+
+CREATE TABLE TA_Tbl_Room (
+  Room_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Room_Name VARCHAR(100) NOT NULL,
+  Entrance_Id INT NOT NULL
+);
+
+CREATE TABLE TA_Tbl_PolicyConfig (
+  Id INT PRIMARY KEY,
+  Daily_Rrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Daily_Hrs INT NOT NULL DEFAULT 0,
+  Day_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Day_Value INT NOT NULL DEFAULT 0,
+  Weekly_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Weekly_Hrs INT NOT NULL DEFAULT 0,
+  Quarterly_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Quarterly_Hrs INT NOT NULL DEFAULT 0,
+  Cont_Absent VARCHAR(5) NOT NULL DEFAULT 'False',
+  Cont_Value INT NOT NULL DEFAULT 0,
+  ApproFolderPath VARCHAR(300) NULL,
+  EmpAPI1 VARCHAR(300) NULL,
+  EmpAPI2 VARCHAR(300) NULL,
+  EmpAPI3 VARCHAR(300) NULL,
+  BlockAPI VARCHAR(300) NULL,
+  LogDownloadAPI VARCHAR(300) NULL,
+  userName VARCHAR(100) NULL,
+  password VARCHAR(100) NULL,
+  DataProcessDate DATE NULL,
+  ModifiedBy INT NULL,
+  ModifiedOn DATETIME NULL
+);

@@ -49,3 +49,22 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 1, PageId FROM TA_Tb
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 2, PageId FROM TA_Tbl_Pages;
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePrv) VALUES
  (3, 3, 'False', 'False', 'False'), (3, 100, 'False', 'False', 'False'), (3, 105, 'False', 'False', 'False'), (3, 37, 'False', 'False', 'False');
+
+-- Issue 7 (masters M1-M8): depth names, two entrances (the first used by a room), the policy configuration row.
+INSERT INTO TA_Tbl_LevelNames (LevelNo, LevelName) VALUES (1, 'Company'), (2, 'Department'), (3, 'Section');
+
+INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, Entrance_Description, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES
+ (1, 'Main Gate', 'Front entrance of the plant', 1, 2, 1), (2, 'Store Door', 'Side door of the store', 2, 1, 1);
+
+INSERT INTO TA_Tbl_EntranceTerminal (Entrance_Id, Direction, SlNo, Terminal_Name, Reader_Id) VALUES
+ (1, 'In', 1, 'Gate In A', 1), (1, 'In', 2, 'Gate In B', 2), (1, 'Out', 1, 'Gate Out', 1),
+ (2, 'In', 1, 'Store In', 1), (2, 'Out', 1, 'Store Out', 2);
+
+INSERT INTO TA_Tbl_Room (Room_Name, Entrance_Id) VALUES ('Reception', 1);
+
+INSERT INTO TA_Tbl_PolicyConfig (Id, Daily_Rrd, Daily_Hrs, Day_Rqrd, Day_Value, ApproFolderPath, EmpAPI1, userName, password, DataProcessDate) VALUES
+ (1, 'True', 480, 'True', 2, '/tmp', 'http://127.0.0.1/api/employees', 'api', 'api123', '2026-01-01');
+
+-- Issue 7: logins of the masters tests (one session a login: tests running side by side must not share one).
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES
+ ('qa7super', 'qa7', 1, 1), ('qa7admin', 'qa7', 5, 2), ('qa7employee', 'qa7', 2, 3);

@@ -1,4 +1,3 @@
-using DevExpress.Web;
 using System;
 using System.Data;
 using System.IO;

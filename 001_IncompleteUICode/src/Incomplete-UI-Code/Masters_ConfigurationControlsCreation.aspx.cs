@@ -10,7 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Text;
-using BusinessAccessLayer;
 using System.Resources;
 using System.Globalization;
 using System.Threading;

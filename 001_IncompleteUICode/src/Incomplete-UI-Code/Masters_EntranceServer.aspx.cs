@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BusinessAccessLayer;
 using System.Data;
 using DataAccessLayer;
 using System.Resources;
@@ -45,7 +44,7 @@ public partial class Masters_EntranceServer : Base.BasePage, IRequiresSessionSta
 
         ds_InTerminals = (DataSet)Session["ds_InTerminals"];
 
-        foreach (DataRow dr in ds_InTerminals.Tables[0].Rows)
+        DataRow dr = ds_InTerminals.Tables[0].Rows[ddlno - 1];
         {
             dr["Reader_Id"] = newvalue;
         }
@@ -61,7 +60,7 @@ public partial class Masters_EntranceServer : Base.BasePage, IRequiresSessionSta
 
         ds_OutTerminals = (DataSet)Session["ds_OutTerminals"];
 
-        foreach (DataRow dr in ds_OutTerminals.Tables[0].Rows)
+        DataRow dr = ds_OutTerminals.Tables[0].Rows[ddlno - 1];
         {
             dr["Reader_Id"] = newvalue;
         }

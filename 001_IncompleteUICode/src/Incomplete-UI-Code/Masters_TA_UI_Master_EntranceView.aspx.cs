@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BusinessAccessLayer;
 using System.Data;
 using System.Text;
 using DataAccessLayer;

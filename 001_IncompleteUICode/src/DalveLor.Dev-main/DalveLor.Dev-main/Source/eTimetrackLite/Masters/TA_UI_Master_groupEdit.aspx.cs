@@ -6,7 +6,6 @@ using System.Threading;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using BusinessAccessLayer;
 
 public partial class Masters_TA_UI_Master_groupEdit : Base.BasePage
 {

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BusinessAccessLayer;
 using System.Resources;
 using System.Globalization;
 using System.Reflection;
@@ -368,7 +367,7 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
     }
     protected void btn_cancel_Click(object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_groupView.aspx");
+        Response.Redirect("~/Masters/TA_UI_Master_groupView.aspx");
     }
     protected void but_Click(object sender, EventArgs e)
     {
