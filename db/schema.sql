@@ -163,3 +163,60 @@ CREATE TABLE TA_Tbl_ProcessedData (
   YearSettingId INT NULL,
   UNIQUE KEY (Employee_Id, PDate)
 );
+
+-- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
+-- Shifts of a company (shared with the attendance service) and the shift patterns built from them.
+CREATE TABLE TA_Tbl_Shift (
+  ShiftId INT AUTO_INCREMENT PRIMARY KEY,
+  ShiftName VARCHAR(50) NOT NULL,
+  CompanyId INT NOT NULL,
+  Shift_StartTime VARCHAR(8) NOT NULL,
+  Shift_EndTime VARCHAR(8) NOT NULL,
+  IsDeleted TINYINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_ShiftPattern (
+  ShiftPatternId INT AUTO_INCREMENT PRIMARY KEY,
+  ShiftPatternName VARCHAR(50) NOT NULL,
+  CompanyId INT NOT NULL,
+  NoOfDays INT NOT NULL,
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  IsDeleted TINYINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_ShiftPatternDetails (
+  ShiftPatternId INT NOT NULL,
+  DayNo INT NOT NULL,
+  ShiftId INT NOT NULL,
+  PRIMARY KEY (ShiftPatternId, DayNo)
+);
+
+-- Leave types, leave policies (days a leave type) and the policies given to an employee for a period.
+CREATE TABLE TA_Tbl_LeaveType (
+  LeaveTypeId INT AUTO_INCREMENT PRIMARY KEY,
+  LeaveType VARCHAR(50) NOT NULL,
+  LeaveCode VARCHAR(10) NOT NULL,
+  CompanyId INT NOT NULL
+);
+
+CREATE TABLE TA_Tbl_LeavePolicy (
+  LeavePolicyId INT AUTO_INCREMENT PRIMARY KEY,
+  PolicyName VARCHAR(50) NOT NULL,
+  CompanyId INT NOT NULL
+);
+
+CREATE TABLE TA_Tbl_LeavePolicyDetails (
+  LeavePolicyId INT NOT NULL,
+  LeaveTypeId INT NOT NULL,
+  No_Of_Days DECIMAL(5,1) NOT NULL,
+  PRIMARY KEY (LeavePolicyId, LeaveTypeId)
+);
+
+CREATE TABLE TA_Tbl_Emp_LeavePolicy (
+  Emp_LeavePolicyId INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  LeavePolicyId INT NOT NULL,
+  FromDate DATE NOT NULL,
+  ToDate DATE NOT NULL
+);

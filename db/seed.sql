@@ -49,3 +49,14 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 1, PageId FROM TA_Tb
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 2, PageId FROM TA_Tbl_Pages;
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePrv) VALUES
  (3, 3, 'False', 'False', 'False'), (3, 100, 'False', 'False', 'False'), (3, 105, 'False', 'False', 'False'), (3, 37, 'False', 'False', 'False');
+
+-- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
+INSERT INTO TA_Tbl_Shift (ShiftId, ShiftName, CompanyId, Shift_StartTime, Shift_EndTime) VALUES
+ (1, 'General', 1, '09:00:00', '18:00:00'), (2, 'Morning', 1, '06:00:00', '14:00:00'), (3, 'Night', 1, '22:00:00', '06:00:00');
+
+INSERT INTO TA_Tbl_LeaveType (LeaveTypeId, LeaveType, LeaveCode, CompanyId) VALUES
+ (1, 'Casual Leave', 'CL', 1), (2, 'Sick Leave', 'SL', 1), (3, 'Earned Leave', 'EL', 1);
+INSERT INTO TA_Tbl_LeavePolicy (LeavePolicyId, PolicyName, CompanyId) VALUES (1, 'Probation Policy', 1), (2, 'Permanent Policy', 1);
+INSERT INTO TA_Tbl_LeavePolicyDetails (LeavePolicyId, LeaveTypeId, No_Of_Days) VALUES (1, 1, 6), (1, 2, 4), (2, 1, 12), (2, 2, 10), (2, 3, 15);
+INSERT INTO TA_Tbl_Emp_LeavePolicy (Employee_Id, LeavePolicyId, FromDate, ToDate) VALUES
+ (2, 1, '2021-03-01', '2021-08-31'), (2, 2, '2021-09-01', '2099-12-31'), (3, 2, '2021-07-12', '2099-12-31');
