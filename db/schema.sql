@@ -220,3 +220,80 @@ CREATE TABLE TA_Tbl_Emp_LeavePolicy (
   FromDate DATE NOT NULL,
   ToDate DATE NOT NULL
 );
+
+-- Terminal data types (RDBMS ones keep the brand database's connection string, encrypted), terminals, their entrances.
+CREATE TABLE TA_Tbl_TerminalDatatype (
+  TerminalDatatypeId INT AUTO_INCREMENT PRIMARY KEY,
+  DataTypeName VARCHAR(50) NOT NULL,
+  FileType VARCHAR(20) NOT NULL,
+  BrandId INT NOT NULL,
+  ConnectionString VARCHAR(500) NULL,
+  IsDeleted VARCHAR(5) NOT NULL DEFAULT 'False'
+);
+
+CREATE TABLE TA_Tbl_Terminal (
+  Terminal_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Terminal_ReaderID VARCHAR(30) NOT NULL,
+  Terminal_Name VARCHAR(100) NOT NULL,
+  Terminal_Desc VARCHAR(200) NULL,
+  TerminalDatatypeId INT NULL,
+  IsDeleted VARCHAR(5) NOT NULL DEFAULT 'False',
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  ModifiedBy INT NULL,
+  ModifiedDate DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_EntranceTerminal (
+  Entrance_Id INT NOT NULL,
+  Terminal_Id INT NOT NULL,
+  Direction VARCHAR(5) NOT NULL,
+  PRIMARY KEY (Entrance_Id, Terminal_Id)
+);
+
+-- Stand-in for the BioStar 1 server's device table (the sync reads it over the BioStar data type's connection string).
+CREATE TABLE TB_READER (
+  nReaderIdn INT PRIMARY KEY,
+  sName VARCHAR(100) NOT NULL
+);
+
+-- Landmarks (address or map coordinates) and the fences drawn over them for a company.
+CREATE TABLE TA_Tbl_GeoLocation (
+  id INT AUTO_INCREMENT PRIMARY KEY,
+  Options VARCHAR(30) NOT NULL,
+  LocationName VARCHAR(100) NOT NULL,
+  Radius INT NOT NULL DEFAULT 0,
+  Description VARCHAR(200) NULL,
+  Address VARCHAR(300) NULL,
+  City VARCHAR(50) NULL,
+  State VARCHAR(50) NULL,
+  Country VARCHAR(50) NULL,
+  latitude VARCHAR(30) NULL,
+  longitude VARCHAR(30) NULL,
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  ModifiedBy INT NULL,
+  ModifiedDate DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_GeoFencing (
+  FencingId INT AUTO_INCREMENT PRIMARY KEY,
+  Fencing_Name VARCHAR(100) NOT NULL,
+  CompanyId INT NOT NULL,
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  ModifiedBy INT NULL,
+  ModifiedDate DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_GeoFencingLandmark (
+  FencingId INT NOT NULL,
+  LandmarkId INT NOT NULL,
+  PRIMARY KEY (FencingId, LandmarkId)
+);
+
+CREATE TABLE TA_Tbl_EmployeeGeoFencing (
+  Employee_Id INT NOT NULL,
+  FencingId INT NOT NULL,
+  PRIMARY KEY (Employee_Id, FencingId)
+);

@@ -60,3 +60,24 @@ INSERT INTO TA_Tbl_LeavePolicy (LeavePolicyId, PolicyName, CompanyId) VALUES (1,
 INSERT INTO TA_Tbl_LeavePolicyDetails (LeavePolicyId, LeaveTypeId, No_Of_Days) VALUES (1, 1, 6), (1, 2, 4), (2, 1, 12), (2, 2, 10), (2, 3, 15);
 INSERT INTO TA_Tbl_Emp_LeavePolicy (Employee_Id, LeavePolicyId, FromDate, ToDate) VALUES
  (2, 1, '2021-03-01', '2021-08-31'), (2, 2, '2021-09-01', '2099-12-31'), (3, 2, '2021-07-12', '2099-12-31');
+
+-- Terminals: the BioStar data type points at this database (Data Source=127.0.0.1;Initial Catalog=timecheck;..., encrypted),
+-- whose table TB_READER stands in for the BioStar server's devices. Terminal 1 is mapped to entrance 1; terminal 3 is deleted.
+INSERT INTO TA_Tbl_TerminalDatatype (TerminalDatatypeId, DataTypeName, FileType, BrandId, ConnectionString) VALUES
+ (1, 'Text File', 'Text', 1, NULL), (2, 'BioStar', 'RDBMS', 3, 'iRSTVklsGVi1W42W8aWA8DhTQ4pl4ljnzgOLaGfkt+x47x31qw04+mQIxA7RFRjubHu2KYi5WKZXmOGpuq7+z+dAvb6iksfybgmbZPwuCekENOoZ2TYXCt3SiSN4VyS4');
+INSERT INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name, Terminal_Desc, TerminalDatatypeId, IsDeleted) VALUES
+ (1, 'T01', 'Main Gate In', 'Main gate entry reader', 1, 'False'), (2, 'T02', 'Main Gate Out', 'Main gate exit reader', 1, 'False'),
+ (3, 'T03', 'Canteen', 'Canteen reader', 1, 'True');
+INSERT INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction) VALUES (1, 1, 'In');
+INSERT INTO TB_READER (nReaderIdn, sName) VALUES (540001, 'BioStation Lobby'), (540002, 'BioEntry Store'), (540003, 'BioEntry Lab'), (540004, 'BioLite Parking');
+
+INSERT INTO TA_Tbl_GeoLocation (id, Options, LocationName, Radius, Description, Address, City, State, Country, latitude, longitude) VALUES
+ (1, 'Street Address', 'Head Office', 100, 'Main office', '12 Park Street', 'Chennai', 'Tamil Nadu', 'India', '13.0827', '80.2707'),
+ (2, 'Map Coordinates', 'Warehouse', 200, 'Storage yard', '', '', '', '', '13.0674', '80.2376'),
+ (3, 'Map Coordinates', 'Branch', 150, 'Branch office', '', '', '', '', '12.9716', '77.5946');
+INSERT INTO TA_Tbl_GeoFencing (FencingId, Fencing_Name, CompanyId) VALUES (1, 'Campus', 1);
+INSERT INTO TA_Tbl_GeoFencingLandmark (FencingId, LandmarkId) VALUES (1, 1), (1, 2);
+-- Rights rows for the page ids that the terminal (10) and landmark (18) pages check besides their menu ids.
+INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) VALUES (1, 10), (2, 10), (1, 18), (2, 18);
+-- A second Admin login for the tests of issue 8 (a login's second session ends its first one, and other tests use admin).
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('admin8', 'admin123', 5, 2);

@@ -7,14 +7,14 @@ namespace Tests
     /// <summary>Issue 8: shift pattern, leave policies, terminals, transportation, e-mail schedule dates, landmarks (M9-M12, M14, M15).</summary>
     public class MastersBTests
     {
-        private const string P = "ctl00$BodyContentPH$";
+        private const string P = "ctl00$BodyContentPH$", Login = "admin8";
 
         [Fact]
         public void ShiftPatternIsStoredWithAShiftPerDayAndNeedsACompany()
         {
             const string url = "Masters/TA_UI_Master_ShiftPatternAdd.aspx";
             string name = "Pattern " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            using (Site site = Site.LoggedIn("admin", "admin123"))
+            using (Site site = Site.LoggedIn(Login, "admin123"))
             {
                 string page = site.Get(url);
                 Assert.Contains("Please select a company", site.Post(url, page, new Dictionary<string, string> { { P + "txtPatternName", name }, { P + "btn_Add", "Add" } }));
@@ -36,7 +36,7 @@ namespace Tests
         [Fact]
         public void LeavePoliciesOfAnEmployeeComeWithTheirLeaveTypesAndDays()
         {
-            using (Site site = Site.LoggedIn("admin", "admin123"))
+            using (Site site = Site.LoggedIn(Login, "admin123"))
             {
                 string html = site.Get("Masters/LeavePolicy/RemoteView.aspx?EmpID=2");
                 Assert.Contains("Probation Policy</b>", html);
@@ -49,7 +49,7 @@ namespace Tests
         [Fact]
         public void TransportationPageShowsItsCaptionsAndSiteMap()
         {
-            using (Site site = Site.LoggedIn("admin", "admin123"))
+            using (Site site = Site.LoggedIn(Login, "admin123"))
             {
                 string page = site.Get("Master/TA_UI_MasterTransportationMappingMain.aspx");
                 Assert.Contains("Vehicle Master", page);
@@ -66,7 +66,7 @@ namespace Tests
             while (sunday.DayOfWeek != DayOfWeek.Sunday) sunday = sunday.AddDays(-1);
             DateTime month = new DateTime(today.Year, today.Month, 1).AddMonths(-1);
             const string url = "Masters/EmailSchedule/GetWeekMonthData.aspx?Frequency=";
-            using (Site site = Site.LoggedIn("admin", "admin123"))
+            using (Site site = Site.LoggedIn(Login, "admin123"))
             {
                 Assert.Equal("$" + sunday.AddDays(-6).ToString("dd/MM/yyyy") + "$" + sunday.ToString("dd/MM/yyyy") + "$Weekly", site.Get(url + "2&DayFrom=Monday&DayTo=Sunday"));
                 Assert.Equal("$" + month.ToString("dd/MM/yyyy") + "$" + month.AddMonths(1).AddDays(-1).ToString("dd/MM/yyyy") + "$Monthly", site.Get(url + "3&Prev_DateFrom=1&Prev_DateTo=31"));

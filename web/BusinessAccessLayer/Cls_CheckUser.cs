@@ -4,10 +4,10 @@ using DataAccessLayer;
 /// <summary>Page rights of a user group.</summary>
 public partial class Cls_CheckUser
 {
-    /// <summary>The rights row of the page for the group; with a privilege column named, only where that right is granted.</summary>
+    /// <summary>The rights row of the page for the group (flags as 1/0, which the pages read with Convert.ToInt32); with a privilege column named, only where that right is granted.</summary>
     public DataSet checkRights(int pageId, int userGroupId, string privilege)
     {
-        string sql = "SELECT PageId, addPrv, viewPrv, modifyPrv, deletePrv FROM TA_Tbl_UserRights WHERE PageId = @Page AND UserGroup_Id = @Group";
+        string sql = "SELECT PageId, addPrv = 'True' AS addPrv, viewPrv = 'True' AS viewPrv, modifyPrv = 'True' AS modifyPrv, deletePrv = 'True' AS deletePrv FROM TA_Tbl_UserRights WHERE PageId = @Page AND UserGroup_Id = @Group";
         if (privilege == "addPrv" || privilege == "viewPrv" || privilege == "modifyPrv" || privilege == "deletePrv")
         {
             sql += " AND " + privilege + " = 'True'";

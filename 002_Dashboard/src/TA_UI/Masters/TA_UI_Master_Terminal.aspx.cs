@@ -554,9 +554,9 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
             {
                 gv_Terminal.Columns[1].Visible = true;
 
-                btn_Delete.Visible = false;
+                btn_Delete.Visible = true;
                 btn_PermanentDelete.Visible = true;
-                btn_Restore.Visible = false;
+                btn_Restore.Visible = true;
                 gv_Terminal.Columns[1].Visible = true;
                 gv_Terminal.Columns[8].Visible = true;
             }

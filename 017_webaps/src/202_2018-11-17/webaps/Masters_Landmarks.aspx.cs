@@ -17,12 +17,6 @@ using System.Security.Cryptography;
 using System.IO.Compression;
 using System.Net.Mail;
 
-using Oracle.ManagedDataAccess.Client;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
-using NPOI.SS.Util;
-using NPOI.Util;
-using NPOI.XSSF.UserModel;
 using System.Globalization;
 using System.Web.Profile;
 
@@ -280,7 +274,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             Message("Enter Location Name");
             return;
         }
-        if (ddlType.SelectedItem.Value == "1")
+        if (ddlType.SelectedItem.Value == "addr")
         {
             if (txtstreet.Text == string.Empty)
             {
@@ -288,7 +282,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                 return;
             }
         }
-        else if (ddlType.SelectedItem.Value == "1")
+        else if (ddlType.SelectedItem.Value == "ltlng")
         {
             if (txtlat.Text == string.Empty)
             {
@@ -406,7 +400,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             var cityName = Convert.ToString(grvLandmarks.GetRowValuesByKeyValue(hdnStrIds, "City"));
             var countryName = Convert.ToString(grvLandmarks.GetRowValuesByKeyValue(hdnStrIds, "Country"));
             this.ViewState["Id"] = hdnStrIds;
-            ddlType.SelectedIndex = type == "addr" ? Convert.ToInt16(0) : 1;
+            ddlType.SelectedIndex = type == "addr" ? Convert.ToInt16(1) : 2;
             txtLocationName.Text = name;
             txtRadius.Text = radius;
             txtLocationDesc.Text = description;
@@ -649,7 +643,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             script0 += " FencingPolygon(1,1); ";
             script0 += "</script>";
             ScriptManager.RegisterStartupScript(this, GetType(), "viewLandmark", script0, false);
-            CompanyID = ddlCompany.SelectedIndex;
+            CompanyID = Convert.ToInt32(ddlCompany.SelectedValue);
             string FencingName = txtFencName.Text;
             int EmpID = EmployeeID;
             string Landmark = hdnSelectedLandmarkValue.Value;           
@@ -686,7 +680,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             script0 += " FencingPolygon(1,1); ";
             script0 += "</script>";
             ScriptManager.RegisterStartupScript(this, GetType(), "viewLandmark", script0, false);
-            CompanyID = ddlCompany.SelectedIndex;
+            CompanyID = Convert.ToInt32(ddlCompany.SelectedValue);
             string FencingName = txtFencName.Text;
             int EmpID = EmployeeID;
             string Landmark = hdnSelectRow.Value;    
@@ -764,7 +758,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             var landmarkId = Convert.ToString(grvFencing.GetRowValuesByKeyValue(hdnStrIds, "LandmarkId"));
             
             this.ViewState["FencingId"] = hdnStrIds;                        
-            ddlCompany.SelectedIndex = Convert.ToInt32(compId);
+            ddlCompany.SelectedValue = compId;
             txtFencName.Text = fencingname;
             hdnSelectLandamrkIdsRow.Value = landmarkId;   
             BindLandamrkIdsGridView(0);
