@@ -79,5 +79,5 @@ INSERT INTO TA_Tbl_GeoFencing (FencingId, Fencing_Name, CompanyId) VALUES (1, 'C
 INSERT INTO TA_Tbl_GeoFencingLandmark (FencingId, LandmarkId) VALUES (1, 1), (1, 2);
 -- Rights rows for the page ids that the terminal (10) and landmark (18) pages check besides their menu ids.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) VALUES (1, 10), (2, 10), (1, 18), (2, 18);
--- A second Admin login for the tests of issue 8 (a login's second session ends its first one, and other tests use admin).
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('admin8', 'admin123', 5, 2);
+-- A second Admin and SuperAdmin login for the tests of issue 8 (a login's second session ends its first one, and other tests use admin).
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('admin8', 'admin123', 5, 2), ('super8', 'super123', 1, 1);

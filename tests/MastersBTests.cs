@@ -74,5 +74,133 @@ namespace Tests
                 Assert.Equal("Fail", site.Get(url + "2&DayFrom=Someday&DayTo=Sunday"));
             }
         }
+
+        private static Dictionary<string, string> Form(params string[] pairs)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < pairs.Length; i += 2) form[pairs[i].StartsWith("__") ? pairs[i] : P + pairs[i]] = pairs[i + 1];
+            return form;
+        }
+
+        private static string Click(string control)
+        {
+            return P + control;
+        }
+
+        [Fact]
+        public void TerminalsAreDeletedRestoredAndDeletedPermanentlyButNotWhenMapped()
+        {
+            const string url = "Masters/TA_UI_Master_Terminal.aspx";
+            using (Site admin = Site.LoggedIn(Login, "admin123"))
+            using (Site super = Site.LoggedIn("super8", "super123"))
+            {
+                Assert.Contains("Main Gate Out", admin.Get(url));
+                Assert.Contains("is mapped to an entrance", admin.Post(url, admin.Get(url), Form("__EVENTTARGET", Click("btn_Delete"), "hdnSelectRow", "1")));
+                Assert.Equal("False", Db.Scalar("SELECT IsDeleted FROM TA_Tbl_Terminal WHERE Terminal_Id = 1"));
+                try
+                {
+                    Assert.Contains("Terminal deleted successfully", admin.Post(url, admin.Get(url), Form("__EVENTTARGET", Click("btn_Delete"), "hdnSelectRow", "2")));
+                    Assert.Equal("True", Db.Scalar("SELECT IsDeleted FROM TA_Tbl_Terminal WHERE Terminal_Id = 2"));
+                    string page = super.Get(url);
+                    Assert.Matches("r1c0_lblIsDeleted\" style=\"color:Red;\">Yes<", page);
+                    Assert.Contains("Terminal restored successfully", super.Post(url, page, Form("__EVENTTARGET", Click("btn_Restore"), "hdnSelectRow", "2")));
+                    Assert.Equal("False", Db.Scalar("SELECT IsDeleted FROM TA_Tbl_Terminal WHERE Terminal_Id = 2"));
+                    Db.Execute("INSERT INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name, IsDeleted) VALUES (880, 'T880', 'Test Reader', 'True')");
+                    Assert.Contains("Terminal deleted successfully", super.Post(url, super.Get(url), Form("__EVENTTARGET", Click("btn_PermanentDelete"), "hdnSelectRow", "880")));
+                    Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_Terminal WHERE Terminal_Id = 880"));
+                }
+                finally
+                {
+                    Db.Execute("UPDATE TA_Tbl_Terminal SET IsDeleted = 'False' WHERE Terminal_Id = 2");
+                    Db.Execute("DELETE FROM TA_Tbl_Terminal WHERE Terminal_Id = 880");
+                }
+            }
+        }
+
+        [Fact]
+        public void SyncListsBioStarDevicesAndInsertsAsManyAsTheUnlicensedCountAllows()
+        {
+            const string url = "Masters/TA_UI_Master_Terminal.aspx";
+            string row = "gvDeviceList$ctl0{0}$chkSelected";
+            using (Site site = Site.LoggedIn(Login, "admin123"))
+            {
+                try
+                {
+                    string page = site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("btnsync")));
+                    Assert.Contains("BioLite Parking", page);
+                    Assert.Contains("Number of terminals that can be added: 3", page);
+                    string refused = site.Post(url, page, Form(string.Format(row, 2), "on", string.Format(row, 3), "on", string.Format(row, 4), "on", string.Format(row, 5), "on", "btnSaveDevices", "Save"));
+                    Assert.Contains("exceed the number of terminals", refused);
+                    Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_Terminal WHERE Terminal_ReaderID LIKE '54000_'"));
+                    Assert.Contains("Terminal sync completed", site.Post(url, page, Form(string.Format(row, 2), "on", string.Format(row, 4), "on", "btnSaveDevices", "Save")));
+                    Assert.Equal("540001 BioStation Lobby 2,540003 BioEntry Lab 2", Db.Scalar("SELECT GROUP_CONCAT(CONCAT(Terminal_ReaderID, ' ', Terminal_Desc, ' ', TerminalDatatypeId) ORDER BY Terminal_ReaderID) FROM TA_Tbl_Terminal WHERE Terminal_ReaderID LIKE '54000_'"));
+                }
+                finally
+                {
+                    Db.Execute("DELETE FROM TA_Tbl_Terminal WHERE Terminal_ReaderID LIKE '54000_'");
+                }
+            }
+        }
+
+        [Fact]
+        public void LandmarksAreAddedByAddressAndCoordinatesEditedAndDeletedUnlessFenced()
+        {
+            const string url = "Masters/Landmarks.aspx";
+            string a = "LmA" + Guid.NewGuid().ToString("N").Substring(0, 6), b = "LmB" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (Site site = Site.LoggedIn(Login, "admin123"))
+            {
+                try
+                {
+                    string page = site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("btn_Add")));
+                    page = site.Post(url, page, Form("__EVENTTARGET", Click("lnkbtnSave"), "ddlType", "addr", "txtLocationName", a, "txtRadius", "50", "txtstreet", "1 Test Road", "txtcity", "Chennai"));
+                    Assert.Contains("Location Details Saved Successfully", page);
+                    page = site.Post(url, page, Form("__EVENTTARGET", Click("lnkbtnSave"), "ddlType", "ltlng", "txtLocationName", b, "txtstreet", "", "txtcity", "", "txtlat", "13.05", "txtlong", "80.25"));
+                    Assert.Contains("Location Details Saved Successfully", page);
+                    Assert.Equal("Street Address|Map Coordinates|80.25", Db.Scalar("SELECT CONCAT((SELECT Options FROM TA_Tbl_GeoLocation WHERE LocationName = '" + a + "'), '|', Options, '|', longitude) FROM TA_Tbl_GeoLocation WHERE LocationName = '" + b + "'"));
+                    long index = (long)Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE id < (SELECT id FROM TA_Tbl_GeoLocation WHERE LocationName = '" + a + "')");
+                    page = site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvLandmarks$r" + index + "c1$ibEdit")));
+                    Assert.Contains("value=\"1 Test Road\"", page);
+                    Assert.Contains("Location Details Modified Successfully", site.Post(url, page, Form("__EVENTTARGET", Click("lnkbtnSave"), "txtLocationDesc", "Edited")));
+                    Assert.Equal("Edited", Db.Scalar("SELECT Description FROM TA_Tbl_GeoLocation WHERE LocationName = '" + a + "'"));
+                    index = (long)Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE id < (SELECT id FROM TA_Tbl_GeoLocation WHERE LocationName = '" + b + "')");
+                    Assert.Contains("Location Details Deleted Successfully", site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvLandmarks$r" + index + "c2$ibDelete"))));
+                    Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE LocationName = '" + b + "'"));
+                    Assert.Contains("Location cant be deleted", site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("lnkbtnDelete"), "hdnSelectRow", "1")));
+                    Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE id = 1"));
+                }
+                finally
+                {
+                    Db.Execute("DELETE FROM TA_Tbl_GeoLocation WHERE LocationName IN ('" + a + "', '" + b + "')");
+                }
+            }
+        }
+
+        [Fact]
+        public void FenceOverTwoLandmarksIsAddedEditedAndDeleted()
+        {
+            const string url = "Masters/Landmarks.aspx";
+            string name = "Fence" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string landmarks = "SELECT CONCAT(f.Fencing_Name, ' ', f.CompanyId, ' ', GROUP_CONCAT(l.LandmarkId ORDER BY l.LandmarkId)) FROM TA_Tbl_GeoFencing f JOIN TA_Tbl_GeoFencingLandmark l ON l.FencingId = f.FencingId WHERE f.Fencing_Name LIKE '" + name + "%' GROUP BY f.FencingId";
+            using (Site site = Site.LoggedIn(Login, "admin123"))
+            {
+                try
+                {
+                    string page = site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("lbtnFecingAdd")));
+                    Assert.Contains("Geofecning saved sucessfully", site.Post(url, page, Form("__EVENTTARGET", Click("lbtnAddFencing"), "ddlCompany", "1", "txtFencName", name, "hdnSelectRow", "2,3")));
+                    Assert.Equal(name + " 1 2,3", Db.Scalar(landmarks));
+                    long index = (long)Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoFencing WHERE FencingId < (SELECT FencingId FROM TA_Tbl_GeoFencing WHERE Fencing_Name = '" + name + "')");
+                    page = site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvFencing$r" + index + "c1$ibtnFencingEdit")));
+                    Assert.Contains("value=\"" + name + "\"", page);
+                    Assert.Contains("Geofecing modify sucessfully", site.Post(url, page, Form("__EVENTTARGET", Click("lbtnAddFencing"), "txtFencName", name + "X", "hdnSelectRow", "1,3")));
+                    Assert.Equal(name + "X 1 1,3", Db.Scalar(landmarks));
+                    Assert.Contains("Geofencing Details Deleted Successfully", site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvFencing$r" + index + "c2$ibFencingDelete"))));
+                    Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoFencing WHERE Fencing_Name LIKE '" + name + "%'"));
+                }
+                finally
+                {
+                    Db.Execute("DELETE l, f FROM TA_Tbl_GeoFencing f LEFT JOIN TA_Tbl_GeoFencingLandmark l ON l.FencingId = f.FencingId WHERE f.Fencing_Name LIKE '" + name + "%'");
+                }
+            }
+        }
     }
 }
