@@ -323,6 +323,84 @@ CREATE TABLE TA_Tbl_Entrance (
   IsDeleted TINYINT NOT NULL DEFAULT 0,
   ModifiedBy INT NULL,
   ModifiedOn DATETIME NULL
+-- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
+-- Shifts of a company (shared with the attendance service) and the shift patterns built from them.
+CREATE TABLE TA_Tbl_Shift (
+  ShiftId INT AUTO_INCREMENT PRIMARY KEY,
+  ShiftName VARCHAR(50) NOT NULL,
+  CompanyId INT NOT NULL,
+  Shift_StartTime VARCHAR(8) NOT NULL,
+  Shift_EndTime VARCHAR(8) NOT NULL,
+  IsDeleted TINYINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_ShiftPattern (
+  ShiftPatternId INT AUTO_INCREMENT PRIMARY KEY,
+  ShiftPatternName VARCHAR(50) NOT NULL,
+  CompanyId INT NOT NULL,
+  NoOfDays INT NOT NULL,
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  IsDeleted TINYINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_ShiftPatternDetails (
+  ShiftPatternId INT NOT NULL,
+  DayNo INT NOT NULL,
+  ShiftId INT NOT NULL,
+  PRIMARY KEY (ShiftPatternId, DayNo)
+);
+
+-- Leave types, leave policies (days a leave type) and the policies given to an employee for a period.
+CREATE TABLE TA_Tbl_LeaveType (
+  LeaveTypeId INT AUTO_INCREMENT PRIMARY KEY,
+  LeaveType VARCHAR(50) NOT NULL,
+  LeaveCode VARCHAR(10) NOT NULL,
+  CompanyId INT NOT NULL
+);
+
+CREATE TABLE TA_Tbl_LeavePolicy (
+  LeavePolicyId INT AUTO_INCREMENT PRIMARY KEY,
+  PolicyName VARCHAR(50) NOT NULL,
+  CompanyId INT NOT NULL
+);
+
+CREATE TABLE TA_Tbl_LeavePolicyDetails (
+  LeavePolicyId INT NOT NULL,
+  LeaveTypeId INT NOT NULL,
+  No_Of_Days DECIMAL(5,1) NOT NULL,
+  PRIMARY KEY (LeavePolicyId, LeaveTypeId)
+);
+
+CREATE TABLE TA_Tbl_Emp_LeavePolicy (
+  Emp_LeavePolicyId INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  LeavePolicyId INT NOT NULL,
+  FromDate DATE NOT NULL,
+  ToDate DATE NOT NULL
+);
+
+-- Terminal data types (RDBMS ones keep the brand database's connection string, encrypted), terminals, their entrances.
+CREATE TABLE TA_Tbl_TerminalDatatype (
+  TerminalDatatypeId INT AUTO_INCREMENT PRIMARY KEY,
+  DataTypeName VARCHAR(50) NOT NULL,
+  FileType VARCHAR(20) NOT NULL,
+  BrandId INT NOT NULL,
+  ConnectionString VARCHAR(500) NULL,
+  IsDeleted VARCHAR(5) NOT NULL DEFAULT 'False'
+);
+
+CREATE TABLE TA_Tbl_Terminal (
+  Terminal_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Terminal_ReaderID VARCHAR(30) NOT NULL,
+  Terminal_Name VARCHAR(100) NOT NULL,
+  Terminal_Desc VARCHAR(200) NULL,
+  TerminalDatatypeId INT NULL,
+  IsDeleted VARCHAR(5) NOT NULL DEFAULT 'False',
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  ModifiedBy INT NULL,
+  ModifiedDate DATETIME NULL
 );
 
 CREATE TABLE TA_Tbl_EntranceTerminal (
@@ -363,4 +441,54 @@ CREATE TABLE TA_Tbl_PolicyConfig (
   DataProcessDate DATE NULL,
   ModifiedBy INT NULL,
   ModifiedOn DATETIME NULL
+  Terminal_Id INT NOT NULL,
+  Direction VARCHAR(5) NOT NULL,
+  PRIMARY KEY (Entrance_Id, Terminal_Id)
+);
+
+-- Stand-in for the BioStar 1 server's device table (the sync reads it over the BioStar data type's connection string).
+CREATE TABLE TB_READER (
+  nReaderIdn INT PRIMARY KEY,
+  sName VARCHAR(100) NOT NULL
+);
+
+-- Landmarks (address or map coordinates) and the fences drawn over them for a company.
+CREATE TABLE TA_Tbl_GeoLocation (
+  id INT AUTO_INCREMENT PRIMARY KEY,
+  Options VARCHAR(30) NOT NULL,
+  LocationName VARCHAR(100) NOT NULL,
+  Radius INT NOT NULL DEFAULT 0,
+  Description VARCHAR(200) NULL,
+  Address VARCHAR(300) NULL,
+  City VARCHAR(50) NULL,
+  State VARCHAR(50) NULL,
+  Country VARCHAR(50) NULL,
+  latitude VARCHAR(30) NULL,
+  longitude VARCHAR(30) NULL,
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  ModifiedBy INT NULL,
+  ModifiedDate DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_GeoFencing (
+  FencingId INT AUTO_INCREMENT PRIMARY KEY,
+  Fencing_Name VARCHAR(100) NOT NULL,
+  CompanyId INT NOT NULL,
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  ModifiedBy INT NULL,
+  ModifiedDate DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_GeoFencingLandmark (
+  FencingId INT NOT NULL,
+  LandmarkId INT NOT NULL,
+  PRIMARY KEY (FencingId, LandmarkId)
+);
+
+CREATE TABLE TA_Tbl_EmployeeGeoFencing (
+  Employee_Id INT NOT NULL,
+  FencingId INT NOT NULL,
+  PRIMARY KEY (Employee_Id, FencingId)
 );
