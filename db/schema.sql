@@ -163,3 +163,67 @@ CREATE TABLE TA_Tbl_ProcessedData (
   YearSettingId INT NULL,
   UNIQUE KEY (Employee_Id, PDate)
 );
+
+-- Issue 9 (T1-T3): leave types, year settings, leave applications, year-closure balances, encashments, restricted holidays.
+-- A leave year; RetrictedHolidays: how many restricted holidays an employee may take in it.
+CREATE TABLE TA_Tbl_YearSettings (
+  YearSettings_Id INT AUTO_INCREMENT PRIMARY KEY,
+  YearName VARCHAR(30) NOT NULL,
+  FromDate DATE NOT NULL,
+  ToDate DATE NOT NULL,
+  RetrictedHolidays INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_LeaveType (
+  LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY,
+  LeaveType VARCHAR(10) NOT NULL,
+  LeaveTypeName VARCHAR(50) NOT NULL,
+  IsEncashable VARCHAR(5) NOT NULL DEFAULT 'False'
+);
+
+-- Leave_SessionFrom/Leave_SessionTo: 'FN', 'AN' or 'Full'; Status: 'Pending', 'Approved', 'Rejected'.
+CREATE TABLE TA_Tbl_LeaveApplication (
+  LeaveApplication_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  YearSettings_Id INT NOT NULL,
+  Leave_FromDate DATE NOT NULL,
+  Leave_ToDate DATE NOT NULL,
+  Leave_SessionFrom VARCHAR(10) NOT NULL DEFAULT 'Full',
+  Leave_SessionTo VARCHAR(10) NOT NULL DEFAULT 'Full',
+  NoOfDays DECIMAL(5,2) NOT NULL DEFAULT 1,
+  RestrictedHoliday_Id INT NULL,
+  Reason VARCHAR(200) NULL,
+  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
+);
+
+-- Leave balance of an employee, leave type and year.
+CREATE TABLE TA_Tbl_YearClosure (
+  YearClosure_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  YearSettings_Id INT NOT NULL,
+  OpeningBalance DECIMAL(6,2) NOT NULL DEFAULT 0,
+  LeavesTaken DECIMAL(6,2) NOT NULL DEFAULT 0,
+  EncashedDays DECIMAL(6,2) NOT NULL DEFAULT 0,
+  RemainingNoOfLeaves DECIMAL(6,2) NOT NULL DEFAULT 0,
+  UNIQUE KEY (Employee_Id, LeaveType_Id, YearSettings_Id)
+);
+
+CREATE TABLE TA_Tbl_Encashment (
+  Encashment_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  YearSettings_Id INT NOT NULL,
+  NoOfDays DECIMAL(6,2) NOT NULL,
+  Reason VARCHAR(200) NULL,
+  AppliedDate DATE NULL
+);
+
+CREATE TABLE TA_Tbl_RestrictedHoliday (
+  Holiday_Id INT AUTO_INCREMENT PRIMARY KEY,
+  HolidayName VARCHAR(100) NOT NULL,
+  Holiday_FromDate DATE NOT NULL,
+  Holiday_ToDate DATE NOT NULL,
+  YearSettings_Id INT NOT NULL
+);

@@ -49,3 +49,16 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 1, PageId FROM TA_Tb
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 2, PageId FROM TA_Tbl_Pages;
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePrv) VALUES
  (3, 3, 'False', 'False', 'False'), (3, 100, 'False', 'False', 'False'), (3, 105, 'False', 'False', 'False'), (3, 37, 'False', 'False', 'False');
+
+-- Issue 9 (T1-T3): a leave year with three restricted holidays (Chitra took the first), leave types, balances, an encashment.
+INSERT INTO TA_Tbl_YearSettings (YearSettings_Id, YearName, FromDate, ToDate, RetrictedHolidays) VALUES (1, '2026', '2026-01-01', '2026-12-31', 3);
+INSERT INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveType, LeaveTypeName, IsEncashable) VALUES
+ (1, 'CL', 'Casual Leave', 'False'), (2, 'SL', 'Sick Leave', 'False'), (3, 'EL', 'Earned Leave', 'True'), (4, 'RH', 'Restricted Holiday', 'False');
+INSERT INTO TA_Tbl_RestrictedHoliday (Holiday_Id, HolidayName, Holiday_FromDate, Holiday_ToDate, YearSettings_Id) VALUES
+ (1, 'Pongal', '2026-01-14', '2026-01-14', 1), (2, 'Ugadi', '2026-03-19', '2026-03-19', 1), (3, 'Deepavali', '2026-11-08', '2026-11-08', 1);
+INSERT INTO TA_Tbl_LeaveApplication (Employee_Id, LeaveType_Id, YearSettings_Id, Leave_FromDate, Leave_ToDate, NoOfDays, RestrictedHoliday_Id, Reason, Status) VALUES
+ (3, 4, 1, '2026-01-14', '2026-01-14', 1, 1, 'Pongal', 'Approved');
+INSERT INTO TA_Tbl_YearClosure (Employee_Id, LeaveType_Id, YearSettings_Id, OpeningBalance, LeavesTaken, EncashedDays, RemainingNoOfLeaves) VALUES
+ (1, 3, 1, 15, 2, 0, 13), (2, 3, 1, 15, 2, 3, 10), (3, 3, 1, 15, 0, 0, 15), (4, 3, 1, 15, 1, 0, 14), (5, 3, 1, 15, 0, 0, 15);
+INSERT INTO TA_Tbl_Encashment (Encashment_Id, Employee_Id, LeaveType_Id, YearSettings_Id, NoOfDays, Reason, AppliedDate) VALUES
+ (1, 2, 3, 1, 3, 'Year-end encashment', '2026-11-30');

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Net.Mail;
 
-using BusinessAccessLayer;
  
 public partial class Transactions_AjaxRemainingNoOfHolidays : Base.BasePage
 {

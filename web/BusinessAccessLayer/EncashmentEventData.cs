@@ -1,0 +1,11 @@
+using DataAccessLayer;
+
+/// <summary>Leave encashments (issue 9).</summary>
+public partial class EncashmentEventData
+{
+    public void UpdateEncashmentDetails(int encashmentId, double numberOfDays, string reason)
+    {
+        DBHelper.ExecuteNonQuery("UPDATE TA_Tbl_Encashment SET NoOfDays = @Days, Reason = @Reason WHERE Encashment_Id = @Id",
+            "@Days", numberOfDays, "@Reason", reason, "@Id", encashmentId);
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Globalization;
+using System.Web.UI.WebControls;
+
+/// <summary>Second piece of the on-duty entry page (issue 9, T1): the page around the first commit's ToConvertProperFormat.</summary>
+public partial class Transactions_TA_UI_Transactions_OnDutyAdd
+{
+    OnDutyEventData objOnDutyEventData = new OnDutyEventData();
+
+    protected override void Page_Load(object sender, EventArgs e)
+    {
+        base.Page_Load(sender, e);
+        CheckPages(301);
+        if (!IsPostBack)
+        {
+            ddl_Employee.DataSource = objOnDutyEventData.GetEmployees();
+            ddl_Employee.DataTextField = "Employee_Name";
+            ddl_Employee.DataValueField = "Employee_Id";
+            ddl_Employee.DataBind();
+            ddl_Employee.Items.Insert(0, new ListItem("-Select-", ""));
+            rbSingleDayYes.Checked = true;
+        }
+    }
+
+    protected void btn_Save_Click(object sender, EventArgs e)
+    {
+        if (ddl_Employee.SelectedValue == string.Empty)
+        {
+            Message("Select an employee");
+            return;
+        }
+        if (rbSingleDayYes.Checked ? txt_ShiftDate.Text.Trim() == string.Empty : (txt_InDate.Text.Trim() == string.Empty || txt_OutDate.Text.Trim() == string.Empty))
+        {
+            Message("Enter the on duty date");
+            return;
+        }
+        string strInDate = string.Empty, strOutDate = string.Empty;
+        ToConvertProperFormat(ref strInDate, ref strOutDate);
+        DateTime dtmIn, dtmOut;
+        string[] formats = { "yyyy-MM-dd HH:mm", "yyyy-MM-dd H:mm" };
+        if (!DateTime.TryParseExact(strInDate + " " + txt_InTime.Text.Trim(), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtmIn)
+            || !DateTime.TryParseExact(strOutDate + " " + txt_OutTime.Text.Trim(), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtmOut))
+        {
+            Message("Enter valid dates (" + gstrDateFormat + ") and times (HH:mm)");
+            return;
+        }
+        if (dtmOut <= dtmIn)
+        {
+            Message("The out date and time must be later than the in date and time");
+            return;
+        }
+        objOnDutyEventData.InsertOnDuty(Convert.ToInt32(ddl_Employee.SelectedValue), dtmIn, dtmOut, txt_Reason.Text.Trim());
+        txt_ShiftDate.Text = txt_InDate.Text = txt_OutDate.Text = txt_InTime.Text = txt_OutTime.Text = txt_Reason.Text = string.Empty;
+        Message("On duty entry saved");
+    }
+}
