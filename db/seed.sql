@@ -200,3 +200,15 @@ INSERT INTO TA_Tbl_GeoFencingLandmark (FencingId, LandmarkId) VALUES (1, 1), (1,
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) VALUES (1, 10), (2, 10), (1, 18), (2, 18);
 -- A second Admin and SuperAdmin login for the tests of issue 8 (a login's second session ends its first one, and other tests use admin).
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('admin8', 'admin123', 5, 2), ('super8', 'super123', 1, 1);
+-- Issue 9 (T1-T3): a leave year with three restricted holidays (Chitra took the first), leave types, balances, an encashment.
+INSERT INTO TA_Tbl_YearSettings (YearSettings_Id, YearName, FromDate, ToDate, RetrictedHolidays) VALUES (1, '2026', '2026-01-01', '2026-12-31', 3);
+INSERT INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveType, LeaveTypeName, IsEncashable) VALUES
+ (1, 'CL', 'Casual Leave', 'False'), (2, 'SL', 'Sick Leave', 'False'), (3, 'EL', 'Earned Leave', 'True'), (4, 'RH', 'Restricted Holiday', 'False');
+INSERT INTO TA_Tbl_RestrictedHoliday (Holiday_Id, HolidayName, Holiday_FromDate, Holiday_ToDate, YearSettings_Id) VALUES
+ (1, 'Pongal', '2026-01-14', '2026-01-14', 1), (2, 'Ugadi', '2026-03-19', '2026-03-19', 1), (3, 'Deepavali', '2026-11-08', '2026-11-08', 1);
+INSERT INTO TA_Tbl_LeaveApplication (Employee_Id, LeaveType_Id, YearSettings_Id, Leave_FromDate, Leave_ToDate, NoOfDays, RestrictedHoliday_Id, Reason, Status) VALUES
+ (3, 4, 1, '2026-01-14', '2026-01-14', 1, 1, 'Pongal', 'Approved');
+INSERT INTO TA_Tbl_YearClosure (Employee_Id, LeaveType_Id, YearSettings_Id, OpeningBalance, LeavesTaken, EncashedDays, RemainingNoOfLeaves) VALUES
+ (1, 3, 1, 15, 2, 0, 13), (2, 3, 1, 15, 2, 3, 10), (3, 3, 1, 15, 0, 0, 15), (4, 3, 1, 15, 1, 0, 14), (5, 3, 1, 15, 0, 0, 15);
+INSERT INTO TA_Tbl_Encashment (Encashment_Id, Employee_Id, LeaveType_Id, YearSettings_Id, NoOfDays, Reason, AppliedDate) VALUES
+ (1, 2, 3, 1, 3, 'Year-end encashment', '2026-11-30');

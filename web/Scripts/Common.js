@@ -1,8 +1,12 @@
 // Client functions that the pages' registered scripts call.
+// The alert texts that a page registers (SetAlertMessages) and its maximum-length text (MaxLengthh).
+var AlertMessages = [];
+var gstrAlertMessage = '';
+var MaxLengthMessage = '';
+function SetAlertMessages() { AlertMessages = Array.prototype.slice.call(arguments); gstrAlertMessage = AlertMessages[0] || ''; }
+function MaxLengthh(message) { MaxLengthMessage = message; }
 
 // Issue 7 (masters M1-M8).
-var gstrAlertMessage = '';
-function SetAlertMessages(message) { gstrAlertMessage = message; }
 function ConfirmSave() { return confirm(gstrAlertMessage); }
 
 // Group edit: individual users chosen.
