@@ -163,3 +163,14 @@ CREATE TABLE TA_Tbl_ProcessedData (
   YearSettingId INT NULL,
   UNIQUE KEY (Employee_Id, PDate)
 );
+
+-- issue 10: report viewer. E-mail schedules of reports: the report (as the viewer's dispatcher names it), its type,
+-- the filters as the schedule dialogs write them ("@Name=value,..."; " Duration_From "/" Duration_To " stand for the run's dates).
+CREATE TABLE TA_Tbl_EmailSchedule (
+  ScheduleId INT AUTO_INCREMENT PRIMARY KEY,
+  displayName VARCHAR(100) NOT NULL,
+  ReportType VARCHAR(30) NULL,
+  Filters VARCHAR(4000) NOT NULL DEFAULT '',
+  CompanyId INT NOT NULL DEFAULT 0,
+  EmailTo VARCHAR(200) NULL
+);

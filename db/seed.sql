@@ -49,3 +49,7 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 1, PageId FROM TA_Tb
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 2, PageId FROM TA_Tbl_Pages;
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePrv) VALUES
  (3, 3, 'False', 'False', 'False'), (3, 100, 'False', 'False', 'False'), (3, 105, 'False', 'False', 'False'), (3, 37, 'False', 'False', 'False');
+
+-- issue 10: report viewer. A late-entry schedule of the whole company, as the late/early report's schedule dialog writes it.
+INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, CompanyId, EmailTo) VALUES
+ (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using BatchProcess;
 using System.Resources;
 using System.Data;
 using System.Data.SqlClient;
@@ -17,7 +16,6 @@ using System.Web.Hosting;
 using CrystalDecisions.Shared;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using DevExpress.XtraCharts;
 
 
 

@@ -3,8 +3,6 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using System.Resources;
-using DevExpress.Web;
-using AjaxControlToolkit;
 using CrystalDecisions.CrystalReports.Engine;
 
 public partial class Reports_ReportViewer : Base.BasePage

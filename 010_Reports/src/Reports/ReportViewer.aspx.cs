@@ -1,4 +1,3 @@
-using BusinessAccessLayer;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using CrystalDecisions.Web;

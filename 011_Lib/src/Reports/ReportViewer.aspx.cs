@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Resources;
-using BusinessAccessLayer;
 
 public partial class Reports_ReportViewer : Base.BasePage
 {
@@ -90,6 +89,8 @@ public partial class Reports_ReportViewer : Base.BasePage
         {
             case "NearestShift":
             case "DailyDeviation":
+            case "DetailedAttendanceSummary":
+            case "InPunchDeviationHrs":
                 #region RPT Files
                 if (this.Session["Ses_rptFileName_" + strReportName] != null)
                 {

@@ -4,8 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Resources;
 using System.Reflection;
-using DAL;
-using BusinessAccessLayer;
 using CrystalDecisions.Shared;
 using System.Web.Configuration;
 using System.Data.SqlClient;
@@ -291,7 +289,7 @@ public partial class Reports_ReportViewer : Base.BasePage
                 }
             }
         }
-        rptview.ID = ReportName;
+        rptViewer.ID = ReportName;
         switch (ReportName)
         {
             case "PayrollDetail":
