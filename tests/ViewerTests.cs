@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>R1 (issue 10): the report viewer's attendance reports over the attendance of November 2026 that the service processed.
+    /// Each report must list exactly the employees whose processed days (or punches) the report is about.</summary>
+    public class ViewerTests
+    {
+        private const string Viewer = "Reports/TA_UI_Report_ReportViewer.aspx?";
+        private const string Filter = "&dtFrom=2026-11-01&dtTo=2026-11-30&empid=&shft=0&EmpName=&Level=&EmpCategory=0&EmpType=0&ParentLevelId=0" +
+            "&UserGroupName=SuperAdmin&GradeLevel=G1&SwipeCard=&Designation=0&Gender=Both";
+        private const string November = "PDate BETWEEN '2026-11-01' AND '2026-11-30'";
+        private static readonly string[] Codes = { "E001", "E002", "E003", "E004", "E005" };
+
+        /// <summary>The employee codes of November's processed days that meet the condition.</summary>
+        private static List<string> Employees(string condition)
+        {
+            return Column("SELECT DISTINCT Employee_Code_Id FROM TA_Tbl_ProcessedData WHERE " + November + " AND (" + condition + ") ORDER BY 1");
+        }
+
+        private static List<string> Column(string sql)
+        {
+            List<string> values = new List<string>();
+            using (MySqlConnection con = new MySqlConnection(Db.ConnectionString))
+            using (MySqlCommand cmd = new MySqlCommand(sql, con))
+            {
+                con.Open();
+                using (MySqlDataReader r = cmd.ExecuteReader())
+                {
+                    while (r.Read()) values.Add(Convert.ToString(r[0]));
+                }
+            }
+            return values;
+        }
+
+        private static string Open(string query, string from = "2026-11-01")
+        {
+            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            {
+                return site.Get(Viewer + "ReportName=" + query + Filter.Replace("2026-11-01", from));
+            }
+        }
+
+        /// <summary>The report shows its header and exactly the expected employees (all of them when every employee is expected).</summary>
+        private static void ShowsExactly(string page, List<string> expected)
+        {
+            Assert.NotEmpty(expected);
+            Assert.DoesNotContain("There is no record", page);
+            Assert.Contains("30-Nov-2026", page.Replace("30/11/2026", "30-Nov-2026"));
+            foreach (string code in Codes)
+            {
+                Assert.True(page.Contains(">" + code + "<") == expected.Contains(code), code + (expected.Contains(code) ? " missing" : " not expected"));
+            }
+        }
+
+        [Theory]
+        [InlineData("EarlyExit&Normal=Normal", "EarlyOutMins > 0")]
+        [InlineData("EarlyEntry&Normal=Normal", "EarlyEntry NOT IN ('', '00:00', '00:00:00')")]
+        [InlineData("LateExit", "LateExit NOT IN ('', '00:00', '00:00:00')")]
+        [InlineData("Exception", "LateInMins > 0 OR EarlyOutMins > 0 OR EarlyEntry NOT IN ('', '00:00', '00:00:00') OR LateExit NOT IN ('', '00:00', '00:00:00')")]
+        [InlineData("Absentees&Normal=True&ContAbsentDays=0", "Attendance = 'Absent'")]
+        [InlineData("Discrepancy", "(Inpunch IS NULL) <> (Outpunch IS NULL)")]
+        [InlineData("Punctuality&Normal=True", "1 = 1")]
+        [InlineData("InOutReport", "1 = 1")]
+        [InlineData("EmployeeInOut&ReportType=Summary", "1 = 1")]
+        [InlineData("EmployeeInOut&ReportType=Details", "1 = 1")]
+        [InlineData("DetailedAttendance", "1 = 1")]
+        [InlineData("DetailedAttendanceSummary", "1 = 1")]
+        [InlineData("Report_Monthly_Attendance&MinWorkHours=8", "1 = 1")]
+        [InlineData("MonthlyAttendance&MinWorkHours=8", "1 = 1")]
+        [InlineData("GeneralMonthlyAttendance", "1 = 1")]
+        [InlineData("TotalDays&NoOfDays=1&TotalDays=>=", "Attendance = 'Present'")]
+        [InlineData("LessHoursWorked&LessHoursWorked_SummaryOrDetail=D", "LessHoursInMins > 0")]
+        [InlineData("CountfactorWorkingdays", "1 = 1")]
+        [InlineData("WeeklyWorkHours", "1 = 1")]
+        [InlineData("WeeklyWorkHours_Angler", "1 = 1")]
+        [InlineData("OverTime&Status=All&SanctionType=OverTime", "OtMins > 0")]
+        [InlineData("OverTimewithAmount&Status=All&OverTimeReportType=Details", "OtMins > 0")]
+        [InlineData("ForPayroll", "1 = 1")]
+        [InlineData("DeviationWorkHours", "Attendance = 'Present'")]
+        [InlineData("DailyDeviation", "LessHoursInMins > 0")]
+        [InlineData("InPunchDeviationHrs&MaxDeviationHrs=0:10&PunchType=", "InTime NOT IN ('', '00:00') AND ABS(TIME_TO_SEC(InTime) - TIME_TO_SEC(Shift_StartTime)) >= 600")]
+        [InlineData("TimeSheet", "1 = 1")]
+        public void ReportListsTheProcessedDaysItIsAbout(string report, string condition)
+        {
+            ShowsExactly(Open(report), Employees(condition));
+        }
+
+        [Fact]
+        public void LateEntryListsTheLateArrivalsWithTheirMinutes()
+        {
+            string page = Open("LateEntry&Normal=Normal&MinExceptHours=");
+            ShowsExactly(page, Employees("LateInMins > 0"));
+            foreach (string minutes in Column("SELECT DISTINCT LateInMins FROM TA_Tbl_ProcessedData WHERE " + November + " AND LateInMins > 0"))
+            {
+                Assert.Contains(">" + minutes + "<", page);
+            }
+        }
+
+        [Fact]
+        public void SummaryReportCountsTheDay()
+        {
+            string day = Convert.ToDateTime(Column("SELECT MIN(PDate) FROM TA_Tbl_ProcessedData WHERE " + November + " AND Attendance = 'Present'")[0]).ToString("yyyy-MM-dd");
+            string page = Open("SummaryReport&ReportType=SummaryReport", day);
+            Assert.Contains(">" + Column("SELECT COUNT(*) FROM TA_Tbl_ProcessedData WHERE PDate = '" + day + "' AND Attendance = 'Present'")[0] + "<", page);
+            Assert.Contains(">" + Column("SELECT l.LevelName FROM TA_Tbl_ProcessedData p JOIN TA_Tbl_Employee e ON e.Employee_Id = p.Employee_Id " +
+                "JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId WHERE p.PDate = '" + day + "' LIMIT 1")[0] + "<", page);
+        }
+
+        [Theory]
+        [InlineData("RawData")]
+        [InlineData("RawData_Latest")]
+        public void RawDataListsThePunches(string report)
+        {
+            ShowsExactly(Open(report), Column("SELECT DISTINCT e.Employee_Code_Id FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
+                "WHERE c.IsVoid = 0 AND c.Clk_Date BETWEEN '2026-11-01' AND '2026-11-30'"));
+        }
+
+        [Fact]
+        public void FilterMatchingNothingSaysThereIsNoRecordAndCloses()
+        {
+            string page = Open("Absentees&Normal=True&ContAbsentDays=0&empid=NOBODY");
+            Assert.Contains("There is no record", page);
+            Assert.Contains("window.close()", page);
+        }
+
+        [Theory]
+        [InlineData("PDF")]
+        [InlineData("Excel")]
+        public void ExportDownloadsTheReport(string format)
+        {
+            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            {
+                string type;
+                byte[] file = site.GetBytes(Viewer + "ReportName=LateEntry&Normal=Normal&isPDFExcel=" + format + Filter, out type);
+                Assert.True(file.Length > 0);
+                Assert.DoesNotContain("text/html", type);
+            }
+        }
+
+        [Fact]
+        public void ScheduledRunProducesItsReport()
+        {
+            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            {
+                string page = site.Get(Viewer + "ScheduleId=" + Encrypt("1") + "&FromDate=" + Encrypt("01/11/2026") + "&ToDate=" + Encrypt("30/11/2026") +
+                    "&DateFormat=" + Encrypt("dd/MM/yyyy"));
+                ShowsExactly(page, Employees("LateInMins > 0"));
+            }
+        }
+
+        /// <summary>A query-string value encrypted as the site's Encryption/Cryptography does (the project's one key).</summary>
+        private static string Encrypt(string text)
+        {
+            using (Aes aes = Aes.Create())
+            using (Rfc2898DeriveBytes key = new Rfc2898DeriveBytes("TimeCheck-Attendance", Encoding.ASCII.GetBytes("TimeCheck.Salt"), 1000))
+            using (MemoryStream ms = new MemoryStream())
+            {
+                aes.Key = key.GetBytes(32);
+                aes.IV = key.GetBytes(16);
+                using (CryptoStream cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
+                {
+                    byte[] data = Encoding.UTF8.GetBytes(text);
+                    cs.Write(data, 0, data.Length);
+                }
+                return Uri.EscapeDataString(Convert.ToBase64String(ms.ToArray()));
+            }
+        }
+    }
+}
