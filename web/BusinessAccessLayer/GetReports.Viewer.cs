@@ -188,11 +188,12 @@ public partial class GetReports
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Cont", continuousDays);
     }
 
-    /// <summary>Days with a punch on one side only (in without out or out without in).</summary>
+    /// <summary>Days with a punch on one side only (in without out or out without in), in the attendance or in the day's punches.</summary>
     public DataSet SelectDiscrepancy(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId, int exportType)
     {
-        return Days(DayColumns + ", p.Attendance AS Attendance", "AND (p.Inpunch IS NULL) <> (p.Outpunch IS NULL)", null,
+        return Days(DayColumns + ", p.Attendance AS Attendance", "AND ((p.Inpunch IS NULL) <> (p.Outpunch IS NULL) OR EXISTS (SELECT 1 FROM TA_Tbl_ClockDetails c " +
+            "WHERE c.Clk_EmpId = e.SwipeCard AND c.Clk_Date = p.PDate AND c.IsVoid = 0 AND (IFNULL(c.Clk_InTime, '') = '' OR IFNULL(c.Clk_OutTime, '') = '')))", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
     }
 
