@@ -549,4 +549,13 @@ CREATE TABLE TA_Tbl_RestrictedHoliday (
   Holiday_FromDate DATE NOT NULL,
   Holiday_ToDate DATE NOT NULL,
   YearSettings_Id INT NOT NULL
+-- issue 10: report viewer. E-mail schedules of reports: the report (as the viewer's dispatcher names it), its type,
+-- the filters as the schedule dialogs write them ("@Name=value,..."; " Duration_From "/" Duration_To " stand for the run's dates).
+CREATE TABLE TA_Tbl_EmailSchedule (
+  ScheduleId INT AUTO_INCREMENT PRIMARY KEY,
+  displayName VARCHAR(100) NOT NULL,
+  ReportType VARCHAR(30) NULL,
+  Filters VARCHAR(4000) NOT NULL DEFAULT '',
+  CompanyId INT NOT NULL DEFAULT 0,
+  EmailTo VARCHAR(200) NULL
 );

@@ -212,3 +212,6 @@ INSERT INTO TA_Tbl_YearClosure (Employee_Id, LeaveType_Id, YearSettings_Id, Open
  (1, 3, 1, 15, 2, 0, 13), (2, 3, 1, 15, 2, 3, 10), (3, 3, 1, 15, 0, 0, 15), (4, 3, 1, 15, 1, 0, 14), (5, 3, 1, 15, 0, 0, 15);
 INSERT INTO TA_Tbl_Encashment (Encashment_Id, Employee_Id, LeaveType_Id, YearSettings_Id, NoOfDays, Reason, AppliedDate) VALUES
  (1, 2, 3, 1, 3, 'Year-end encashment', '2026-11-30');
+-- issue 10: report viewer. A late-entry schedule of the whole company, as the late/early report's schedule dialog writes it.
+INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, CompanyId, EmailTo) VALUES
+ (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');
