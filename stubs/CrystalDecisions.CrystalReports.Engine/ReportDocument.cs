@@ -77,6 +77,9 @@ namespace CrystalDecisions.CrystalReports.Engine
             WriteHtml(w, null);
             w.Write("</body></html>");
             response.Write(w.ToString());
+            // Callers catch the end of the request and write its message: let nothing more out.
+            response.Flush();
+            response.SuppressContent = true;
             response.End();
         }
 

@@ -1,7 +1,8 @@
 // Stand-in for DevExpress' ASPxGridView (DevExpress.Web), written from the project's callers (Terminal, Landmarks,
 // EmployeeInOut, XGReportMovementsEntry and LateInGrid pages): it renders its DataSource (DataSet, DataTable, DataView,
 // IEnumerable or a DataSourceID control) as an HTML table of its columns, with DataItemTemplate cells; the bound
-// rows are kept in view state, as the vendor's rows cache does. Only the members the callers use.
+// rows and the columns' captions and visibility are kept in view state, as the vendor's grid keeps them. Only the
+// members the callers use.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -311,16 +312,26 @@ namespace DevExpress.Web
                 foreach (object[] r in rows)
                     saved.Add(Array.ConvertAll(r, v => v == null ? null : Convert.ToString(v)));
             }
-            return new Triplet(base.SaveViewState(), fields, saved);
+            ArrayList cols = new ArrayList();
+            foreach (GridViewColumn c in columns)
+                cols.Add(new Pair(c.Caption, c.Visible));
+            return new Pair(new Triplet(base.SaveViewState(), fields, saved), cols);
         }
 
         protected override void LoadViewState(object savedState)
         {
-            Triplet t = savedState as Triplet;
+            Pair p = savedState as Pair;
+            Triplet t = p == null ? null : p.First as Triplet;
             if (t == null)
             {
                 base.LoadViewState(savedState);
                 return;
+            }
+            ArrayList cols = (ArrayList)p.Second;
+            for (int i = 0; i < cols.Count && i < columns.Count; i++)
+            {
+                columns[i].Caption = (string)((Pair)cols[i]).First;
+                columns[i].Visible = (bool)((Pair)cols[i]).Second;
             }
             base.LoadViewState(t.First);
             fields = (string[])t.Second;

@@ -99,6 +99,8 @@ namespace DevExpress.Web
             string name = (string.IsNullOrEmpty(FileName) ? GridViewID : FileName) + extension;
             response.AddHeader("Content-Disposition", "attachment; filename=\"" + name + "\"");
             response.BinaryWrite(body);
+            response.Flush();
+            response.SuppressContent = true;
             response.End();
         }
 
