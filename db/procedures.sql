@@ -62,7 +62,8 @@ BEGIN
     INSERT IGNORE INTO TA_Tbl_ProcessedData (Employee_Id, Employee_Code_Id, PDate, CompanyId, LevelId, ProcessFlag)
     SELECT e.Employee_Id, e.Employee_Code_Id, d, e.CompanyId, e.LevelId, 0
     FROM TA_Tbl_Employee e JOIN TA_Tbl_ServiceLevels l ON l.LevelId = e.LevelId
-    WHERE e.IsDeleted = 0 AND (e.DateOfJoining IS NULL OR e.DateOfJoining <= d);
+    WHERE e.IsDeleted = 0 AND (e.DateOfJoining IS NULL OR e.DateOfJoining <= d)
+      AND NOT EXISTS (SELECT 1 FROM TA_Tbl_ProcessedData x WHERE x.Employee_Id = e.Employee_Id AND x.PDate = d);
     SET d = DATE_ADD(d, INTERVAL 1 DAY);
   END WHILE;
 END$$

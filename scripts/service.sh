@@ -2,10 +2,11 @@
 # Builds (unless NO_BUILD=1), starts the database, then runs TimeCheckDataProcessService under mono-service in the
 # foreground until Ctrl-C. Its output goes to .run/service.log, its event log (EventLog entries) to files under
 # .run/eventlog/ (MONO_EVENTLOG_TYPE=local). The service's own timer processes punches every 180 s.
+# SERVICE_DIR=<folder> runs an installed copy (scripts/install-service.sh) instead of service/bin.
 set -e
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 RUN=$ROOT/.run
-BIN=$ROOT/service/bin
+BIN=${SERVICE_DIR:-$ROOT/service/bin}
 mkdir -p "$RUN/eventlog"
 [ "$NO_BUILD" = 1 ] || dotnet build "$ROOT/service/TimeCheckDataProcessService.csproj" -v q -nologo
 "$ROOT/scripts/db.sh"

@@ -54,7 +54,7 @@ namespace TimecheckDataProcess
             string ConstrXml = string.Empty;
 
             ConstrXml = Context.Parameters["sourceDir"].ToString();
-            ConstrXml = ConstrXml.Replace("\\TimecheckDataProcessSetup", "");
+            ConstrXml = ConstrXml.Replace(Path.DirectorySeparatorChar + "TimecheckDataProcessSetup", "");
             ConstrXml = System.IO.Path.Combine(ConstrXml, "web.config");
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(ConstrXml);
