@@ -55,26 +55,46 @@ namespace Tests
             this.fixture = fixture;
         }
 
-        /// <summary>Processes the employee-day again (ProcessData over the company's unprocessed rows) and reads it back.</summary>
+        /// <summary>Processes the employee-day again as ProcessData does for an unprocessed row (the company's settings, the
+        /// employee's flags, NonFlexibleHoursCalculation or FlexibleHoursCalculation) and reads it back.</summary>
         private Dictionary<string, string> Process(string code, string date)
         {
-            Db.Execute("UPDATE TA_Tbl_ProcessedData SET ProcessFlag = 0 WHERE Employee_Code_Id = '" + code + "' AND PDate = '" + date + "'");
-            fixture.Call("ProcessData", 1);
+            Dictionary<string, string> r = Read("SELECT p.Process_Rec_ID, p.Employee_Id, e.IsFlexible AS EmpFlexible, e.OT_Eligible, e.CompOff_Eligible, e.LevelId, s.* FROM TA_Tbl_ProcessedData p JOIN TA_Tbl_Employee e ON e.Employee_Id = p.Employee_Id JOIN TA_Tbl_ShiftSettings s ON s.CompanyId = p.CompanyId WHERE p.Employee_Code_Id = '" + code + "' AND p.PDate = '" + date + "'");
+            long id = long.Parse(r["Process_Rec_ID"]);
+            int employee = int.Parse(r["Employee_Id"]);
+            double weekOff = double.Parse(r["WeekOffOT"], CultureInfo.InvariantCulture);
+            double holiday = double.Parse(r["HolidayOT"], CultureInfo.InvariantCulture);
+            long setting = long.Parse(r["ShiftSettingId"]);
+            Db.Execute("UPDATE TA_Tbl_ProcessedData SET ProcessFlag = 0 WHERE Process_Rec_ID = " + id);
+            if (r["IsFlexible"] == "True" && fixture.Service.AllowFlexibleHours(int.Parse(r["FlexibleFlag"]), r["EmpFlexible"]))
+            {
+                fixture.Call("FlexibleHoursCalculation", id, employee, code, date, "", r["OT_Eligible"], "", weekOff, holiday, r["otOption"], setting, r["OTRoundoffEnable"], r["HalfDayAttendance"], r["LevelId"], r["CompOff_Eligible"], int.Parse(r["LateEntry"]), int.Parse(r["LateExit"]), int.Parse(r["EarlyEntry"]), int.Parse(r["EarlyExit"]));
+            }
+            else
+            {
+                fixture.Call("NonFlexibleHoursCalculation", id, employee, code, date, "", r["OT_Eligible"], "", weekOff, holiday, r["otOption"], setting, r["OTRoundoffEnable"], r["LevelId"], r["CompOff_Eligible"], int.Parse(r["EarlyEntry"]), int.Parse(r["LateExit"]));
+            }
+            Dictionary<string, string> row = Read("SELECT * FROM TA_Tbl_ProcessedData WHERE Process_Rec_ID = " + id);
+            Assert.Equal("1", row["ProcessFlag"]);
+            return row;
+        }
+
+        private static Dictionary<string, string> Read(string sql)
+        {
             Dictionary<string, string> row = new Dictionary<string, string>();
             using (MySqlConnection con = new MySqlConnection(Db.ConnectionString))
-            using (MySqlCommand cmd = new MySqlCommand("SELECT * FROM TA_Tbl_ProcessedData WHERE Employee_Code_Id = '" + code + "' AND PDate = '" + date + "'", con))
+            using (MySqlCommand cmd = new MySqlCommand(sql, con))
             {
                 con.Open();
                 using (MySqlDataReader reader = cmd.ExecuteReader())
                 {
-                    Assert.True(reader.Read(), code + " " + date + " has no row");
+                    Assert.True(reader.Read(), "no row: " + sql);
                     for (int i = 0; i < reader.FieldCount; i++)
                     {
                         row[reader.GetName(i)] = Convert.ToString(reader.GetValue(i), CultureInfo.InvariantCulture);
                     }
                 }
             }
-            Assert.Equal("1", row["ProcessFlag"]);
             return row;
         }
 
@@ -143,7 +163,8 @@ namespace Tests
                 "DELETE FROM TA_Tbl_ProcessedData WHERE CompanyId = 9901", "DELETE FROM TA_Tbl_ClockDetails WHERE Clk_EmpId = 'C9901'",
                 "DELETE FROM TA_Tbl_EmployeeShift WHERE Employee_Id = 9901", "DELETE FROM TA_Tbl_Shift WHERE Shift_Id = 9901",
                 "DELETE FROM TA_Tbl_ShiftSettings WHERE CompanyId = 9901", "DELETE FROM TA_Tbl_Employee WHERE Employee_Id = 9901",
-                "DELETE FROM TA_Tbl_OrgLevels WHERE LevelId = 9901", "DELETE FROM TA_Tbl_Company WHERE CompanyId = 9901"
+                "DELETE FROM TA_Tbl_OrgLevels WHERE LevelId = 9901", "DELETE FROM TA_Tbl_ServiceProcessDate WHERE CompanyId = 9901",
+                "DELETE FROM TA_Tbl_Company WHERE CompanyId = 9901"
             };
             FieldInfo company = typeof(TimeCheckDataProcessService).GetField("gintCompanyId", BindingFlags.Instance | BindingFlags.NonPublic);
             try
@@ -167,6 +188,21 @@ namespace Tests
                 {
                     Db.Execute(sql);
                 }
+            }
+        }
+
+        [Fact]
+        public void OverTimeApprovalStatusIsReadPerCompany()
+        {
+            Assert.Equal("Approved", fixture.Service.GetOverTimeApprovalStatus(1, "OTApproval"));
+            try
+            {
+                Db.Execute("INSERT INTO TA_Tbl_Company (CompanyId, CompanyName, OverTimeApproval) VALUES (9902, 'Service test', 'True')");
+                Assert.Equal(string.Empty, fixture.Service.GetOverTimeApprovalStatus(9902, "OTApproval"));
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_Company WHERE CompanyId = 9902");
             }
         }
 
