@@ -1,10 +1,12 @@
+extern alias service;
+
 using System;
 using System.Collections;
 using System.Configuration.Install;
 using System.IO;
 using System.Xml;
-using Cryptographys;
-using TimecheckDataProcess;
+using service::Cryptographys;
+using service::TimecheckDataProcess;
 using Xunit;
 
 namespace Tests

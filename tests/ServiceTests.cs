@@ -1,3 +1,5 @@
+extern alias service;
+
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -5,7 +7,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using MySqlConnector;
-using TimecheckDataProcess;
+using service::TimecheckDataProcess;
 using Xunit;
 
 namespace Tests
