@@ -200,6 +200,38 @@ BEGIN
          CASE WHEN p_flag = 'H' THEN p_TotalOTMins ELSE 0 END AS Special2;
 END$$
 
+-- Every LateInsForHalfDay-th late-in day of the month (company setting, 0 = off) turns a full present day into a half day.
+CREATE PROCEDURE PROC_TA_AttendanceUpdationBasedOnLateIn(IN p_ShiftDate DATE, IN p_EmployeeCodeId VARCHAR(30), IN p_CompanyId INT)
+BEGIN
+  DECLARE n INT DEFAULT 0;
+  DECLARE c INT DEFAULT 0;
+  SELECT IFNULL(MAX(LateInsForHalfDay), 0) INTO n FROM TA_Tbl_ShiftSettings WHERE CompanyId = p_CompanyId;
+  IF n > 0 THEN
+    SELECT COUNT(*) INTO c FROM TA_Tbl_ProcessedData WHERE Employee_Code_Id = p_EmployeeCodeId AND ProcessFlag = 1 AND LateInMins > 0
+      AND PDate BETWEEN DATE_FORMAT(p_ShiftDate, '%Y-%m-01') AND p_ShiftDate;
+    IF c > 0 AND c MOD n = 0 THEN
+      UPDATE TA_Tbl_ProcessedData SET Attendance = 'Half Day', FNAttendanceCode = 'Absent', TotalDays = 0.5
+      WHERE Employee_Code_Id = p_EmployeeCodeId AND PDate = p_ShiftDate AND Attendance = 'Present' AND FNAttendanceCode = 'Present' AND ANAttendanceCode = 'Present';
+    END IF;
+  END IF;
+END$$
+
+-- Sandwich rule (company setting SandwichAbsent): on an absent day, the weekly offs and holidays since the last day that
+-- was neither become absent when that day was absent too.
+CREATE PROCEDURE Proc_TA_MarkAbsentForWeekoffHoliday(IN p_Date DATE, IN p_EmployeeCodeId VARCHAR(30), IN p_CompanyId INT)
+BEGIN
+  DECLARE prev DATE DEFAULT NULL;
+  IF (SELECT MAX(SandwichAbsent) FROM TA_Tbl_ShiftSettings WHERE CompanyId = p_CompanyId) = 'True' THEN
+    SELECT MAX(PDate) INTO prev FROM TA_Tbl_ProcessedData WHERE Employee_Code_Id = p_EmployeeCodeId AND PDate < p_Date
+      AND (ProcessFlag <> 1 OR Attendance IS NULL OR Attendance NOT IN ('Weekly Off', 'Holiday'));
+    IF prev < DATE_SUB(p_Date, INTERVAL 1 DAY)
+       AND (SELECT Attendance FROM TA_Tbl_ProcessedData WHERE Employee_Code_Id = p_EmployeeCodeId AND PDate = prev) = 'Absent' THEN
+      UPDATE TA_Tbl_ProcessedData SET Attendance = 'Absent', FNAttendanceCode = 'Absent', ANAttendanceCode = 'Absent'
+      WHERE Employee_Code_Id = p_EmployeeCodeId AND PDate > prev AND PDate < p_Date;
+    END IF;
+  END IF;
+END$$
+
 -- No bonus leave rules in this database: nothing to reset or grant.
 CREATE PROCEDURE Proc_Ta_ResetBonusLeaveForService(IN p_Employee_Code_Id VARCHAR(30), IN p_Date DATE)
 BEGIN

@@ -182,6 +182,8 @@ CREATE TABLE TA_Tbl_ErrLog (
 -- LateEntry (flexible late coming), EarlyExit (flexible early going), LateExit (OT counted from this late exit on),
 -- EarlyEntry (early coming counted as OT from this on). WeekOffOT/HolidayOT: OT rate on weekly offs/holidays (0 = none).
 -- otOption 'ShiftTime' (OT = early entry + late exit) or 'WorkHours' (OT = hours worked beyond the hours to work).
+-- LateInsForHalfDay: every Nth late-in day of a month loses its first session (0 = never); SandwichAbsent 'True': weekly
+-- offs and holidays between two absent days are absent too.
 CREATE TABLE TA_Tbl_ShiftSettings (
   ShiftSettingId INT AUTO_INCREMENT PRIMARY KEY,
   CompanyId INT NOT NULL,
@@ -197,7 +199,9 @@ CREATE TABLE TA_Tbl_ShiftSettings (
   LateExit INT NOT NULL DEFAULT 0,
   EarlyExit INT NOT NULL DEFAULT 0,
   LateEntry INT NOT NULL DEFAULT 0,
-  EarlyEntry INT NOT NULL DEFAULT 0
+  EarlyEntry INT NOT NULL DEFAULT 0,
+  LateInsForHalfDay INT NOT NULL DEFAULT 0,
+  SandwichAbsent VARCHAR(5) NOT NULL DEFAULT 'False'
 );
 
 -- OT round-off: OT minutes in FromMins..ToMins become RoundOffMins (beyond the ranges: down to whole half hours).

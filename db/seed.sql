@@ -56,22 +56,25 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePr
 -- Shift 1 'General' 09:00 AM-06:00 PM for everyone, break 01:00-02:00 PM, grace 10 min in and out, 8 h to work,
 -- half day from 4 h worked, full day from 7 h. Weekly off Sunday (8th, 15th); additional weekly off the second
 -- Saturday (14th); holiday Wednesday 11th. OT from 30 min late exit / 30 min early entry, rounded to the nearest
--- half hour; weekly-off OT x1.5, holiday OT x2. Company OT approval is off, so OT is 'Approved'.
+-- half hour; weekly-off OT x1.5, holiday OT x2. Company OT approval is off, so OT is 'Approved'. Every second late-in
+-- day of a month loses its first session; weekly offs/holidays between two absent days are absent (sandwich rule).
 -- Expected results (besides on-time days 09:00-18:00 -> Present):
 --  E001 (C1001): 03 late in 25 min; 04 early out 30 min; 05 08:30-19:45 OT 135 -> 150 min; 09 leave CL (full day);
 --                12 permission 09:00-10:00, in 10:00 -> not late, Present, PermissionHrs 01:00.
 --  E002 (C1002): 03 absent; 04 in 09:05 (within grace); 05 late in 40 min; 06 09:00-13:00 half day (FN Present, AN Absent);
 --                07 OT 120 min; 08 Sunday worked 10:00-14:00 -> Weekly Off, OffOT 3 h x1.5 = 04:30; 10 in punch only -> Absent;
---                11 holiday worked 09:00-13:00 -> Holiday, HolOT 4 h x2 = 08:00; 13 CL first half + 14:00-18:00 (FN CL, AN Present).
---  E003 (C1003): 04 CL second half + 09:00-13:00 (FN Present, AN CL); 05 on duty 11:00-12:30 between punches -> 8 h worked; 12 absent.
+--                11 holiday worked 09:00-13:00 -> Holiday, HolOT 4 h x2 = 08:00; 12 late in 30 min, his second late-in
+--                of the month -> Half Day (FN Absent, AN Present); 13 CL first half + 14:00-18:00 (FN CL, AN Present).
+--  E003 (C1003): 04 CL second half + 09:00-13:00 (FN Present, AN CL); 05 on duty 11:00-12:30 between punches -> 8 h worked;
+--                07 and 09 absent, so Sunday 08 between them is Absent too (sandwich); 12 absent.
 --  E004 (C1004, flexible hours: LateEntry 60, EarlyExit 60 min windows, OT over the 8 h): 02 10:00-19:00 not late;
 --                03 10:30-19:30 late in 30 min (after 10:00); 04 08:00-19:30 OT 150 min; 05 09:00-15:00 half day, early out 120 min.
 --  E005 (C1005, not OT eligible): 05 09:00-20:00 no OT (HrsExtra 02:00); 06 permission 16:00-18:00, out 16:00 -> not early;
 --                10 Comp Off (full day).
 UPDATE TA_Tbl_Employee SET OT_Eligible = 'False' WHERE Employee_Id = 5;
 
-INSERT INTO TA_Tbl_ShiftSettings (ShiftSettingId, CompanyId, ProcessFromDate, MonthClosure_EndDate, IsFlexible, FlexibleFlag, HalfDayAttendance, WeekOffOT, HolidayOT, otOption, OTRoundoffEnable, LateExit, EarlyExit, LateEntry, EarlyEntry) VALUES
- (1, 1, '2026-11-02', '2026-11-15', 'True', 2, 'True', 1.5, 2, 'ShiftTime', 'True', 30, 60, 60, 30);
+INSERT INTO TA_Tbl_ShiftSettings (ShiftSettingId, CompanyId, ProcessFromDate, MonthClosure_EndDate, IsFlexible, FlexibleFlag, HalfDayAttendance, WeekOffOT, HolidayOT, otOption, OTRoundoffEnable, LateExit, EarlyExit, LateEntry, EarlyEntry, LateInsForHalfDay, SandwichAbsent) VALUES
+ (1, 1, '2026-11-02', '2026-11-15', 'True', 2, 'True', 1.5, 2, 'ShiftTime', 'True', 30, 60, 60, 30, 2, 'True');
 
 INSERT INTO TA_Tbl_OTRoundOff (ShiftSettingId, FromMins, ToMins, RoundOffMins) VALUES
  (1, 0, 14, 0), (1, 15, 44, 30), (1, 45, 74, 60), (1, 75, 104, 90), (1, 105, 134, 120), (1, 135, 164, 150), (1, 165, 194, 180), (1, 195, 224, 210), (1, 225, 254, 240), (1, 255, 284, 270), (1, 285, 314, 300);
@@ -120,7 +123,7 @@ INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Cl
  ('C1002', '2026-11-09', '2026-11-09', '09:00', '2026-11-09', '18:00', 'In', 'Out', 1),
  ('C1002', '2026-11-10', '2026-11-10', '09:00', NULL, NULL, 'In', NULL, 1),
  ('C1002', '2026-11-11', '2026-11-11', '09:00', '2026-11-11', '13:00', 'In', 'Out', 1),
- ('C1002', '2026-11-12', '2026-11-12', '09:00', '2026-11-12', '18:00', 'In', 'Out', 1),
+ ('C1002', '2026-11-12', '2026-11-12', '09:30', '2026-11-12', '18:00', 'In', 'Out', 1),
  ('C1002', '2026-11-13', '2026-11-13', '14:00', '2026-11-13', '18:00', 'In', 'Out', 1),
  ('C1003', '2026-11-02', '2026-11-02', '09:00', '2026-11-02', '18:00', 'In', 'Out', 1),
  ('C1003', '2026-11-03', '2026-11-03', '09:00', '2026-11-03', '18:00', 'In', 'Out', 1),
@@ -128,8 +131,6 @@ INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Cl
  ('C1003', '2026-11-05', '2026-11-05', '09:00', '2026-11-05', '11:00', 'In', 'In Duty', 1),
  ('C1003', '2026-11-05', '2026-11-05', '12:30', '2026-11-05', '18:00', 'Out Duty', 'Out', 1),
  ('C1003', '2026-11-06', '2026-11-06', '09:00', '2026-11-06', '18:00', 'In', 'Out', 1),
- ('C1003', '2026-11-07', '2026-11-07', '09:00', '2026-11-07', '18:00', 'In', 'Out', 1),
- ('C1003', '2026-11-09', '2026-11-09', '09:00', '2026-11-09', '18:00', 'In', 'Out', 1),
  ('C1003', '2026-11-10', '2026-11-10', '09:00', '2026-11-10', '18:00', 'In', 'Out', 1),
  ('C1003', '2026-11-13', '2026-11-13', '09:00', '2026-11-13', '18:00', 'In', 'Out', 1),
  ('C1004', '2026-11-02', '2026-11-02', '10:00', '2026-11-02', '19:00', 'In', 'Out', 1),

@@ -2,7 +2,9 @@
 // defines (issue 5): NonFlexibleHoursCalculation and FlexibleHoursCalculation, built from the helpers beside them.
 // Days without punches (and full-day leave) go through UpdateAttendance_PunchesNotAvailed; a day with a first in but
 // no last out through UpdateAttendance_Absent; days with both punches get the UPDATE below, whose columns are those
-// that the two existing UPDATE builders write. Shift times are 'hh:mm tt', durations 'HH:mm', minutes as numbers.
+// that the two existing UPDATE builders write. Then the company's rules: an absent day may turn the weekly offs and
+// holidays before it absent (UpdateAttendanceAsAbsentOnOffAndHolidayDates), a late-in day may lose its first session
+// (UpdateAttendanceLateIn). Shift times are 'hh:mm tt', durations 'HH:mm', minutes as numbers.
 using System;
 using System.Data;
 using System.Data.OleDb;
@@ -60,6 +62,10 @@ namespace TimecheckDataProcess
             if (strFirstIn == string.Empty || strLeaveDay == "Full Day")
             {
                 UpdateAttendance_PunchesNotAvailed(inProcess_Rec_ID, inEmployee_Id, inEmployee_Code_Id, strDate, false, intYearSettingId, intShiftId, dtmDate, dtShift, dtmWorkHrs, string.Empty, isAdditionalWeeklyOff, intHolidayId, dtLeave, 0, 0, strLeaveCode, strLeaveCategory);
+                if (!isOffDay && dtLeave.Rows.Count == 0)
+                {
+                    UpdateAttendanceAsAbsentOnOffAndHolidayDates(inEmployee_Code_Id, dtmDate, gintCompanyId);
+                }
                 return;
             }
 
@@ -79,6 +85,10 @@ namespace TimecheckDataProcess
                     GetWeeklyOffAttendanceStatus(out strAttendance, out strFN, out strAN);
                 }
                 UpdateAttendance_Absent(strAttendance, intShiftId, 1, strLeaveCode, strFN, strAN, strFirstIn, string.Empty, false, string.Empty, dtmWorkHrs, intShiftId > 0 ? strStartTime : string.Empty, intShiftId > 0 ? strEndTime : string.Empty, intYearSettingId, (int)inProcess_Rec_ID, 0, 0);
+                if (!isOffDay)
+                {
+                    UpdateAttendanceAsAbsentOnOffAndHolidayDates(inEmployee_Code_Id, dtmDate, gintCompanyId);
+                }
                 return;
             }
             DateTime dtmLastOut = DateTime.Parse(strLastOut);
@@ -261,6 +271,14 @@ namespace TimecheckDataProcess
                 ",YearSettingId = " + intYearSettingId +
                 " WHERE Process_Rec_ID = " + inProcess_Rec_ID;
             ExecuteProcessedDataUpdate(strQuery);
+            if (strAttendance == "Absent")
+            {
+                UpdateAttendanceAsAbsentOnOffAndHolidayDates(inEmployee_Code_Id, dtmDate, gintCompanyId);
+            }
+            else if (tsLateIn > TimeSpan.Zero)
+            {
+                UpdateAttendanceLateIn(inEmployee_Code_Id, dtmDate, gintCompanyId);
+            }
         }
 
         private void ExecuteProcessedDataUpdate(string strQuery)

@@ -133,6 +133,7 @@ namespace Tests
         [InlineData("E002", "2026-11-08", "Weekly Off", "Weekly Off", "Weekly Off", 0, 0, "03:00", 270, "1.00")] // 3 h x1.5
         [InlineData("E002", "2026-11-11", "Holiday", "Holiday", "Holiday", 0, 0, "04:00", 480, "1.00")]  // 4 h x2
         [InlineData("E002", "2026-11-06", "Half Day", "Present", "Absent", 0, 300, "04:00", 0, "0.50")]
+        [InlineData("E002", "2026-11-12", "Half Day", "Absent", "Present", 30, 0, "07:30", 0, "0.50")] // second late-in of the month
         [InlineData("E002", "2026-11-13", "Present", "CL", "Present", 0, 0, "04:00", 0, "1.00")]       // first-half leave
         [InlineData("E001", "2026-11-12", "Present", "Present", "Present", 0, 0, "07:00", 0, "1.00")]  // permission 09:00-10:00
         [InlineData("E003", "2026-11-05", "Present", "Present", "Present", 0, 0, "08:00", 0, "1.00")]  // on duty between punches
@@ -147,6 +148,14 @@ namespace Tests
             Assert.Equal(new[] { attendance, fn, an, totalDays }, new[] { row["Attendance"], row["FNAttendanceCode"], row["ANAttendanceCode"], row["TotalDays"] });
             Assert.Equal(new[] { lateMins, earlyMins, otMins }, new[] { int.Parse(row["LateInMins"]), int.Parse(row["EarlyOutMins"]), int.Parse(row["OtMins"]) });
             Assert.Equal(hrsWork, row["HrsWork"]);
+        }
+
+        [Fact]
+        public void WeeklyOffBetweenAbsentDaysIsAbsent()
+        {
+            Assert.Equal("Absent", Process("E003", "2026-11-07")["Attendance"]);
+            Assert.Equal("Absent", Process("E003", "2026-11-09")["Attendance"]);
+            Assert.Equal("Absent", Convert.ToString(Db.Scalar("SELECT Attendance FROM TA_Tbl_ProcessedData WHERE Employee_Code_Id = 'E003' AND PDate = '2026-11-08'")));
         }
 
         [Fact]
