@@ -183,14 +183,28 @@ CREATE TABLE TA_Tbl_Entrance (
   ModifiedOn DATETIME NULL
 );
 
-CREATE TABLE TA_Tbl_EntranceTerminal (
-  Entrance_Id INT NOT NULL,
-  Direction VARCHAR(3) NOT NULL,
-  SlNo INT NOT NULL,
+-- Terminals and their entrances: the same tables as the terminal page's (M11; IF NOT EXISTS: at a merge M11's block goes first),
+-- with the entrance's order of its terminals and the reader chosen for each.
+CREATE TABLE IF NOT EXISTS TA_Tbl_Terminal (
+  Terminal_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Terminal_ReaderID VARCHAR(30) NOT NULL,
   Terminal_Name VARCHAR(100) NOT NULL,
-  Reader_Id INT NOT NULL DEFAULT 1,
-  PRIMARY KEY (Entrance_Id, Direction, SlNo)
+  Terminal_Desc VARCHAR(200) NULL,
+  TerminalDatatypeId INT NULL,
+  IsDeleted VARCHAR(5) NOT NULL DEFAULT 'False',
+  CreatedBy INT NULL,
+  CreatedDate DATETIME NULL,
+  ModifiedBy INT NULL,
+  ModifiedDate DATETIME NULL
 );
+
+CREATE TABLE IF NOT EXISTS TA_Tbl_EntranceTerminal (
+  Entrance_Id INT NOT NULL,
+  Terminal_Id INT NOT NULL,
+  Direction VARCHAR(5) NOT NULL,
+  PRIMARY KEY (Entrance_Id, Terminal_Id)
+);
+ALTER TABLE TA_Tbl_EntranceTerminal ADD COLUMN IF NOT EXISTS SlNo INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS Reader_Id INT NOT NULL DEFAULT 1;
 
 CREATE TABLE TA_Tbl_Room (
   Room_Id INT AUTO_INCREMENT PRIMARY KEY,

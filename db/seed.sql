@@ -50,15 +50,17 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 2, PageId FROM TA_Tb
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePrv) VALUES
  (3, 3, 'False', 'False', 'False'), (3, 100, 'False', 'False', 'False'), (3, 105, 'False', 'False', 'False'), (3, 37, 'False', 'False', 'False');
 
--- Issue 7 (masters M1-M8): depth names, two entrances (the first used by a room), the policy configuration row.
+-- Issue 7 (masters M1-M8): depth names, an entrance (used by a room) with the In terminal that the terminal page's seed
+-- (M11) maps to it, the policy configuration row. The terminal rows repeat M11's (INSERT IGNORE: at a merge M11's block goes first).
 INSERT INTO TA_Tbl_LevelNames (LevelNo, LevelName) VALUES (1, 'Company'), (2, 'Department'), (3, 'Section');
 
 INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, Entrance_Description, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES
- (1, 'Main Gate', 'Front entrance of the plant', 1, 2, 1), (2, 'Store Door', 'Side door of the store', 2, 1, 1);
+ (1, 'Main Gate', 'Front entrance of the plant', 1, 1, 0);
 
-INSERT INTO TA_Tbl_EntranceTerminal (Entrance_Id, Direction, SlNo, Terminal_Name, Reader_Id) VALUES
- (1, 'In', 1, 'Gate In A', 1), (1, 'In', 2, 'Gate In B', 2), (1, 'Out', 1, 'Gate Out', 1),
- (2, 'In', 1, 'Store In', 1), (2, 'Out', 1, 'Store Out', 2);
+INSERT IGNORE INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name, Terminal_Desc, TerminalDatatypeId, IsDeleted) VALUES
+ (1, 'T01', 'Main Gate In', 'Main gate entry reader', 1, 'False'), (2, 'T02', 'Main Gate Out', 'Main gate exit reader', 1, 'False'),
+ (3, 'T03', 'Canteen', 'Canteen reader', 1, 'True');
+INSERT IGNORE INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction) VALUES (1, 1, 'In');
 
 INSERT INTO TA_Tbl_Room (Room_Name, Entrance_Id) VALUES ('Reception', 1);
 

@@ -159,9 +159,11 @@ namespace Tests
         [Fact]
         public void EntranceViewDeleteRestoreAndPermanentDelete()
         {
-            Db.Execute("DELETE FROM TA_Tbl_Entrance WHERE Entrance_Id = 9073; DELETE FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9073; " +
+            string clean = "DELETE FROM TA_Tbl_Entrance WHERE Entrance_Id = 9073; DELETE FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9073; " +
+                "DELETE FROM TA_Tbl_Terminal WHERE Terminal_Id IN (9073, 9074)";
+            Db.Execute(clean + "; INSERT INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name) VALUES (9073, 'Q73', 'QA In'), (9074, 'Q74', 'QA Out'); " +
                 "INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, Entrance_Description, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES (9073, 'QA Door', 'Test door', 3, 1, 1); " +
-                "INSERT INTO TA_Tbl_EntranceTerminal VALUES (9073, 'In', 1, 'QA In', 4), (9073, 'Out', 1, 'QA Out', 5)");
+                "INSERT INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction, SlNo, Reader_Id) VALUES (9073, 9073, 'In', 1, 4), (9073, 9074, 'Out', 1, 5)");
             try
             {
                 using (Site admin = Site.LoggedIn("qa7admin", "qa7"))
@@ -170,8 +172,8 @@ namespace Tests
                     string page = admin.Get("Masters/TA_UI_Master_EntranceView.aspx?Entrance_Id=9073");
                     Assert.Contains("QA Door", page);
                     Assert.Contains("Administration", page);
-                    Assert.Contains("<b>QA In - Reader 4</b>", page);
-                    Assert.Contains("<b>QA Out - Reader 5</b>", page);
+                    Assert.Contains("<b>Q73 - QA In (reader 4)</b>", page);
+                    Assert.Contains("<b>Q74 - QA Out (reader 5)</b>", page);
                     Assert.DoesNotContain("id=\"btn_Restore\"", page);
                     string deleted = admin.Post("Masters/TA_UI_Master_EntranceView.aspx?Entrance_Id=9073", page, Fields("__EVENTTARGET", "btn_delete"));
                     Assert.Contains("Entrance deleted successfully", deleted);
@@ -190,7 +192,7 @@ namespace Tests
             }
             finally
             {
-                Db.Execute("DELETE FROM TA_Tbl_Entrance WHERE Entrance_Id = 9073; DELETE FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9073");
+                Db.Execute(clean);
             }
         }
 

@@ -4,8 +4,7 @@ using DataAccessLayer;
 /// <summary>Page rights of a user group.</summary>
 public partial class Cls_CheckUser
 {
-    /// <summary>The rights row of the page for the group (each right 1/0, as the pages' Convert.ToInt32 reads it); with a
-    /// privilege column named, only where that right is granted.</summary>
+    /// <summary>The rights row of the page for the group (flags as 1/0, which the pages read with Convert.ToInt32); with a privilege column named, only where that right is granted.</summary>
     public DataSet checkRights(int pageId, int userGroupId, string privilege)
     {
         string sql = "SELECT PageId, addPrv = 'True' AS addPrv, viewPrv = 'True' AS viewPrv, modifyPrv = 'True' AS modifyPrv, deletePrv = 'True' AS deletePrv FROM TA_Tbl_UserRights WHERE PageId = @Page AND UserGroup_Id = @Group";

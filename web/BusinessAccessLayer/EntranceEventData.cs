@@ -16,8 +16,10 @@ public partial class EntranceEventData
     /// <summary>The entrance's terminals of one direction ("In"/"Out") in order, with their reader.</summary>
     public DataSet SelectEntranceINOUTDetailsByIDview(int entranceId, string direction)
     {
-        return DBHelper.ExecuteDataSet("SELECT SlNo, Terminal_Name, Reader_Id, CONCAT(Terminal_Name, ' - Reader ', Reader_Id) AS Terminal_ReaderID " +
-            "FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = @Id AND Direction = @Direction ORDER BY SlNo", "@Id", entranceId, "@Direction", direction);
+        return DBHelper.ExecuteDataSet("SELECT et.SlNo, et.Terminal_Id, t.Terminal_Name, et.Reader_Id, " +
+            "CONCAT(t.Terminal_ReaderID, ' - ', t.Terminal_Name, ' (reader ', et.Reader_Id, ')') AS Terminal_ReaderID FROM TA_Tbl_EntranceTerminal et " +
+            "JOIN TA_Tbl_Terminal t ON t.Terminal_Id = et.Terminal_Id WHERE et.Entrance_Id = @Id AND et.Direction = @Direction ORDER BY et.SlNo, et.Terminal_Id",
+            "@Id", entranceId, "@Direction", direction);
     }
 
     /// <summary>How many rooms are entered through the entrance (an entrance in use can't be deleted).</summary>

@@ -12,13 +12,14 @@ public partial class cls_Common
             "@Page", pageId.ToString())) > 0 ? 1 : 0;
     }
 
-    /// <summary>A date text in the session's format (e.g. dd/MM/yyyy) as yyyy-MM-dd; empty stays empty.</summary>
+    /// <summary>A date text in the session's format (e.g. dd/MM/yyyy) as yyyy-MM-dd; an empty or invalid text gives "".</summary>
     public string DateConvertion(string dateFormat, string date)
     {
-        if (string.IsNullOrEmpty(date))
+        DateTime value;
+        if (DateTime.TryParseExact(Convert.ToString(date).Trim(), dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
         {
-            return string.Empty;
+            return value.ToString("yyyy-MM-dd");
         }
-        return DateTime.ParseExact(date.Trim(), dateFormat, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd");
+        return string.Empty;
     }
 }

@@ -1,9 +1,9 @@
 // Client functions that the pages' registered scripts call.
 
 // Issue 7 (masters M1-M8).
-var gstrAlertMessage = '';
-function SetAlertMessages(message) { gstrAlertMessage = message; }
-function ConfirmSave() { return confirm(gstrAlertMessage); }
+var AlertMessages = [];
+function SetAlertMessages() { AlertMessages = Array.prototype.slice.call(arguments); }
+function ConfirmSave() { return confirm(AlertMessages[0]); }
 
 // Group edit: individual users chosen.
 function CheckUser() {
