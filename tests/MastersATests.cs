@@ -29,7 +29,8 @@ namespace Tests
         [Fact]
         public void GroupEditSavesNameAndFlags()
         {
-            Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id = 9071; INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, UserGroupName, ReportsBasedOn) VALUES (9071, 'QA Group', 'False')");
+            Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id IN (9071, 9075); DELETE FROM TA_Tbl_UserRights WHERE UserGroup_Id = 9075; DELETE FROM TA_Tbl_Users WHERE LoginId = 'qa7viewer'; " +
+                "INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, UserGroupName, ReportsBasedOn) VALUES (9071, 'QA Group', 'False')");
             try
             {
                 using (Site site = Site.LoggedIn("qa7admin", "qa7"))
@@ -46,10 +47,19 @@ namespace Tests
                     employee.Get("Masters/TA_UI_Master_groupEdit.aspx?gid=9071");
                     Assert.EndsWith("/Masters/MasterLandingPage.aspx", employee.LastUrl);
                 }
+                // A group that may open the page (228) but not modify level rights (21) is sent to the group list.
+                Db.Execute("INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, UserGroupName) VALUES (9075, 'QA Viewers'); INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) VALUES (9075, 228); " +
+                    "INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, modifyPrv) VALUES (9075, 21, 'False'); " +
+                    "INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('qa7viewer', 'qa7', 2, 9075)");
+                using (Site viewer = Site.LoggedIn("qa7viewer", "qa7"))
+                {
+                    viewer.Get("Masters/TA_UI_Master_groupEdit.aspx?gid=9071");
+                    Assert.EndsWith("/Masters/TA_UI_Master_groupView.aspx", viewer.LastUrl);
+                }
             }
             finally
             {
-                Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id = 9071");
+                Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id IN (9071, 9075); DELETE FROM TA_Tbl_UserRights WHERE UserGroup_Id = 9075; DELETE FROM TA_Tbl_Users WHERE LoginId = 'qa7viewer'");
             }
         }
 
