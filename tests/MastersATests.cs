@@ -29,7 +29,8 @@ namespace Tests
         [Fact]
         public void GroupEditSavesNameAndFlags()
         {
-            Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id = 9071; INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, UserGroupName, ReportsBasedOn) VALUES (9071, 'QA Group', 'False')");
+            Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id IN (9071, 9075); DELETE FROM TA_Tbl_UserRights WHERE UserGroup_Id = 9075; DELETE FROM TA_Tbl_Users WHERE LoginId = 'qa7viewer'; " +
+                "INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, UserGroupName, ReportsBasedOn) VALUES (9071, 'QA Group', 'False')");
             try
             {
                 using (Site site = Site.LoggedIn("qa7admin", "qa7"))
@@ -46,10 +47,19 @@ namespace Tests
                     employee.Get("Masters/TA_UI_Master_groupEdit.aspx?gid=9071");
                     Assert.EndsWith("/Masters/MasterLandingPage.aspx", employee.LastUrl);
                 }
+                // A group that may open the page (228) but not modify level rights (21) is sent to the group list.
+                Db.Execute("INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, UserGroupName) VALUES (9075, 'QA Viewers'); INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) VALUES (9075, 228); " +
+                    "INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, modifyPrv) VALUES (9075, 21, 'False'); " +
+                    "INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('qa7viewer', 'qa7', 2, 9075)");
+                using (Site viewer = Site.LoggedIn("qa7viewer", "qa7"))
+                {
+                    viewer.Get("Masters/TA_UI_Master_groupEdit.aspx?gid=9071");
+                    Assert.EndsWith("/Masters/TA_UI_Master_groupView.aspx", viewer.LastUrl);
+                }
             }
             finally
             {
-                Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id = 9071");
+                Db.Execute("DELETE FROM TA_Tbl_UserGroup WHERE UserGroup_Id IN (9071, 9075); DELETE FROM TA_Tbl_UserRights WHERE UserGroup_Id = 9075; DELETE FROM TA_Tbl_Users WHERE LoginId = 'qa7viewer'");
             }
         }
 
@@ -159,9 +169,11 @@ namespace Tests
         [Fact]
         public void EntranceViewDeleteRestoreAndPermanentDelete()
         {
-            Db.Execute("DELETE FROM TA_Tbl_Entrance WHERE Entrance_Id = 9073; DELETE FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9073; " +
+            string clean = "DELETE FROM TA_Tbl_Entrance WHERE Entrance_Id = 9073; DELETE FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9073; " +
+                "DELETE FROM TA_Tbl_Terminal WHERE Terminal_Id IN (9073, 9074)";
+            Db.Execute(clean + "; INSERT INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name) VALUES (9073, 'Q73', 'QA In'), (9074, 'Q74', 'QA Out'); " +
                 "INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, Entrance_Description, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES (9073, 'QA Door', 'Test door', 3, 1, 1); " +
-                "INSERT INTO TA_Tbl_EntranceTerminal VALUES (9073, 'In', 1, 'QA In', 4), (9073, 'Out', 1, 'QA Out', 5)");
+                "INSERT INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction, SlNo, Reader_Id) VALUES (9073, 9073, 'In', 1, 4), (9073, 9074, 'Out', 1, 5)");
             try
             {
                 using (Site admin = Site.LoggedIn("qa7admin", "qa7"))
@@ -170,8 +182,8 @@ namespace Tests
                     string page = admin.Get("Masters/TA_UI_Master_EntranceView.aspx?Entrance_Id=9073");
                     Assert.Contains("QA Door", page);
                     Assert.Contains("Administration", page);
-                    Assert.Contains("<b>QA In - Reader 4</b>", page);
-                    Assert.Contains("<b>QA Out - Reader 5</b>", page);
+                    Assert.Contains("<b>Q73 - QA In (reader 4)</b>", page);
+                    Assert.Contains("<b>Q74 - QA Out (reader 5)</b>", page);
                     Assert.DoesNotContain("id=\"btn_Restore\"", page);
                     string deleted = admin.Post("Masters/TA_UI_Master_EntranceView.aspx?Entrance_Id=9073", page, Fields("__EVENTTARGET", "btn_delete"));
                     Assert.Contains("Entrance deleted successfully", deleted);
@@ -190,7 +202,7 @@ namespace Tests
             }
             finally
             {
-                Db.Execute("DELETE FROM TA_Tbl_Entrance WHERE Entrance_Id = 9073; DELETE FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9073");
+                Db.Execute(clean);
             }
         }
 
