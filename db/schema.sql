@@ -165,15 +165,48 @@ CREATE TABLE TA_Tbl_ProcessedData (
 );
 
 -- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
--- Shifts of a company (shared with the attendance service) and the shift patterns built from them.
-CREATE TABLE TA_Tbl_Shift (
-  ShiftId INT AUTO_INCREMENT PRIMARY KEY,
-  ShiftName VARCHAR(50) NOT NULL,
+-- Copies (IF NOT EXISTS) of tables that other issues define: TA_Tbl_Shift as the service's (issues 4, 5),
+-- TA_Tbl_LeaveType as the service's, TA_Tbl_EntranceTerminal as the entrance pages' (issue 7). Drop these copies when merged.
+CREATE TABLE IF NOT EXISTS TA_Tbl_Shift (
+  Shift_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Shift_Name VARCHAR(50) NOT NULL,
   CompanyId INT NOT NULL,
   Shift_StartTime VARCHAR(8) NOT NULL,
   Shift_EndTime VARCHAR(8) NOT NULL,
-  IsDeleted TINYINT NOT NULL DEFAULT 0
+  Shift_GraceInTime VARCHAR(5) NOT NULL DEFAULT '00:00',
+  Shift_GraceOutTime VARCHAR(5) NOT NULL DEFAULT '00:00',
+  Shift_BreakStartTime1 VARCHAR(8) NULL,
+  Shift_BreakEndTime1 VARCHAR(8) NULL,
+  Shift_BreakStartTime2 VARCHAR(8) NULL,
+  Shift_BreakEndTime2 VARCHAR(8) NULL,
+  Shift_BreakStartTime3 VARCHAR(8) NULL,
+  Shift_BreakEndTime3 VARCHAR(8) NULL,
+  `24HrsShift` VARCHAR(5) NOT NULL DEFAULT 'False',
+  Shift_WorkHours VARCHAR(5) NOT NULL,
+  Shift_FirstHalfWorkingHours VARCHAR(5) NOT NULL,
+  Shift_SecondHalfWorkingHours VARCHAR(5) NOT NULL,
+  Shift_SecondHalfStartTime VARCHAR(8) NOT NULL,
+  Shift_HalfDayMins INT NOT NULL,
+  Shift_FullDayMins INT NOT NULL
 );
+
+CREATE TABLE IF NOT EXISTS TA_Tbl_LeaveType (
+  LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY,
+  LeaveTypeName VARCHAR(50) NOT NULL,
+  LeaveCode VARCHAR(10) NOT NULL,
+  Type VARCHAR(30) NOT NULL DEFAULT 'Leave'
+);
+
+CREATE TABLE IF NOT EXISTS TA_Tbl_EntranceTerminal (
+  Entrance_Id INT NOT NULL,
+  Direction VARCHAR(3) NOT NULL,
+  SlNo INT NOT NULL,
+  Terminal_Name VARCHAR(100) NOT NULL,
+  Reader_Id INT NOT NULL DEFAULT 1,
+  PRIMARY KEY (Entrance_Id, Direction, SlNo)
+);
+
+-- Shift patterns: a company's named cycle of days with a shift (TA_Tbl_Shift) for each day.
 
 CREATE TABLE TA_Tbl_ShiftPattern (
   ShiftPatternId INT AUTO_INCREMENT PRIMARY KEY,
@@ -188,18 +221,11 @@ CREATE TABLE TA_Tbl_ShiftPattern (
 CREATE TABLE TA_Tbl_ShiftPatternDetails (
   ShiftPatternId INT NOT NULL,
   DayNo INT NOT NULL,
-  ShiftId INT NOT NULL,
+  Shift_Id INT NOT NULL,
   PRIMARY KEY (ShiftPatternId, DayNo)
 );
 
--- Leave types, leave policies (days a leave type) and the policies given to an employee for a period.
-CREATE TABLE TA_Tbl_LeaveType (
-  LeaveTypeId INT AUTO_INCREMENT PRIMARY KEY,
-  LeaveType VARCHAR(50) NOT NULL,
-  LeaveCode VARCHAR(10) NOT NULL,
-  CompanyId INT NOT NULL
-);
-
+-- Leave policies (days a leave type) and the policies given to an employee for a period.
 CREATE TABLE TA_Tbl_LeavePolicy (
   LeavePolicyId INT AUTO_INCREMENT PRIMARY KEY,
   PolicyName VARCHAR(50) NOT NULL,
@@ -208,9 +234,9 @@ CREATE TABLE TA_Tbl_LeavePolicy (
 
 CREATE TABLE TA_Tbl_LeavePolicyDetails (
   LeavePolicyId INT NOT NULL,
-  LeaveTypeId INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
   No_Of_Days DECIMAL(5,1) NOT NULL,
-  PRIMARY KEY (LeavePolicyId, LeaveTypeId)
+  PRIMARY KEY (LeavePolicyId, LeaveType_Id)
 );
 
 CREATE TABLE TA_Tbl_Emp_LeavePolicy (
@@ -221,7 +247,8 @@ CREATE TABLE TA_Tbl_Emp_LeavePolicy (
   ToDate DATE NOT NULL
 );
 
--- Terminal data types (RDBMS ones keep the brand database's connection string, encrypted), terminals, their entrances.
+-- Terminal data types (RDBMS ones keep the brand database's connection string, encrypted) and terminals; an entrance
+-- maps a terminal by its name (TA_Tbl_EntranceTerminal.Terminal_Name).
 CREATE TABLE TA_Tbl_TerminalDatatype (
   TerminalDatatypeId INT AUTO_INCREMENT PRIMARY KEY,
   DataTypeName VARCHAR(50) NOT NULL,
@@ -242,13 +269,6 @@ CREATE TABLE TA_Tbl_Terminal (
   CreatedDate DATETIME NULL,
   ModifiedBy INT NULL,
   ModifiedDate DATETIME NULL
-);
-
-CREATE TABLE TA_Tbl_EntranceTerminal (
-  Entrance_Id INT NOT NULL,
-  Terminal_Id INT NOT NULL,
-  Direction VARCHAR(5) NOT NULL,
-  PRIMARY KEY (Entrance_Id, Terminal_Id)
 );
 
 -- Stand-in for the BioStar 1 server's device table (the sync reads it over the BioStar data type's connection string).

@@ -24,7 +24,7 @@ namespace Tests
                 try
                 {
                     Assert.Contains("Shift pattern saved successfully", page);
-                    Assert.Equal("1,2,3", Convert.ToString(Db.Scalar("SELECT GROUP_CONCAT(d.ShiftId ORDER BY d.DayNo) FROM TA_Tbl_ShiftPattern p JOIN TA_Tbl_ShiftPatternDetails d ON d.ShiftPatternId = p.ShiftPatternId WHERE p.ShiftPatternName = '" + name + "' AND p.NoOfDays = 3 AND p.CompanyId = 1")));
+                    Assert.Equal("1,2,3", Convert.ToString(Db.Scalar("SELECT GROUP_CONCAT(d.Shift_Id ORDER BY d.DayNo) FROM TA_Tbl_ShiftPattern p JOIN TA_Tbl_ShiftPatternDetails d ON d.ShiftPatternId = p.ShiftPatternId WHERE p.ShiftPatternName = '" + name + "' AND p.NoOfDays = 3 AND p.CompanyId = 1")));
                 }
                 finally
                 {
@@ -41,7 +41,7 @@ namespace Tests
                 string html = site.Get("Masters/LeavePolicy/RemoteView.aspx?EmpID=2");
                 Assert.Contains("Probation Policy</b>", html);
                 Assert.Contains("Permanent Policy</b>", html);
-                Assert.Contains("<b>Earned Leave</b><br><br>15", html);
+                Assert.Contains("<b>Sick Leave</b><br><br>10", html);
                 Assert.Contains("01/09/2021", html);
             }
         }

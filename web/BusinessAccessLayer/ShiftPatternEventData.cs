@@ -5,10 +5,10 @@ using DataAccessLayer;
 /// <summary>Shift patterns (issue 8, M9): a company's named cycle of days with a shift for each day.</summary>
 public partial class ShiftPatternEventData
 {
-    /// <summary>The company's shifts (ShiftId, ShiftName); none for company 0.</summary>
+    /// <summary>The company's shifts (Shift_Id, Shift_Name); none for company 0.</summary>
     public DataSet SelectShiftByCompany(int companyId)
     {
-        return DBHelper.ExecuteDataSet("SELECT ShiftId, ShiftName FROM TA_Tbl_Shift WHERE CompanyId = @Company AND IsDeleted = 0 ORDER BY ShiftName",
+        return DBHelper.ExecuteDataSet("SELECT Shift_Id, Shift_Name FROM TA_Tbl_Shift WHERE CompanyId = @Company ORDER BY Shift_Name",
             "@Company", companyId);
     }
 
@@ -27,7 +27,7 @@ public partial class ShiftPatternEventData
         string[] shifts = shiftIds.Split(',');
         for (int i = 0; i < shifts.Length; i++)
         {
-            DBHelper.ExecuteNonQuery("INSERT INTO TA_Tbl_ShiftPatternDetails (ShiftPatternId, DayNo, ShiftId) VALUES (@Id, @Day, @Shift)",
+            DBHelper.ExecuteNonQuery("INSERT INTO TA_Tbl_ShiftPatternDetails (ShiftPatternId, DayNo, Shift_Id) VALUES (@Id, @Day, @Shift)",
                 "@Id", id, "@Day", i + 1, "@Shift", Convert.ToInt32(shifts[i]));
         }
         return id;

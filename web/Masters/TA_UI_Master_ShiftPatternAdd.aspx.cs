@@ -58,8 +58,8 @@ public partial class Masters_TA_UI_Master_ShiftPatternAdd
             DropDownList ddl = new DropDownList();
             ddl.ID = "ddlShiftDay" + i;
             ddl.DataSource = ds;
-            ddl.DataTextField = "ShiftName";
-            ddl.DataValueField = "ShiftId";
+            ddl.DataTextField = "Shift_Name";
+            ddl.DataValueField = "Shift_Id";
             ddl.DataBind();
             ddl.Items.Insert(0, new ListItem(rm.GetString("ddl_Select", ci), "0"));
             phDays.Controls.Add(new LiteralControl("<p>" + rm.GetString("ShiftPattern_Day", ci) + " " + i + "<br />"));
