@@ -165,49 +165,12 @@ CREATE TABLE TA_Tbl_ProcessedData (
 );
 
 -- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
--- Copies (IF NOT EXISTS) of tables that other issues define: TA_Tbl_Shift as the service's (issues 4, 5),
--- TA_Tbl_LeaveType as the service's, TA_Tbl_EntranceTerminal as the entrance pages' (issue 7). Drop these copies when merged.
-CREATE TABLE IF NOT EXISTS TA_Tbl_Shift (
-  Shift_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Shift_Name VARCHAR(50) NOT NULL,
-  CompanyId INT NOT NULL,
-  Shift_StartTime VARCHAR(8) NOT NULL,
-  Shift_EndTime VARCHAR(8) NOT NULL,
-  Shift_GraceInTime VARCHAR(5) NOT NULL DEFAULT '00:00',
-  Shift_GraceOutTime VARCHAR(5) NOT NULL DEFAULT '00:00',
-  Shift_BreakStartTime1 VARCHAR(8) NULL,
-  Shift_BreakEndTime1 VARCHAR(8) NULL,
-  Shift_BreakStartTime2 VARCHAR(8) NULL,
-  Shift_BreakEndTime2 VARCHAR(8) NULL,
-  Shift_BreakStartTime3 VARCHAR(8) NULL,
-  Shift_BreakEndTime3 VARCHAR(8) NULL,
-  `24HrsShift` VARCHAR(5) NOT NULL DEFAULT 'False',
-  Shift_WorkHours VARCHAR(5) NOT NULL,
-  Shift_FirstHalfWorkingHours VARCHAR(5) NOT NULL,
-  Shift_SecondHalfWorkingHours VARCHAR(5) NOT NULL,
-  Shift_SecondHalfStartTime VARCHAR(8) NOT NULL,
-  Shift_HalfDayMins INT NOT NULL,
-  Shift_FullDayMins INT NOT NULL
-);
-
-CREATE TABLE IF NOT EXISTS TA_Tbl_LeaveType (
-  LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY,
-  LeaveTypeName VARCHAR(50) NOT NULL,
-  LeaveCode VARCHAR(10) NOT NULL,
-  Type VARCHAR(30) NOT NULL DEFAULT 'Leave'
-);
-
-CREATE TABLE IF NOT EXISTS TA_Tbl_EntranceTerminal (
-  Entrance_Id INT NOT NULL,
-  Direction VARCHAR(3) NOT NULL,
-  SlNo INT NOT NULL,
-  Terminal_Name VARCHAR(100) NOT NULL,
-  Reader_Id INT NOT NULL DEFAULT 1,
-  PRIMARY KEY (Entrance_Id, Direction, SlNo)
-);
+-- Copies (IF NOT EXISTS, one line each) of the service's tables TA_Tbl_Shift and TA_Tbl_LeaveType (issues 4, 5), which
+-- this issue reads: when merged after the service's block they are skipped; drop them then.
+CREATE TABLE IF NOT EXISTS TA_Tbl_Shift (Shift_Id INT AUTO_INCREMENT PRIMARY KEY, Shift_Name VARCHAR(50) NOT NULL, CompanyId INT NOT NULL, Shift_StartTime VARCHAR(8) NOT NULL, Shift_EndTime VARCHAR(8) NOT NULL, Shift_GraceInTime VARCHAR(5) NOT NULL DEFAULT '00:00', Shift_GraceOutTime VARCHAR(5) NOT NULL DEFAULT '00:00', Shift_BreakStartTime1 VARCHAR(8) NULL, Shift_BreakEndTime1 VARCHAR(8) NULL, Shift_BreakStartTime2 VARCHAR(8) NULL, Shift_BreakEndTime2 VARCHAR(8) NULL, Shift_BreakStartTime3 VARCHAR(8) NULL, Shift_BreakEndTime3 VARCHAR(8) NULL, `24HrsShift` VARCHAR(5) NOT NULL DEFAULT 'False', Shift_WorkHours VARCHAR(5) NOT NULL, Shift_FirstHalfWorkingHours VARCHAR(5) NOT NULL, Shift_SecondHalfWorkingHours VARCHAR(5) NOT NULL, Shift_SecondHalfStartTime VARCHAR(8) NOT NULL, Shift_HalfDayMins INT NOT NULL, Shift_FullDayMins INT NOT NULL);
+CREATE TABLE IF NOT EXISTS TA_Tbl_LeaveType (LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY, LeaveTypeName VARCHAR(50) NOT NULL, LeaveCode VARCHAR(10) NOT NULL, Type VARCHAR(30) NOT NULL DEFAULT 'Leave');
 
 -- Shift patterns: a company's named cycle of days with a shift (TA_Tbl_Shift) for each day.
-
 CREATE TABLE TA_Tbl_ShiftPattern (
   ShiftPatternId INT AUTO_INCREMENT PRIMARY KEY,
   ShiftPatternName VARCHAR(50) NOT NULL,
@@ -247,8 +210,7 @@ CREATE TABLE TA_Tbl_Emp_LeavePolicy (
   ToDate DATE NOT NULL
 );
 
--- Terminal data types (RDBMS ones keep the brand database's connection string, encrypted) and terminals; an entrance
--- maps a terminal by its name (TA_Tbl_EntranceTerminal.Terminal_Name).
+-- Terminal data types (RDBMS ones keep the brand database's connection string, encrypted), terminals, their entrances.
 CREATE TABLE TA_Tbl_TerminalDatatype (
   TerminalDatatypeId INT AUTO_INCREMENT PRIMARY KEY,
   DataTypeName VARCHAR(50) NOT NULL,
@@ -269,6 +231,13 @@ CREATE TABLE TA_Tbl_Terminal (
   CreatedDate DATETIME NULL,
   ModifiedBy INT NULL,
   ModifiedDate DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_EntranceTerminal (
+  Entrance_Id INT NOT NULL,
+  Terminal_Id INT NOT NULL,
+  Direction VARCHAR(5) NOT NULL,
+  PRIMARY KEY (Entrance_Id, Terminal_Id)
 );
 
 -- Stand-in for the BioStar 1 server's device table (the sync reads it over the BioStar data type's connection string).

@@ -54,7 +54,7 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePr
 -- Shift 1 and leave types 1, 2 as issues 4, 5 seed them (IGNORE: present once merged); shifts 2 and 3 for the patterns.
 INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_BreakStartTime1, Shift_BreakEndTime1, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
  (1, 'General', 1, '09:00 AM', '06:00 PM', '00:10', '00:10', '01:00 PM', '02:00 PM', '08:00', '04:00', '04:00', '02:00 PM', 240, 420);
-INSERT INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
+INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
  (2, 'Morning', 1, '06:00 AM', '02:00 PM', '08:00', '04:00', '04:00', '10:00 AM', 240, 420), (3, 'Night', 1, '10:00 PM', '06:00 AM', '08:00', '04:00', '04:00', '02:00 AM', 240, 420);
 INSERT IGNORE INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveTypeName) VALUES (1, 'Casual Leave'), (2, 'Sick Leave');
 INSERT INTO TA_Tbl_LeavePolicy (LeavePolicyId, PolicyName, CompanyId) VALUES (1, 'Probation Policy', 1), (2, 'Permanent Policy', 1);
@@ -63,14 +63,13 @@ INSERT INTO TA_Tbl_Emp_LeavePolicy (Employee_Id, LeavePolicyId, FromDate, ToDate
  (2, 1, '2021-03-01', '2021-08-31'), (2, 2, '2021-09-01', '2099-12-31'), (3, 2, '2021-07-12', '2099-12-31');
 
 -- Terminals: the BioStar data type points at this database (Data Source=127.0.0.1;Initial Catalog=timecheck;..., encrypted),
--- whose table TB_READER stands in for the BioStar server's devices. Terminal 1 ('Gate In A') is mapped to entrance 1 (row as
--- issue 7 seeds it; IGNORE: present once merged); terminal 3 is deleted.
+-- whose table TB_READER stands in for the BioStar server's devices. Terminal 1 is mapped to entrance 1; terminal 3 is deleted.
 INSERT INTO TA_Tbl_TerminalDatatype (TerminalDatatypeId, DataTypeName, FileType, BrandId, ConnectionString) VALUES
  (1, 'Text File', 'Text', 1, NULL), (2, 'BioStar', 'RDBMS', 3, 'iRSTVklsGVi1W42W8aWA8DhTQ4pl4ljnzgOLaGfkt+x47x31qw04+mQIxA7RFRjubHu2KYi5WKZXmOGpuq7+z+dAvb6iksfybgmbZPwuCekENOoZ2TYXCt3SiSN4VyS4');
 INSERT INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name, Terminal_Desc, TerminalDatatypeId, IsDeleted) VALUES
- (1, 'T01', 'Gate In A', 'Main gate entry reader', 1, 'False'), (2, 'T02', 'Main Gate Out', 'Main gate exit reader', 1, 'False'),
+ (1, 'T01', 'Main Gate In', 'Main gate entry reader', 1, 'False'), (2, 'T02', 'Main Gate Out', 'Main gate exit reader', 1, 'False'),
  (3, 'T03', 'Canteen', 'Canteen reader', 1, 'True');
-INSERT IGNORE INTO TA_Tbl_EntranceTerminal (Entrance_Id, Direction, SlNo, Terminal_Name, Reader_Id) VALUES (1, 'In', 1, 'Gate In A', 1);
+INSERT INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction) VALUES (1, 1, 'In');
 INSERT INTO TB_READER (nReaderIdn, sName) VALUES (540001, 'BioStation Lobby'), (540002, 'BioEntry Store'), (540003, 'BioEntry Lab'), (540004, 'BioLite Parking');
 
 INSERT INTO TA_Tbl_GeoLocation (id, Options, LocationName, Radius, Description, Address, City, State, Country, latitude, longitude) VALUES

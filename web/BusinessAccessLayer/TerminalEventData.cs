@@ -13,10 +13,10 @@ public partial class TerminalEventData
             "WHERE @Group = 'SuperAdmin' OR t.IsDeleted = 'False' ORDER BY t.Terminal_Id", "@Group", userGroupName ?? string.Empty);
     }
 
-    /// <summary>The number of entrance readers the terminal is mapped to (entrances name their terminals).</summary>
+    /// <summary>The number of entrances the terminal is mapped to.</summary>
     public int GetTerminalMappingCount(int terminalId)
     {
-        return Convert.ToInt32(DBHelper.ExecuteScalar("SELECT COUNT(*) FROM TA_Tbl_EntranceTerminal e JOIN TA_Tbl_Terminal t ON t.Terminal_Name = e.Terminal_Name WHERE t.Terminal_Id = @Id", "@Id", terminalId));
+        return Convert.ToInt32(DBHelper.ExecuteScalar("SELECT COUNT(*) FROM TA_Tbl_EntranceTerminal WHERE Terminal_Id = @Id", "@Id", terminalId));
     }
 
     /// <summary>Above 0 when another live terminal has taken the reader id of the deleted one.</summary>
