@@ -174,13 +174,14 @@ INSERT INTO TA_Tbl_PolicyConfig (Id, Daily_Rrd, Daily_Hrs, Day_Rqrd, Day_Value, 
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES
  ('qa7super', 'qa7', 1, 1), ('qa7admin', 'qa7', 5, 2), ('qa7employee', 'qa7', 2, 3);
 -- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
-INSERT INTO TA_Tbl_Shift (ShiftId, ShiftName, CompanyId, Shift_StartTime, Shift_EndTime) VALUES
- (1, 'General', 1, '09:00:00', '18:00:00'), (2, 'Morning', 1, '06:00:00', '14:00:00'), (3, 'Night', 1, '22:00:00', '06:00:00');
-
-INSERT INTO TA_Tbl_LeaveType (LeaveTypeId, LeaveType, LeaveCode, CompanyId) VALUES
- (1, 'Casual Leave', 'CL', 1), (2, 'Sick Leave', 'SL', 1), (3, 'Earned Leave', 'EL', 1);
+-- Shift 1 and leave types 1, 2 as issues 4, 5 seed them (IGNORE: present once merged); shifts 2 and 3 for the patterns.
+INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_BreakStartTime1, Shift_BreakEndTime1, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
+ (1, 'General', 1, '09:00 AM', '06:00 PM', '00:10', '00:10', '01:00 PM', '02:00 PM', '08:00', '04:00', '04:00', '02:00 PM', 240, 420);
+INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
+ (2, 'Morning', 1, '06:00 AM', '02:00 PM', '08:00', '04:00', '04:00', '10:00 AM', 240, 420), (3, 'Night', 1, '10:00 PM', '06:00 AM', '08:00', '04:00', '04:00', '02:00 AM', 240, 420);
+INSERT IGNORE INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveTypeName) VALUES (1, 'Casual Leave'), (2, 'Sick Leave');
 INSERT INTO TA_Tbl_LeavePolicy (LeavePolicyId, PolicyName, CompanyId) VALUES (1, 'Probation Policy', 1), (2, 'Permanent Policy', 1);
-INSERT INTO TA_Tbl_LeavePolicyDetails (LeavePolicyId, LeaveTypeId, No_Of_Days) VALUES (1, 1, 6), (1, 2, 4), (2, 1, 12), (2, 2, 10), (2, 3, 15);
+INSERT INTO TA_Tbl_LeavePolicyDetails (LeavePolicyId, LeaveType_Id, No_Of_Days) VALUES (1, 1, 6), (1, 2, 4), (2, 1, 12), (2, 2, 10);
 INSERT INTO TA_Tbl_Emp_LeavePolicy (Employee_Id, LeavePolicyId, FromDate, ToDate) VALUES
  (2, 1, '2021-03-01', '2021-08-31'), (2, 2, '2021-09-01', '2099-12-31'), (3, 2, '2021-07-12', '2099-12-31');
 
