@@ -5,6 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>T1-T3: on-duty entry, leave encashment modify, remaining restricted holidays.</summary>
+    [Collection("Serial")]
     public class TransactionsTests
     {
         private const string OnDuty = "Transactions/TA_UI_Transactions_OnDutyAdd.aspx";

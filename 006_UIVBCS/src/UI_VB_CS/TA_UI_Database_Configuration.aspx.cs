@@ -490,8 +490,8 @@ public partial class TA_UI_Database_Configuration : Base.BasePage
 
     public void OverWriteRawDataStatus()
     {
-        int intLastpath = strRawDataFileName.LastIndexOf("\\");
-        string strRawDataPath = strRawDataFileName.Substring(0, intLastpath) + "\\RawData.txt";
+        int intLastpath = strRawDataFileName.LastIndexOf(Path.DirectorySeparatorChar);
+        string strRawDataPath = strRawDataFileName.Substring(0, intLastpath) + Path.DirectorySeparatorChar + "RawData.txt";
         StreamWriter w = File.CreateText(strRawDataPath);
         w.Write("Changed");
         w.Flush();
@@ -500,8 +500,8 @@ public partial class TA_UI_Database_Configuration : Base.BasePage
 
     public void OverWriteDataProcessStatus()
     {
-        int intLastpath = strDataProcessFileName.LastIndexOf("\\");
-        string strDataProcessPath = strDataProcessFileName.Substring(0, intLastpath) + "\\DataProcess.txt";
+        int intLastpath = strDataProcessFileName.LastIndexOf(Path.DirectorySeparatorChar);
+        string strDataProcessPath = strDataProcessFileName.Substring(0, intLastpath) + Path.DirectorySeparatorChar + "DataProcess.txt";
 
         StreamWriter w = File.CreateText(strDataProcessPath);
         w.Write("Changed");
@@ -512,8 +512,8 @@ public partial class TA_UI_Database_Configuration : Base.BasePage
 
     public void OverWriteEmailSchedularStatus()
     {
-        int intLastpath = strEmailSchedularFileName.LastIndexOf("\\");
-        string strEmailSchedularPath = strEmailSchedularFileName.Substring(0, intLastpath) + "\\ReportFilePath.txt";
+        int intLastpath = strEmailSchedularFileName.LastIndexOf(Path.DirectorySeparatorChar);
+        string strEmailSchedularPath = strEmailSchedularFileName.Substring(0, intLastpath) + Path.DirectorySeparatorChar + "ReportFilePath.txt";
 
         StreamWriter w = File.CreateText(strEmailSchedularPath);
         w.Write("Changed");
