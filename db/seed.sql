@@ -53,3 +53,5 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePr
 -- issue 10: report viewer. A late-entry schedule of the whole company, as the late/early report's schedule dialog writes it.
 INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, CompanyId, EmailTo) VALUES
  (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');
+-- A SuperAdmin login of its own for the viewer's tests, so that their logins don't end other tests' sessions.
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer', 'viewer123', 1, 1);

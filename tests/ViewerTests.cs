@@ -41,7 +41,7 @@ namespace Tests
 
         private static string Open(string query, string from = "2026-11-01")
         {
-            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
                 return site.Get(Viewer + "ReportName=" + query + Filter.Replace("2026-11-01", from));
             }
@@ -136,7 +136,7 @@ namespace Tests
         [InlineData("Excel")]
         public void ExportDownloadsTheReport(string format)
         {
-            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
                 string type;
                 byte[] file = site.GetBytes(Viewer + "ReportName=LateEntry&Normal=Normal&isPDFExcel=" + format + Filter, out type);
@@ -148,7 +148,7 @@ namespace Tests
         [Fact]
         public void ScheduledRunProducesItsReport()
         {
-            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
                 string page = site.Get(Viewer + "ScheduleId=" + Encrypt("1") + "&FromDate=" + Encrypt("01/11/2026") + "&ToDate=" + Encrypt("30/11/2026") +
                     "&DateFormat=" + Encrypt("dd/MM/yyyy"));
