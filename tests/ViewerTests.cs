@@ -94,6 +94,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ContractorAttendanceListsTheContractEmployees()
+        {
+            ShowsExactly(Open("ContractorAttendanceReport"), Employees("Employee_Id IN (SELECT Employee_Id FROM TA_Tbl_Employee WHERE EmployeeType = 'Contract')"));
+        }
+
+        [Fact]
+        public void EmployeeDetailsListsTheEmployees()
+        {
+            ShowsExactly(Open("EmployeeDetails&EmpStatus=Active&expiryDays="), Column("SELECT Employee_Code_Id FROM TA_Tbl_Employee WHERE IsDeleted = 0"));
+        }
+
+        [Fact]
         public void LateEntryListsTheLateArrivalsWithTheirMinutes()
         {
             string page = Open("LateEntry&Normal=Normal&MinExceptHours=");

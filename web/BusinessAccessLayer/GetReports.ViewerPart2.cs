@@ -4,7 +4,7 @@ using DataAccessLayer;
 /// <summary>
 /// The report viewer's other reports (issue 11: leave, permission, entries, shifts, employees, closures, payroll). Their tables are not
 /// there yet: until issue 11 writes them, each returns an empty "Table", which the viewer shows as "There is no record".
-/// The employee reports read the employee master.
+/// The employee reports read the employee master; the contractor attendance reads the processed attendance.
 /// </summary>
 public partial class GetReports
 {
@@ -182,10 +182,16 @@ public partial class GetReports
         return Empty();
     }
 
+    /// <summary>The attendance of the contract employees: their days ("Table") and totals ("Table1").</summary>
     public DataSet GetContractorAttendanceReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int shift, long autoId)
     {
-        return Empty();
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId);
+        DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance, p.HrsWork AS HrsWork, p.HrsOT AS HrsOT", "AND e.EmployeeType = 'Contract'", null, f);
+        DataTable totals = Days(TotalsColumns, "AND e.EmployeeType = 'Contract' GROUP BY e.Employee_Id", "e.Employee_Code_Id", f).Tables[0].Copy();
+        totals.TableName = "Table1";
+        ds.Tables.Add(totals);
+        return ds;
     }
 
     public DataSet SelectTotalWorkingDays(string month, string year)
