@@ -39,11 +39,11 @@ namespace Tests
             return values;
         }
 
-        private static string Open(string query, string from = "2026-11-01")
+        private static string Open(string query, string from = "2026-11-01", string to = "2026-11-30")
         {
             using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
-                return site.Get(Viewer + "ReportName=" + query + Filter.Replace("2026-11-01", from));
+                return site.Get(Viewer + "ReportName=" + query + Filter.Replace("2026-11-01", from).Replace("2026-11-30", to));
             }
         }
 
@@ -97,6 +97,25 @@ namespace Tests
         public void ContractorAttendanceListsTheContractEmployees()
         {
             ShowsExactly(Open("ContractorAttendanceReport"), Employees("Employee_Id IN (SELECT Employee_Id FROM TA_Tbl_Employee WHERE EmployeeType = 'Contract')"));
+        }
+
+        [Fact]
+        public void OnDutyEntryListsTheEntry()
+        {
+            Db.Execute("INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime, Clk_InPunchType, Clk_OutPunchType, Reason) VALUES " +
+                "('C1005', '2026-12-01', '2026-12-01', '11:00:00', '2026-12-01', '11:00:00', 'In Duty', 'In Duty', 'Viewer test visit'), " +
+                "('C1005', '2026-12-01', '2026-12-01', '12:30:00', '2026-12-01', '12:30:00', 'Out Duty', 'Out Duty', 'Viewer test visit')");
+            try
+            {
+                string page = Open("OnDutyEntry&Status=All", "2026-12-01", "2026-12-01");
+                Assert.Contains("Viewer test visit", page);
+                Assert.Contains(">12:30:00<", page);
+                Assert.Contains(">E005<", page);
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_ClockDetails WHERE Reason = 'Viewer test visit'");
+            }
         }
 
         [Fact]

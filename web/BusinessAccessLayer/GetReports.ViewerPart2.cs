@@ -4,7 +4,7 @@ using DataAccessLayer;
 /// <summary>
 /// The report viewer's other reports (issue 11: leave, permission, entries, shifts, employees, closures, payroll). Their tables are not
 /// there yet: until issue 11 writes them, each returns an empty "Table", which the viewer shows as "There is no record".
-/// The employee reports read the employee master; the contractor attendance reads the processed attendance.
+/// The employee reports read the employee master; the contractor attendance reads the processed attendance, the on-duty entries their punches.
 /// </summary>
 public partial class GetReports
 {
@@ -72,10 +72,17 @@ public partial class GetReports
         return Empty();
     }
 
+    /// <summary>On-duty entries: the 'In Duty' punch (start of the duty) with the next 'Out Duty' punch of the day (its end), and the reason.</summary>
     public DataSet SelectOnDutyEntryReport(string name, string empId, string from, string to, string level, int category, int type, string group,
         string grade, string status, string card, int parentId, int designation, string gender, long autoId)
     {
-        return Empty();
+        return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", s.Clk_Date AS DutyDate, s.Clk_InDate AS FromDate, s.Clk_InTime AS FromTime, x.Clk_InDate AS ToDate, " +
+            "x.Clk_InTime AS ToTime, s.Reason AS Reason FROM TA_Tbl_ClockDetails s JOIN TA_Tbl_Employee e ON e.SwipeCard = s.Clk_EmpId " +
+            "LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId " +
+            "LEFT JOIN TA_Tbl_ClockDetails x ON x.Clk_Id = (SELECT MIN(o.Clk_Id) FROM TA_Tbl_ClockDetails o WHERE o.Clk_EmpId = s.Clk_EmpId " +
+            "AND o.Clk_Date = s.Clk_Date AND o.Clk_InPunchType = 'Out Duty' AND o.Clk_Id > s.Clk_Id AND o.IsVoid = 0) " +
+            "WHERE s.Clk_InPunchType = 'In Duty' AND s.IsVoid = 0 AND " + EmpWhere + "AND (@From = '' OR s.Clk_Date >= @From) AND (@To = '' OR s.Clk_Date <= @To) " +
+            "ORDER BY e.Employee_Code_Id, s.Clk_Date, s.Clk_InTime", F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId).Parameters());
     }
 
     public DataSet SelectEmployeeShiftNotAlloc(string shiftName, string date, string empId, int shift, string name, string level, int category, int type,
