@@ -137,16 +137,17 @@ END$$
 CREATE PROCEDURE Proc_Ta_SelectLeaveDetailsForService(IN p_Employee_Code_Id VARCHAR(30), IN p_Date DATE)
 BEGIN
   SELECT DATE_FORMAT(l.Leave_FromDate, '%Y-%m-%d') AS Leave_FromDate, DATE_FORMAT(l.Leave_ToDate, '%Y-%m-%d') AS Leave_ToDate,
-         l.Leave_SessionFrom, l.Leave_SessionTo, l.LeaveType_Id AS LeaveType_id, t.Type, t.LeaveCode
+         l.Leave_SessionFrom, l.Leave_SessionTo, l.LeaveType_Id AS LeaveType_id, t.Type, t.LeaveType AS LeaveCode
   FROM TA_Tbl_LeaveApplication l JOIN TA_Tbl_LeaveType t ON t.LeaveType_Id = l.LeaveType_Id
-  WHERE l.Employee_Code_Id = p_Employee_Code_Id AND l.Status = 'Approved' AND p_Date BETWEEN l.Leave_FromDate AND l.Leave_ToDate
-  ORDER BY l.Leave_Id;
+  JOIN TA_Tbl_Employee e ON e.Employee_Id = l.Employee_Id
+  WHERE e.Employee_Code_Id = p_Employee_Code_Id AND l.Status = 'Approved' AND p_Date BETWEEN l.Leave_FromDate AND l.Leave_ToDate
+  ORDER BY l.LeaveApplication_Id;
 END$$
 
 -- The leave type as the attendance shows it: its code.
 CREATE PROCEDURE Proc_Ta_GetLeaveTypeForservice(IN p_LeaveTypeId BIGINT)
 BEGIN
-  SELECT LeaveCode AS LeaveType FROM TA_Tbl_LeaveType WHERE LeaveType_Id = p_LeaveTypeId;
+  SELECT LeaveType FROM TA_Tbl_LeaveType WHERE LeaveType_Id = p_LeaveTypeId;
 END$$
 
 CREATE PROCEDURE Proc_Ta_GettingPermissionDetailsForService(IN p_Employee_Code_Id VARCHAR(30), IN p_Date DATE)

@@ -263,62 +263,8 @@ CREATE TABLE TA_Tbl_Holiday (
   HolidayType VARCHAR(5) NOT NULL DEFAULT 'G'
 );
 
-CREATE TABLE TA_Tbl_YearSettings (
-  YearSettings_Id INT AUTO_INCREMENT PRIMARY KEY,
-  CompanyId INT NOT NULL,
-  FromDate DATE NOT NULL,
-  ToDate DATE NOT NULL
-);
 
--- Leave types: Type is the category ('Leave', 'Restricted Holiday', 'Comp Off', 'ESI', 'LOP'); LeaveCode is the attendance code.
-CREATE TABLE TA_Tbl_LeaveType (
-  LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY,
-  LeaveTypeName VARCHAR(50) NOT NULL,
-  LeaveCode VARCHAR(10) NOT NULL,
-  Type VARCHAR(30) NOT NULL DEFAULT 'Leave'
-);
 
--- Applied leaves; sessions 'First half' / 'Second half'; only Status 'Approved' counts.
-CREATE TABLE TA_Tbl_LeaveApplication (
-  Leave_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Employee_Code_Id VARCHAR(30) NOT NULL,
-  LeaveType_Id INT NOT NULL,
-  Leave_FromDate DATE NOT NULL,
-  Leave_ToDate DATE NOT NULL,
-  Leave_SessionFrom VARCHAR(15) NOT NULL,
-  Leave_SessionTo VARCHAR(15) NOT NULL,
--- Issue 9 (T1-T3): leave types, year settings, leave applications, year-closure balances, encashments, restricted holidays.
--- A leave year; RetrictedHolidays: how many restricted holidays an employee may take in it.
-CREATE TABLE TA_Tbl_YearSettings (
-  YearSettings_Id INT AUTO_INCREMENT PRIMARY KEY,
-  YearName VARCHAR(30) NOT NULL,
-  FromDate DATE NOT NULL,
-  ToDate DATE NOT NULL,
-  RetrictedHolidays INT NOT NULL DEFAULT 0
-);
-
-CREATE TABLE TA_Tbl_LeaveType (
-  LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY,
-  LeaveType VARCHAR(10) NOT NULL,
-  LeaveTypeName VARCHAR(50) NOT NULL,
-  IsEncashable VARCHAR(5) NOT NULL DEFAULT 'False'
-);
-
--- Leave_SessionFrom/Leave_SessionTo: 'FN', 'AN' or 'Full'; Status: 'Pending', 'Approved', 'Rejected'.
-CREATE TABLE TA_Tbl_LeaveApplication (
-  LeaveApplication_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Employee_Id INT NOT NULL,
-  LeaveType_Id INT NOT NULL,
-  YearSettings_Id INT NOT NULL,
-  Leave_FromDate DATE NOT NULL,
-  Leave_ToDate DATE NOT NULL,
-  Leave_SessionFrom VARCHAR(10) NOT NULL DEFAULT 'Full',
-  Leave_SessionTo VARCHAR(10) NOT NULL DEFAULT 'Full',
-  NoOfDays DECIMAL(5,2) NOT NULL DEFAULT 1,
-  RestrictedHoliday_Id INT NULL,
-  Reason VARCHAR(200) NULL,
-  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
-);
 
 -- Permissions (hours off within a day), times 'HH:mm'; only Status 'Approved' counts.
 CREATE TABLE TA_Tbl_Permission (
@@ -339,28 +285,46 @@ CREATE TABLE TA_Tbl_ServiceLevels (
 CREATE TABLE TA_Tbl_ServiceProcessDate (
   CompanyId INT NOT NULL PRIMARY KEY,
   ToDate DATE NOT NULL
--- Issue 7 (masters M1-M8): names of the organisation's depths, entrances with their In/Out terminals, rooms entered
--- through an entrance (an entrance in use), the policy configuration row.
-CREATE TABLE TA_Tbl_LevelNames (
-  LevelNo INT PRIMARY KEY,
-  LevelName VARCHAR(50) NOT NULL
 );
 
-CREATE TABLE TA_Tbl_Entrance (
-  Entrance_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Entrance_Name VARCHAR(100) NOT NULL,
-  Entrance_Description VARCHAR(200) NULL,
-  LevelId INT NOT NULL,
-  NoOfInTerminals INT NOT NULL DEFAULT 0,
-  NoOfOutTerminals INT NOT NULL DEFAULT 0,
-  IsDeleted TINYINT NOT NULL DEFAULT 0,
-  ModifiedBy INT NULL,
-  ModifiedOn DATETIME NULL
+-- Shared by the service (issues 4, 5), the transactions (issue 9) and the leave reports.
+-- A leave year; RetrictedHolidays: how many restricted holidays an employee may take in it.
+CREATE TABLE TA_Tbl_YearSettings (
+  YearSettings_Id INT AUTO_INCREMENT PRIMARY KEY,
+  CompanyId INT NOT NULL DEFAULT 1,
+  YearName VARCHAR(30) NOT NULL DEFAULT '',
+  FromDate DATE NOT NULL,
+  ToDate DATE NOT NULL,
+  RetrictedHolidays INT NOT NULL DEFAULT 0
+);
+
+-- Leave types: LeaveType is the code the attendance shows (CL, SL, ...); Type the category
+-- ('Leave', 'Restricted Holiday', 'Comp Off', 'ESI', 'LOP').
+CREATE TABLE TA_Tbl_LeaveType (
+  LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY,
+  LeaveType VARCHAR(10) NOT NULL,
+  LeaveTypeName VARCHAR(50) NOT NULL,
+  Type VARCHAR(30) NOT NULL DEFAULT 'Leave',
+  IsEncashable VARCHAR(5) NOT NULL DEFAULT 'False'
+);
+
+-- Applied leaves; sessions 'First half' / 'Second half'; only Status 'Approved' counts.
+CREATE TABLE TA_Tbl_LeaveApplication (
+  LeaveApplication_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  YearSettings_Id INT NOT NULL DEFAULT 1,
+  Leave_FromDate DATE NOT NULL,
+  Leave_ToDate DATE NOT NULL,
+  Leave_SessionFrom VARCHAR(15) NOT NULL DEFAULT 'First half',
+  Leave_SessionTo VARCHAR(15) NOT NULL DEFAULT 'Second half',
+  NoOfDays DECIMAL(5,2) NOT NULL DEFAULT 1,
+  RestrictedHoliday_Id INT NULL,
+  Reason VARCHAR(200) NULL,
+  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
+);
+
 -- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
--- Copies (IF NOT EXISTS, one line each) of the service's tables TA_Tbl_Shift and TA_Tbl_LeaveType (issues 4, 5), which
--- this issue reads: when merged after the service's block they are skipped; drop them then.
-CREATE TABLE IF NOT EXISTS TA_Tbl_Shift (Shift_Id INT AUTO_INCREMENT PRIMARY KEY, Shift_Name VARCHAR(50) NOT NULL, CompanyId INT NOT NULL, Shift_StartTime VARCHAR(8) NOT NULL, Shift_EndTime VARCHAR(8) NOT NULL, Shift_GraceInTime VARCHAR(5) NOT NULL DEFAULT '00:00', Shift_GraceOutTime VARCHAR(5) NOT NULL DEFAULT '00:00', Shift_BreakStartTime1 VARCHAR(8) NULL, Shift_BreakEndTime1 VARCHAR(8) NULL, Shift_BreakStartTime2 VARCHAR(8) NULL, Shift_BreakEndTime2 VARCHAR(8) NULL, Shift_BreakStartTime3 VARCHAR(8) NULL, Shift_BreakEndTime3 VARCHAR(8) NULL, `24HrsShift` VARCHAR(5) NOT NULL DEFAULT 'False', Shift_WorkHours VARCHAR(5) NOT NULL, Shift_FirstHalfWorkingHours VARCHAR(5) NOT NULL, Shift_SecondHalfWorkingHours VARCHAR(5) NOT NULL, Shift_SecondHalfStartTime VARCHAR(8) NOT NULL, Shift_HalfDayMins INT NOT NULL, Shift_FullDayMins INT NOT NULL);
-CREATE TABLE IF NOT EXISTS TA_Tbl_LeaveType (LeaveType_Id INT AUTO_INCREMENT PRIMARY KEY, LeaveTypeName VARCHAR(50) NOT NULL, LeaveCode VARCHAR(10) NOT NULL, Type VARCHAR(30) NOT NULL DEFAULT 'Leave');
 
 -- Shift patterns: a company's named cycle of days with a shift (TA_Tbl_Shift) for each day.
 CREATE TABLE TA_Tbl_ShiftPattern (
@@ -425,58 +389,8 @@ CREATE TABLE TA_Tbl_Terminal (
   ModifiedDate DATETIME NULL
 );
 
--- Terminals and their entrances: the same tables as the terminal page's (M11; IF NOT EXISTS: at a merge M11's block goes first),
--- with the entrance's order of its terminals and the reader chosen for each.
-CREATE TABLE IF NOT EXISTS TA_Tbl_Terminal (
-  Terminal_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Terminal_ReaderID VARCHAR(30) NOT NULL,
-  Terminal_Name VARCHAR(100) NOT NULL,
-  Terminal_Desc VARCHAR(200) NULL,
-  TerminalDatatypeId INT NULL,
-  IsDeleted VARCHAR(5) NOT NULL DEFAULT 'False',
-  CreatedBy INT NULL,
-  CreatedDate DATETIME NULL,
-  ModifiedBy INT NULL,
-  ModifiedDate DATETIME NULL
-);
-
-CREATE TABLE IF NOT EXISTS TA_Tbl_EntranceTerminal (
+CREATE TABLE TA_Tbl_EntranceTerminal (
   Entrance_Id INT NOT NULL,
-  Terminal_Id INT NOT NULL,
-  Direction VARCHAR(5) NOT NULL,
-  PRIMARY KEY (Entrance_Id, Terminal_Id)
-);
-ALTER TABLE TA_Tbl_EntranceTerminal ADD COLUMN IF NOT EXISTS SlNo INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS Reader_Id INT NOT NULL DEFAULT 1;
-
-CREATE TABLE TA_Tbl_Room (
-  Room_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Room_Name VARCHAR(100) NOT NULL,
-  Entrance_Id INT NOT NULL
-);
-
-CREATE TABLE TA_Tbl_PolicyConfig (
-  Id INT PRIMARY KEY,
-  Daily_Rrd VARCHAR(5) NOT NULL DEFAULT 'False',
-  Daily_Hrs INT NOT NULL DEFAULT 0,
-  Day_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
-  Day_Value INT NOT NULL DEFAULT 0,
-  Weekly_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
-  Weekly_Hrs INT NOT NULL DEFAULT 0,
-  Quarterly_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
-  Quarterly_Hrs INT NOT NULL DEFAULT 0,
-  Cont_Absent VARCHAR(5) NOT NULL DEFAULT 'False',
-  Cont_Value INT NOT NULL DEFAULT 0,
-  ApproFolderPath VARCHAR(300) NULL,
-  EmpAPI1 VARCHAR(300) NULL,
-  EmpAPI2 VARCHAR(300) NULL,
-  EmpAPI3 VARCHAR(300) NULL,
-  BlockAPI VARCHAR(300) NULL,
-  LogDownloadAPI VARCHAR(300) NULL,
-  userName VARCHAR(100) NULL,
-  password VARCHAR(100) NULL,
-  DataProcessDate DATE NULL,
-  ModifiedBy INT NULL,
-  ModifiedOn DATETIME NULL
   Terminal_Id INT NOT NULL,
   Direction VARCHAR(5) NOT NULL,
   PRIMARY KEY (Entrance_Id, Terminal_Id)
@@ -527,6 +441,64 @@ CREATE TABLE TA_Tbl_EmployeeGeoFencing (
   Employee_Id INT NOT NULL,
   FencingId INT NOT NULL,
   PRIMARY KEY (Employee_Id, FencingId)
+);
+
+-- Issue 7 (masters M1-M8): names of the organisation's depths, entrances with their In/Out terminals, rooms entered
+-- through an entrance (an entrance in use), the policy configuration row.
+CREATE TABLE TA_Tbl_LevelNames (
+  LevelNo INT PRIMARY KEY,
+  LevelName VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE TA_Tbl_Entrance (
+  Entrance_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Entrance_Name VARCHAR(100) NOT NULL,
+  Entrance_Description VARCHAR(200) NULL,
+  LevelId INT NOT NULL,
+  NoOfInTerminals INT NOT NULL DEFAULT 0,
+  NoOfOutTerminals INT NOT NULL DEFAULT 0,
+  IsDeleted TINYINT NOT NULL DEFAULT 0,
+  ModifiedBy INT NULL,
+  ModifiedOn DATETIME NULL
+);
+
+
+ALTER TABLE TA_Tbl_EntranceTerminal ADD COLUMN IF NOT EXISTS SlNo INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS Reader_Id INT NOT NULL DEFAULT 1;
+
+CREATE TABLE TA_Tbl_Room (
+  Room_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Room_Name VARCHAR(100) NOT NULL,
+  Entrance_Id INT NOT NULL
+);
+
+CREATE TABLE TA_Tbl_PolicyConfig (
+  Id INT PRIMARY KEY,
+  Daily_Rrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Daily_Hrs INT NOT NULL DEFAULT 0,
+  Day_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Day_Value INT NOT NULL DEFAULT 0,
+  Weekly_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Weekly_Hrs INT NOT NULL DEFAULT 0,
+  Quarterly_Rqrd VARCHAR(5) NOT NULL DEFAULT 'False',
+  Quarterly_Hrs INT NOT NULL DEFAULT 0,
+  Cont_Absent VARCHAR(5) NOT NULL DEFAULT 'False',
+  Cont_Value INT NOT NULL DEFAULT 0,
+  ApproFolderPath VARCHAR(300) NULL,
+  EmpAPI1 VARCHAR(300) NULL,
+  EmpAPI2 VARCHAR(300) NULL,
+  EmpAPI3 VARCHAR(300) NULL,
+  BlockAPI VARCHAR(300) NULL,
+  LogDownloadAPI VARCHAR(300) NULL,
+  userName VARCHAR(100) NULL,
+  password VARCHAR(100) NULL,
+  DataProcessDate DATE NULL,
+  ModifiedBy INT NULL,
+  ModifiedOn DATETIME NULL
+);
+
+
+
+
 -- Leave balance of an employee, leave type and year.
 CREATE TABLE TA_Tbl_YearClosure (
   YearClosure_Id INT AUTO_INCREMENT PRIMARY KEY,
@@ -556,6 +528,8 @@ CREATE TABLE TA_Tbl_RestrictedHoliday (
   Holiday_FromDate DATE NOT NULL,
   Holiday_ToDate DATE NOT NULL,
   YearSettings_Id INT NOT NULL
+);
+
 -- issue 10: report viewer. E-mail schedules of reports: the report (as the viewer's dispatcher names it), its type,
 -- the filters as the schedule dialogs write them ("@Name=value,..."; " Duration_From "/" Duration_To " stand for the run's dates).
 CREATE TABLE TA_Tbl_EmailSchedule (

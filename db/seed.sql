@@ -89,16 +89,17 @@ INSERT INTO TA_Tbl_AdditionalWeekOff (LevelId, Addl_WeekOff_Day, Addl_WeekOff_We
 
 INSERT INTO TA_Tbl_Holiday (CompanyId, LevelId, HolidayDate, HolidayName) VALUES (1, NULL, '2026-11-11', 'Foundation Day');
 
-INSERT INTO TA_Tbl_YearSettings (YearSettings_Id, CompanyId, FromDate, ToDate) VALUES (1, 1, '2026-01-01', '2026-12-31');
+INSERT INTO TA_Tbl_YearSettings (YearSettings_Id, CompanyId, YearName, FromDate, ToDate, RetrictedHolidays) VALUES (1, 1, '2026', '2026-01-01', '2026-12-31', 3);
 
-INSERT INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveTypeName, LeaveCode, Type) VALUES
- (1, 'Casual Leave', 'CL', 'Leave'), (2, 'Sick Leave', 'SL', 'Leave'), (3, 'Comp Off', 'CO', 'Comp Off');
+INSERT INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveType, LeaveTypeName, Type, IsEncashable) VALUES
+ (1, 'CL', 'Casual Leave', 'Leave', 'False'), (2, 'SL', 'Sick Leave', 'Leave', 'False'), (3, 'EL', 'Earned Leave', 'Leave', 'True'),
+ (4, 'RH', 'Restricted Holiday', 'Restricted Holiday', 'False'), (5, 'CO', 'Comp Off', 'Comp Off', 'False');
 
-INSERT INTO TA_Tbl_LeaveApplication (Employee_Code_Id, LeaveType_Id, Leave_FromDate, Leave_ToDate, Leave_SessionFrom, Leave_SessionTo, Reason) VALUES
- ('E001', 1, '2026-11-09', '2026-11-09', 'First half', 'Second half', 'Family function'),
- ('E002', 1, '2026-11-13', '2026-11-13', 'First half', 'First half', 'Bank work'),
- ('E003', 1, '2026-11-04', '2026-11-04', 'Second half', 'Second half', 'Doctor visit'),
- ('E005', 3, '2026-11-10', '2026-11-10', 'First half', 'Second half', 'Weekend work');
+INSERT INTO TA_Tbl_LeaveApplication (Employee_Id, LeaveType_Id, Leave_FromDate, Leave_ToDate, Leave_SessionFrom, Leave_SessionTo, Reason) VALUES
+ (1, 1, '2026-11-09', '2026-11-09', 'First half', 'Second half', 'Family function'),
+ (2, 1, '2026-11-13', '2026-11-13', 'First half', 'First half', 'Bank work'),
+ (3, 1, '2026-11-04', '2026-11-04', 'Second half', 'Second half', 'Doctor visit'),
+ (5, 5, '2026-11-10', '2026-11-10', 'First half', 'Second half', 'Weekend work');
 
 INSERT INTO TA_Tbl_Permission (Employee_Code_Id, Permission_Date, Permission_FromTime, Permission_ToTime, No_Of_Hours, Reason) VALUES
  ('E001', '2026-11-12', '09:00', '10:00', '01:00', 'School visit'),
@@ -152,34 +153,13 @@ INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Cl
  ('C1005', '2026-11-09', '2026-11-09', '09:00', '2026-11-09', '18:00', 'In', 'Out', 1),
  ('C1005', '2026-11-12', '2026-11-12', '09:00', '2026-11-12', '18:00', 'In', 'Out', 1),
  ('C1005', '2026-11-13', '2026-11-13', '09:00', '2026-11-13', '18:00', 'In', 'Out', 1);
--- Issue 7 (masters M1-M8): depth names, two entrances (the first used by a room), the policy configuration row.
--- Issue 7 (masters M1-M8): depth names, an entrance (used by a room) with the In terminal that the terminal page's seed
--- (M11) maps to it, the policy configuration row. The terminal rows repeat M11's (INSERT IGNORE: at a merge M11's block goes first).
-INSERT INTO TA_Tbl_LevelNames (LevelNo, LevelName) VALUES (1, 'Company'), (2, 'Department'), (3, 'Section');
 
-INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, Entrance_Description, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES
- (1, 'Main Gate', 'Front entrance of the plant', 1, 1, 0);
-
-INSERT IGNORE INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name, Terminal_Desc, TerminalDatatypeId, IsDeleted) VALUES
- (1, 'T01', 'Main Gate In', 'Main gate entry reader', 1, 'False'), (2, 'T02', 'Main Gate Out', 'Main gate exit reader', 1, 'False'),
- (3, 'T03', 'Canteen', 'Canteen reader', 1, 'True');
-INSERT IGNORE INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction) VALUES (1, 1, 'In');
-
-INSERT INTO TA_Tbl_Room (Room_Name, Entrance_Id) VALUES ('Reception', 1);
-
-INSERT INTO TA_Tbl_PolicyConfig (Id, Daily_Rrd, Daily_Hrs, Day_Rqrd, Day_Value, ApproFolderPath, EmpAPI1, userName, password, DataProcessDate) VALUES
- (1, 'True', 480, 'True', 2, '/tmp', 'http://127.0.0.1/api/employees', 'api', 'api123', '2026-01-01');
-
--- Issue 7: logins of the masters tests (one session a login: tests running side by side must not share one).
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES
- ('qa7super', 'qa7', 1, 1), ('qa7admin', 'qa7', 5, 2), ('qa7employee', 'qa7', 2, 3);
 -- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
 -- Shift 1 and leave types 1, 2 as issues 4, 5 seed them (IGNORE: present once merged); shifts 2 and 3 for the patterns.
 INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_BreakStartTime1, Shift_BreakEndTime1, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
  (1, 'General', 1, '09:00 AM', '06:00 PM', '00:10', '00:10', '01:00 PM', '02:00 PM', '08:00', '04:00', '04:00', '02:00 PM', 240, 420);
 INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
  (2, 'Morning', 1, '06:00 AM', '02:00 PM', '08:00', '04:00', '04:00', '10:00 AM', 240, 420), (3, 'Night', 1, '10:00 PM', '06:00 AM', '08:00', '04:00', '04:00', '02:00 AM', 240, 420);
-INSERT IGNORE INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveTypeName) VALUES (1, 'Casual Leave'), (2, 'Sick Leave');
 INSERT INTO TA_Tbl_LeavePolicy (LeavePolicyId, PolicyName, CompanyId) VALUES (1, 'Probation Policy', 1), (2, 'Permanent Policy', 1);
 INSERT INTO TA_Tbl_LeavePolicyDetails (LeavePolicyId, LeaveType_Id, No_Of_Days) VALUES (1, 1, 6), (1, 2, 4), (2, 1, 12), (2, 2, 10);
 INSERT INTO TA_Tbl_Emp_LeavePolicy (Employee_Id, LeavePolicyId, FromDate, ToDate) VALUES
@@ -205,10 +185,29 @@ INSERT INTO TA_Tbl_GeoFencingLandmark (FencingId, LandmarkId) VALUES (1, 1), (1,
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) VALUES (1, 10), (2, 10), (1, 18), (2, 18);
 -- A second Admin and SuperAdmin login for the tests of issue 8 (a login's second session ends its first one, and other tests use admin).
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('admin8', 'admin123', 5, 2), ('super8', 'super123', 1, 1);
+
+-- Issue 7 (masters M1-M8): depth names, an entrance (used by a room) with the In terminal that the terminal page's seed
+-- (M11) maps to it, the policy configuration row. The terminal rows repeat M11's (INSERT IGNORE: at a merge M11's block goes first).
+INSERT INTO TA_Tbl_LevelNames (LevelNo, LevelName) VALUES (1, 'Company'), (2, 'Department'), (3, 'Section');
+
+INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, Entrance_Description, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES
+ (1, 'Main Gate', 'Front entrance of the plant', 1, 1, 0);
+
+INSERT IGNORE INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name, Terminal_Desc, TerminalDatatypeId, IsDeleted) VALUES
+ (1, 'T01', 'Main Gate In', 'Main gate entry reader', 1, 'False'), (2, 'T02', 'Main Gate Out', 'Main gate exit reader', 1, 'False'),
+ (3, 'T03', 'Canteen', 'Canteen reader', 1, 'True');
+INSERT IGNORE INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction) VALUES (1, 1, 'In');
+
+INSERT INTO TA_Tbl_Room (Room_Name, Entrance_Id) VALUES ('Reception', 1);
+
+INSERT INTO TA_Tbl_PolicyConfig (Id, Daily_Rrd, Daily_Hrs, Day_Rqrd, Day_Value, ApproFolderPath, EmpAPI1, userName, password, DataProcessDate) VALUES
+ (1, 'True', 480, 'True', 2, '/tmp', 'http://127.0.0.1/api/employees', 'api', 'api123', '2026-01-01');
+
+-- Issue 7: logins of the masters tests (one session a login: tests running side by side must not share one).
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES
+ ('qa7super', 'qa7', 1, 1), ('qa7admin', 'qa7', 5, 2), ('qa7employee', 'qa7', 2, 3);
+
 -- Issue 9 (T1-T3): a leave year with three restricted holidays (Chitra took the first), leave types, balances, an encashment.
-INSERT INTO TA_Tbl_YearSettings (YearSettings_Id, YearName, FromDate, ToDate, RetrictedHolidays) VALUES (1, '2026', '2026-01-01', '2026-12-31', 3);
-INSERT INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveType, LeaveTypeName, IsEncashable) VALUES
- (1, 'CL', 'Casual Leave', 'False'), (2, 'SL', 'Sick Leave', 'False'), (3, 'EL', 'Earned Leave', 'True'), (4, 'RH', 'Restricted Holiday', 'False');
 INSERT INTO TA_Tbl_RestrictedHoliday (Holiday_Id, HolidayName, Holiday_FromDate, Holiday_ToDate, YearSettings_Id) VALUES
  (1, 'Pongal', '2026-01-14', '2026-01-14', 1), (2, 'Ugadi', '2026-03-19', '2026-03-19', 1), (3, 'Deepavali', '2026-11-08', '2026-11-08', 1);
 INSERT INTO TA_Tbl_LeaveApplication (Employee_Id, LeaveType_Id, YearSettings_Id, Leave_FromDate, Leave_ToDate, NoOfDays, RestrictedHoliday_Id, Reason, Status) VALUES
@@ -217,6 +216,9 @@ INSERT INTO TA_Tbl_YearClosure (Employee_Id, LeaveType_Id, YearSettings_Id, Open
  (1, 3, 1, 15, 2, 0, 13), (2, 3, 1, 15, 2, 3, 10), (3, 3, 1, 15, 0, 0, 15), (4, 3, 1, 15, 1, 0, 14), (5, 3, 1, 15, 0, 0, 15);
 INSERT INTO TA_Tbl_Encashment (Encashment_Id, Employee_Id, LeaveType_Id, YearSettings_Id, NoOfDays, Reason, AppliedDate) VALUES
  (1, 2, 3, 1, 3, 'Year-end encashment', '2026-11-30');
+
 -- issue 10: report viewer. A late-entry schedule of the whole company, as the late/early report's schedule dialog writes it.
 INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, CompanyId, EmailTo) VALUES
  (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');
+-- A SuperAdmin login of its own for the viewer's tests, so that their logins don't end other tests' sessions.
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer', 'viewer123', 1, 1);

@@ -39,11 +39,11 @@ namespace Tests
             return values;
         }
 
-        private static string Open(string query, string from = "2026-11-01")
+        private static string Open(string query, string from = "2026-11-01", string to = "2026-11-30")
         {
-            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
-                return site.Get(Viewer + "ReportName=" + query + Filter.Replace("2026-11-01", from));
+                return site.Get(Viewer + "ReportName=" + query + Filter.Replace("2026-11-01", from).Replace("2026-11-30", to));
             }
         }
 
@@ -94,6 +94,37 @@ namespace Tests
         }
 
         [Fact]
+        public void ContractorAttendanceListsTheContractEmployees()
+        {
+            ShowsExactly(Open("ContractorAttendanceReport"), Employees("Employee_Id IN (SELECT Employee_Id FROM TA_Tbl_Employee WHERE EmployeeType = 'Contract')"));
+        }
+
+        [Fact]
+        public void OnDutyEntryListsTheEntry()
+        {
+            Db.Execute("INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime, Clk_InPunchType, Clk_OutPunchType, Reason) VALUES " +
+                "('C1005', '2026-12-01', '2026-12-01', '11:00:00', '2026-12-01', '11:00:00', 'In Duty', 'In Duty', 'Viewer test visit'), " +
+                "('C1005', '2026-12-01', '2026-12-01', '12:30:00', '2026-12-01', '12:30:00', 'Out Duty', 'Out Duty', 'Viewer test visit')");
+            try
+            {
+                string page = Open("OnDutyEntry&Status=All", "2026-12-01", "2026-12-01");
+                Assert.Contains("Viewer test visit", page);
+                Assert.Contains(">12:30:00<", page);
+                Assert.Contains(">E005<", page);
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_ClockDetails WHERE Reason = 'Viewer test visit'");
+            }
+        }
+
+        [Fact]
+        public void EmployeeDetailsListsTheEmployees()
+        {
+            ShowsExactly(Open("EmployeeDetails&EmpStatus=Active&expiryDays="), Column("SELECT Employee_Code_Id FROM TA_Tbl_Employee WHERE IsDeleted = 0"));
+        }
+
+        [Fact]
         public void LateEntryListsTheLateArrivalsWithTheirMinutes()
         {
             string page = Open("LateEntry&Normal=Normal&MinExceptHours=");
@@ -136,7 +167,7 @@ namespace Tests
         [InlineData("Excel")]
         public void ExportDownloadsTheReport(string format)
         {
-            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
                 string type;
                 byte[] file = site.GetBytes(Viewer + "ReportName=LateEntry&Normal=Normal&isPDFExcel=" + format + Filter, out type);
@@ -148,7 +179,7 @@ namespace Tests
         [Fact]
         public void ScheduledRunProducesItsReport()
         {
-            using (Site site = Site.LoggedIn("superadmin", "super123"))
+            using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
                 string page = site.Get(Viewer + "ScheduleId=" + Encrypt("1") + "&FromDate=" + Encrypt("01/11/2026") + "&ToDate=" + Encrypt("30/11/2026") +
                     "&DateFormat=" + Encrypt("dd/MM/yyyy"));
