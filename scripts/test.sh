@@ -8,7 +8,7 @@ STARTED=0
 if ! curl -s -o /dev/null -m 5 http://127.0.0.1:8080/Index.aspx; then STARTED=1; fi
 NO_BUILD=1 scripts/web.sh
 set +e
-dotnet test EnterpriseApplications.sln --no-build -v q -nologo
+dotnet test EnterpriseApplications.sln --no-build -nologo --logger "console;verbosity=normal"
 RC=$?
 [ $STARTED = 1 ] && scripts/stop.sh
 exit $RC

@@ -139,6 +139,21 @@ namespace Tests
         [Fact]
         public void EntranceServerSetsOnlyTheChosenRowsReader()
         {
+            // System.Web's configuration, once started in a domain, would answer the other tests' settings: a domain of its own.
+            AppDomain domain = AppDomain.CreateDomain("EntranceServer", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(SetReaderOfInRowTwo);
+                Assert.Equal("1,7,1", domain.GetData("readers"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void SetReaderOfInRowTwo()
+        {
             string dll = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web/bin/Web.dll"));
             Type page = Assembly.LoadFrom(dll).GetType("Masters_EntranceServer");
             DataTable terminals = new DataTable();
@@ -163,7 +178,7 @@ namespace Tests
                 HttpContext.Current = null;
             }
             DataTable after = ((DataSet)context.Session["ds_InTerminals"]).Tables[0];
-            Assert.Equal(new object[] { 1, 7, 1 }, new object[] { after.Rows[0][0], after.Rows[1][0], after.Rows[2][0] });
+            AppDomain.CurrentDomain.SetData("readers", after.Rows[0][0] + "," + after.Rows[1][0] + "," + after.Rows[2][0]);
         }
 
         [Fact]

@@ -4,6 +4,10 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using MySqlConnector;
+using Xunit;
+
+// Logins of one user end each other's sessions (the single-session check): tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {

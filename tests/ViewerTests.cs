@@ -10,7 +10,7 @@ namespace Tests
 {
     /// <summary>R1 (issue 10): the report viewer's attendance reports over the attendance of November 2026 that the service processed.
     /// Each report must list exactly the employees whose processed days (or punches) the report is about.</summary>
-    public class ViewerTests
+    public class ViewerTests : IClassFixture<ServiceFixture>
     {
         private const string Viewer = "Reports/TA_UI_Report_ReportViewer.aspx?";
         private const string Filter = "&dtFrom=2026-11-01&dtTo=2026-11-30&empid=&shft=0&EmpName=&Level=&EmpCategory=0&EmpType=0&ParentLevelId=0" +
