@@ -540,3 +540,16 @@ CREATE TABLE TA_Tbl_EmailSchedule (
   CompanyId INT NOT NULL DEFAULT 0,
   EmailTo VARCHAR(200) NULL
 );
+
+-- issue 13 (R3, R7, R8, R10): intimation of a leave or permission ('Planned', 'WI' unplanned with intimation, 'WOI' unplanned
+-- without), an employee's leave sanctioning authority, the leave analysis report's notes of a month.
+ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN IF NOT EXISTS IntimationType VARCHAR(10) NOT NULL DEFAULT 'Planned';
+ALTER TABLE TA_Tbl_Permission ADD COLUMN IF NOT EXISTS IntimationType VARCHAR(10) NOT NULL DEFAULT 'Planned';
+ALTER TABLE TA_Tbl_Employee ADD COLUMN IF NOT EXISTS SanctioningAuthority INT NULL;
+CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
+  NotesId INT AUTO_INCREMENT PRIMARY KEY,
+  EntryDate DATE NOT NULL,
+  Notes VARCHAR(1000) NOT NULL,
+  CreatedBy INT NULL,
+  ModifiedBy INT NULL
+);

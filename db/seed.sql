@@ -222,3 +222,13 @@ INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, 
  (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');
 -- A SuperAdmin login of its own for the viewer's tests, so that their logins don't end other tests' sessions.
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer', 'viewer123', 1, 1);
+
+-- issue 13 (R3, R7, R8, R10): intimation of the seeded leaves and permissions, sanctioning authorities, a note of November,
+-- a login of its own for the tests of these report pages.
+UPDATE TA_Tbl_LeaveApplication SET IntimationType = 'WI' WHERE Employee_Id = 2 AND Leave_FromDate = '2026-11-13';
+UPDATE TA_Tbl_LeaveApplication SET IntimationType = 'WOI' WHERE Employee_Id = 3 AND Leave_FromDate = '2026-11-04';
+UPDATE TA_Tbl_Permission SET IntimationType = 'WI' WHERE Employee_Code_Id = 'E005';
+UPDATE TA_Tbl_Employee SET SanctioningAuthority = 5 WHERE Employee_Id IN (1, 2, 3);
+UPDATE TA_Tbl_Employee SET SanctioningAuthority = 1 WHERE Employee_Id IN (4, 5);
+INSERT INTO TA_Tbl_LeaveAnalysisNotes (EntryDate, Notes, CreatedBy) VALUES ('2026-11-11', 'Foundation Day holiday', 1);
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('rpt13', 'rpt13', 1, 1);

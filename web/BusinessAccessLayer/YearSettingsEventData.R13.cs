@@ -1,0 +1,13 @@
+using System.Data;
+using DataAccessLayer;
+
+/// <summary>Leave years (issue 13, R10).</summary>
+public partial class YearSettingsEventData
+{
+    /// <summary>Every leave year: YearSettings_Id and its name with its period (YearSetting).</summary>
+    public DataSet GetAllYearSettings()
+    {
+        return DBHelper.ExecuteDataSet("SELECT YearSettings_Id, CONCAT(YearName, ' (', DATE_FORMAT(FromDate, '%d-%b-%Y'), ' - ', DATE_FORMAT(ToDate, '%d-%b-%Y'), ')') " +
+            "AS YearSetting FROM TA_Tbl_YearSettings ORDER BY FromDate");
+    }
+}
