@@ -540,3 +540,14 @@ CREATE TABLE TA_Tbl_EmailSchedule (
   CompanyId INT NOT NULL DEFAULT 0,
   EmailTo VARCHAR(200) NULL
 );
+
+-- Report filters: employee categories and types (TA_Tbl_Employee.Category / EmployeeType hold their names).
+CREATE TABLE TA_Tbl_Category (
+  CategoryId INT AUTO_INCREMENT PRIMARY KEY,
+  CategoryName VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE TA_Tbl_EmployeeType (
+  TypeId INT AUTO_INCREMENT PRIMARY KEY,
+  TypeName VARCHAR(50) NOT NULL
+);

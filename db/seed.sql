@@ -222,3 +222,7 @@ INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, 
  (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');
 -- A SuperAdmin login of its own for the viewer's tests, so that their logins don't end other tests' sessions.
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer', 'viewer123', 1, 1);
+
+-- Report filters: the categories and types the employees have.
+INSERT INTO TA_Tbl_Category (CategoryId, CategoryName) VALUES (1, 'Staff'), (2, 'Worker');
+INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 'Contract');
