@@ -552,4 +552,13 @@ CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
   Notes VARCHAR(1000) NOT NULL,
   CreatedBy INT NULL,
   ModifiedBy INT NULL
+-- Report filters: employee categories and types (TA_Tbl_Employee.Category / EmployeeType hold their names).
+CREATE TABLE TA_Tbl_Category (
+  CategoryId INT AUTO_INCREMENT PRIMARY KEY,
+  CategoryName VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE TA_Tbl_EmployeeType (
+  TypeId INT AUTO_INCREMENT PRIMARY KEY,
+  TypeName VARCHAR(50) NOT NULL
 );

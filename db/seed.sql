@@ -232,3 +232,6 @@ UPDATE TA_Tbl_Employee SET SanctioningAuthority = 5 WHERE Employee_Id IN (1, 2, 
 UPDATE TA_Tbl_Employee SET SanctioningAuthority = 1 WHERE Employee_Id IN (4, 5);
 INSERT INTO TA_Tbl_LeaveAnalysisNotes (EntryDate, Notes, CreatedBy) VALUES ('2026-11-11', 'Foundation Day holiday', 1);
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('rpt13', 'rpt13', 1, 1);
+-- Report filters: the categories and types the employees have.
+INSERT INTO TA_Tbl_Category (CategoryId, CategoryName) VALUES (1, 'Staff'), (2, 'Worker');
+INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 'Contract');
