@@ -1,17 +1,18 @@
 <%@ Page Language="C#" MasterPageFile="~/Masters/TA_Page_Template.master" AutoEventWireup="true" Inherits="Reports_TA_UI_Report_LeaveAnalysis" Title="Leave Analysis" %>
+<%@ Register TagPrefix="uc" TagName="OrganizationLevels" Src="~/UserControls/TA_uc_OrganizationLevels.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
   <asp:SiteMapPath ID="site" runat="server" />
   <h3><asp:Label ID="lblLeaveAnalysisReport" runat="server" /></h3>
   <asp:HiddenField ID="Hidden1" runat="server" />
   <asp:PlaceHolder ID="PlaceHolderLeaveApplication" runat="server">
-    <%-- organisation level picker: added with the shared report filters --%>
+    <uc:OrganizationLevels ID="ucOrganizationLevel" runat="server" />
   </asp:PlaceHolder>
   <div id="divEmployeeDetails" runat="server">
     <table>
       <tr><td><asp:Label ID="lblEmployeeId" runat="server" /></td><td><asp:TextBox ID="txtEmployeeId" runat="server" MaxLength="30" /></td>
           <td><asp:Label ID="lblEmployeeName" runat="server" /></td><td><asp:TextBox ID="txtEmployeeName" runat="server" MaxLength="100" /></td></tr>
-      <tr><td><asp:Label ID="lblEmpCategory" runat="server" /></td><td><asp:DropDownList ID="ddlEmpCatagory" runat="server" /></td>
-          <td><asp:Label ID="lblEmpType" runat="server" /></td><td><asp:DropDownList ID="ddlEmpType" runat="server" /></td></tr>
+      <tr><td><asp:Label ID="lblEmpCategory" runat="server" /></td><td><asp:DropDownList ID="ddlEmpCatagory" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td>
+          <td><asp:Label ID="lblEmpType" runat="server" /></td><td><asp:DropDownList ID="ddlEmpType" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td></tr>
     </table>
   </div>
   <fieldset><legend><asp:Label ID="lblTimePeriod" runat="server" /></legend>

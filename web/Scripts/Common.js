@@ -35,3 +35,12 @@ function removeRowOT(n, button, message) {
   if (table) { table.parentNode.removeChild(table); }
   return false;
 }
+
+// Issue 13 (report pages): the date/time alert texts a report page registers; a scheduled report's filters from the opener.
+var DateAlertMessages = [];
+function SetAlertCheckDate() { DateAlertMessages = Array.prototype.slice.call(arguments); }
+function GethiddenValue() {
+  var from = window.opener && window.opener.document.getElementById('ctl00_BodyContentPH_hdnFilters');
+  var to = document.getElementById('ctl00_BodyContentPH_hdnReportFilters'), button = document.getElementById('ctl00_BodyContentPH_IDTest1');
+  if (from && to && button && from.value != '') { to.value = from.value; button.click(); }
+}

@@ -10,8 +10,6 @@ using System.Data.SqlClient;
 using System.Resources;
 using System.Threading;
 using System.Text;
-using DevExpress.XtraCharts;
-using BusinessAccessLayer;
 using System.Globalization;
 
 
@@ -129,8 +127,11 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
         strFromdate = txtFromDate.Text;
         strFromdate = objCommon.DateConvertion(gstrDateFormat, strFromdate);
 
+        if (!IsPostBack)
+        {
         fillReportingddl();
         fillSanctioningddl();
+        }
     }
 
     public void ValidateFromDate(object s, ServerValidateEventArgs e)

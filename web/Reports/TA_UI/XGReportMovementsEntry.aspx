@@ -1,5 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/Masters/TA_Page_Template.master" AutoEventWireup="true" Inherits="Reports_TA_UI_XGReportMovementsEntry" Title="Movements Entry" %>
 <%@ Register Assembly="DevExpress.Web" Namespace="DevExpress.Web" TagPrefix="dx" %>
+<%@ Register TagPrefix="uc" TagName="OrganizationLevels" Src="~/UserControls/TA_uc_OrganizationLevels.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
   <script type="text/javascript">
     // Date filter presets: fill the from/to boxes (dd/MM/yyyy) for this/previous week or month.
@@ -20,13 +21,14 @@
   <asp:HiddenField ID="Hidden1" runat="server" />
   <asp:HiddenField ID="Hidden2" runat="server" />
   <fieldset><legend><asp:Label ID="lblFilter" runat="server" /></legend>
+  <uc:OrganizationLevels ID="ucOrganizationLevel" runat="server" />
   <table>
     <tr><td><asp:Label ID="lblEmpSwipe" runat="server" /></td><td><asp:TextBox ID="txtSwipeCard" runat="server" MaxLength="30" /></td>
         <td><asp:Label ID="lblEmployeeId" runat="server" /></td><td><asp:TextBox ID="txtEmployeeId" runat="server" MaxLength="30" /></td></tr>
     <tr><td><asp:Label ID="lblEmployeeName" runat="server" /></td><td><asp:TextBox ID="txtEmployeeName" runat="server" MaxLength="100" /></td>
-        <td><asp:Label ID="lblDesignation" runat="server" /></td><td><asp:DropDownList ID="ddlDesignation" runat="server"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td></tr>
-    <tr><td>Category</td><td><asp:DropDownList ID="ddlEmpCatagory" runat="server"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td>
-        <td>Type</td><td><asp:DropDownList ID="ddlEmpType" runat="server"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td></tr>
+        <td><asp:Label ID="lblDesignation" runat="server" /></td><td><asp:DropDownList ID="ddlDesignation" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td></tr>
+    <tr><td>Category</td><td><asp:DropDownList ID="ddlEmpCatagory" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td>
+        <td>Type</td><td><asp:DropDownList ID="ddlEmpType" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0">All</asp:ListItem></asp:DropDownList></td></tr>
     <tr><td><asp:Label ID="lblGender" runat="server" /></td><td><asp:DropDownList ID="ddlGender" runat="server">
           <asp:ListItem Value="Both">Both</asp:ListItem><asp:ListItem Value="Male">Male</asp:ListItem><asp:ListItem Value="Female">Female</asp:ListItem></asp:DropDownList></td>
         <td>Shift</td><td><asp:DropDownList ID="ddlShift" runat="server" /></td></tr>

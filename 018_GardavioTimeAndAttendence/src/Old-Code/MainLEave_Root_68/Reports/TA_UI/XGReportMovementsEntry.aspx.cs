@@ -12,10 +12,6 @@ using System.Globalization;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using DevExpress.Web;
-using DevExpress.Export;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
-using DevExpress.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
@@ -95,9 +91,12 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
 
         intIndividualUser = objCheckUser.CheckIndividualUser(Convert.ToString(Session["UserGroupName"]));
 
+        if (!IsPostBack)
+        {
         FillDesignation();
         BindingEmployeeCategoryandType(); 
         fillShift();
+        }
 
         gstrDateFormat = Convert.ToString(Session["MDateFormat"]);
 
