@@ -541,6 +541,17 @@ CREATE TABLE TA_Tbl_EmailSchedule (
   EmailTo VARCHAR(200) NULL
 );
 
+-- Report filters: employee categories and types (TA_Tbl_Employee.Category / EmployeeType hold their names).
+CREATE TABLE TA_Tbl_Category (
+  CategoryId INT AUTO_INCREMENT PRIMARY KEY,
+  CategoryName VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE TA_Tbl_EmployeeType (
+  TypeId INT AUTO_INCREMENT PRIMARY KEY,
+  TypeName VARCHAR(50) NOT NULL
+);
+
 -- issue 13 (R3, R7, R8, R10): intimation of a leave or permission ('Planned', 'WI' unplanned with intimation, 'WOI' unplanned
 -- without), an employee's leave sanctioning authority, the leave analysis report's notes of a month.
 ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN IF NOT EXISTS IntimationType VARCHAR(10) NOT NULL DEFAULT 'Planned';
@@ -552,13 +563,4 @@ CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
   Notes VARCHAR(1000) NOT NULL,
   CreatedBy INT NULL,
   ModifiedBy INT NULL
--- Report filters: employee categories and types (TA_Tbl_Employee.Category / EmployeeType hold their names).
-CREATE TABLE TA_Tbl_Category (
-  CategoryId INT AUTO_INCREMENT PRIMARY KEY,
-  CategoryName VARCHAR(50) NOT NULL
-);
-
-CREATE TABLE TA_Tbl_EmployeeType (
-  TypeId INT AUTO_INCREMENT PRIMARY KEY,
-  TypeName VARCHAR(50) NOT NULL
 );

@@ -223,6 +223,10 @@ INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, 
 -- A SuperAdmin login of its own for the viewer's tests, so that their logins don't end other tests' sessions.
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer', 'viewer123', 1, 1);
 
+-- Report filters: the categories and types the employees have.
+INSERT INTO TA_Tbl_Category (CategoryId, CategoryName) VALUES (1, 'Staff'), (2, 'Worker');
+INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 'Contract');
+
 -- issue 13 (R3, R7, R8, R10): intimation of the seeded leaves and permissions, sanctioning authorities, a note of November,
 -- a login of its own for the tests of these report pages.
 UPDATE TA_Tbl_LeaveApplication SET IntimationType = 'WI' WHERE Employee_Id = 2 AND Leave_FromDate = '2026-11-13';
@@ -232,6 +236,3 @@ UPDATE TA_Tbl_Employee SET SanctioningAuthority = 5 WHERE Employee_Id IN (1, 2, 
 UPDATE TA_Tbl_Employee SET SanctioningAuthority = 1 WHERE Employee_Id IN (4, 5);
 INSERT INTO TA_Tbl_LeaveAnalysisNotes (EntryDate, Notes, CreatedBy) VALUES ('2026-11-11', 'Foundation Day holiday', 1);
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('rpt13', 'rpt13', 1, 1);
--- Report filters: the categories and types the employees have.
-INSERT INTO TA_Tbl_Category (CategoryId, CategoryName) VALUES (1, 'Staff'), (2, 'Worker');
-INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 'Contract');
