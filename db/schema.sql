@@ -552,10 +552,10 @@ CREATE TABLE TA_Tbl_EmployeeType (
   TypeName VARCHAR(50) NOT NULL
 );
 
--- issue 13 (R3, R7, R8, R10): intimation of a leave or permission ('Planned', 'WI' unplanned with intimation, 'WOI' unplanned
--- without), an employee's leave sanctioning authority, the leave analysis report's notes of a month.
-ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN IF NOT EXISTS IntimationType VARCHAR(10) NOT NULL DEFAULT 'Planned';
-ALTER TABLE TA_Tbl_Permission ADD COLUMN IF NOT EXISTS IntimationType VARCHAR(10) NOT NULL DEFAULT 'Planned';
+-- issue 13 (R3, R7, R8, R10): when a permission was applied (planned: before its day, as issue 11 reads a leave's AppliedDate),
+-- an employee's leave sanctioning authority, the leave analysis report's notes of a month.
+ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN IF NOT EXISTS AppliedDate DATE NULL;
+ALTER TABLE TA_Tbl_Permission ADD COLUMN IF NOT EXISTS AppliedDate DATE NULL;
 ALTER TABLE TA_Tbl_Employee ADD COLUMN IF NOT EXISTS SanctioningAuthority INT NULL;
 CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
   NotesId INT AUTO_INCREMENT PRIMARY KEY,

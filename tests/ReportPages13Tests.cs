@@ -147,6 +147,9 @@ namespace Tests
                 }
                 Assert.DoesNotContain("18:05", grid);
                 Assert.Equal(5, Regex.Matches(grid, "<td>02-Nov-2026</td>").Count);
+                view[P + "ddlDesignation"] = "1";
+                Assert.Equal(1, Regex.Matches(site.Post(url, grid, view), "<td>02-Nov-2026</td>").Count);
+                view.Remove(P + "ddlDesignation");
 
                 Dictionary<string, string> form = Site.Fields(grid);
                 form["__EVENTTARGET"] = P + "btnExportToResponse";

@@ -12,16 +12,16 @@ public partial class GetReports
     private const string R13EmpJoins = " LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId " +
         "LEFT JOIN TA_Tbl_Employee r ON r.Employee_Id = e.ReportingTo LEFT JOIN TA_Tbl_Employee s ON s.Employee_Id = e.SanctioningAuthority ";
 
-    /// <summary>Planned ("P": intimation 'Planned') or unplanned ("U": 'WI'/'WOI') leaves that cover the day, of the employees that the
+    /// <summary>Planned ("P": applied before the day, or no date known) or unplanned ("U": applied on the day, with intimation 'WI', or after it, 'WOI') leaves that cover the day, of the employees that the
     /// levels, the user and the reporting person / sanctioning authority (0: any) select.</summary>
     public DataSet SelectLeavePermissionDailyReport_Leaves_Angler(string date, string level, string intimation, long empAutoId, long reportingTo,
         long sanctioning, int parentId, string userGroupName)
     {
         return Daily("t.LeaveType AS LeaveType, t.LeaveTypeName AS LeaveTypeName, DATE_FORMAT(a.Leave_FromDate, '%d-%b-%Y') AS FromDate, " +
             "DATE_FORMAT(a.Leave_ToDate, '%d-%b-%Y') AS ToDate, a.Leave_SessionFrom AS SessionFrom, a.Leave_SessionTo AS SessionTo, a.NoOfDays AS NoOfDays, " +
-            "a.Reason AS Reason, a.IntimationType AS IntimationType, a.Status AS Status FROM TA_Tbl_LeaveApplication a " +
+            "a.Reason AS Reason, " + Intimation("a.Leave_FromDate") + " AS IntimationType, a.Status AS Status FROM TA_Tbl_LeaveApplication a " +
             "JOIN TA_Tbl_LeaveType t ON t.LeaveType_Id = a.LeaveType_Id JOIN TA_Tbl_Employee e ON e.Employee_Id = a.Employee_Id" + R13EmpJoins +
-            "WHERE @From BETWEEN a.Leave_FromDate AND a.Leave_ToDate AND a.Status <> 'Rejected' AND (a.IntimationType = 'Planned') = (@Int = 'P') AND ",
+            "WHERE @From BETWEEN a.Leave_FromDate AND a.Leave_ToDate AND a.Status <> 'Rejected' AND (" + Intimation("a.Leave_FromDate") + " = 'Planned') = (@Int = 'P') AND ",
             "a.Leave_FromDate", date, level, intimation, empAutoId, reportingTo, sanctioning, userGroupName);
     }
 
@@ -30,10 +30,16 @@ public partial class GetReports
         long sanctioning, int parentId, string userGroupName)
     {
         return Daily("DATE_FORMAT(a.Permission_Date, '%d-%b-%Y') AS PermissionDate, a.Permission_FromTime AS FromTime, a.Permission_ToTime AS ToTime, " +
-            "a.No_Of_Hours AS NoOfHours, a.Reason AS Reason, a.IntimationType AS IntimationType, a.Status AS Status FROM TA_Tbl_Permission a " +
+            "a.No_Of_Hours AS NoOfHours, a.Reason AS Reason, " + Intimation("a.Permission_Date") + " AS IntimationType, a.Status AS Status FROM TA_Tbl_Permission a " +
             "JOIN TA_Tbl_Employee e ON e.Employee_Code_Id = a.Employee_Code_Id" + R13EmpJoins +
-            "WHERE a.Permission_Date = @From AND a.Status <> 'Rejected' AND (a.IntimationType = 'Planned') = (@Int = 'P') AND ",
+            "WHERE a.Permission_Date = @From AND a.Status <> 'Rejected' AND (" + Intimation("a.Permission_Date") + " = 'Planned') = (@Int = 'P') AND ",
             "a.Permission_FromTime", date, level, intimation, empAutoId, reportingTo, sanctioning, userGroupName);
+    }
+
+    /// <summary>Planned, WI or WOI from the day applied and the first day, as the viewer's leave analysis reads them.</summary>
+    private static string Intimation(string day)
+    {
+        return "CASE WHEN a.AppliedDate IS NULL OR a.AppliedDate < " + day + " THEN 'Planned' WHEN a.AppliedDate = " + day + " THEN 'WI' ELSE 'WOI' END";
     }
 
     private static DataSet Daily(string select, string order, string date, string level, string intimation, long empAutoId, long reportingTo,
