@@ -551,3 +551,23 @@ CREATE TABLE TA_Tbl_EmployeeType (
   TypeId INT AUTO_INCREMENT PRIMARY KEY,
   TypeName VARCHAR(50) NOT NULL
 );
+
+-- issue 12: report pages. The late entries, absences and early exits that an employee is asked (by e-mail) to give a reason for:
+-- one row an employee-day and report, made when the reason entry first lists it; the reason and where it went (Pending with the
+-- manager, Forwarded to the reporting authority).
+CREATE TABLE TA_Tbl_EmailTrigger (
+  EmailTriggerId INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  ShiftDate DATE NOT NULL,
+  ReportName VARCHAR(20) NOT NULL,
+  Reason VARCHAR(500) NULL,
+  Status VARCHAR(20) NULL,
+  ReasonDate DATETIME NULL,
+  UNIQUE KEY (Employee_Id, ShiftDate, ReportName)
+);
+
+-- The texts of the notification e-mails, with <<placeholders>> that the sending page fills.
+CREATE TABLE TA_Tbl_EmailScripts (
+  ScriptName VARCHAR(100) PRIMARY KEY,
+  ScriptText TEXT NOT NULL
+);

@@ -226,3 +226,8 @@ INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES (
 -- Report filters: the categories and types the employees have.
 INSERT INTO TA_Tbl_Category (CategoryId, CategoryName) VALUES (1, 'Staff'), (2, 'Worker');
 INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 'Contract');
+
+-- issue 12: report pages. The reason e-mail to the approver; logins of the report pages' tests (one session a login).
+INSERT INTO TA_Tbl_EmailScripts (ScriptName, ScriptText) VALUES ('Late IN Reason Approval',
+ '<html><body><h3><<lblEmailNotificationapplicationform>></h3><table><tr><td><<lblemployeeid>></td><td><<employeeid>></td></tr><tr><td><<lblemployeename>></td><td><<employeename>></td></tr><tr><td><<lblDepartmentname>></td><td><<departmentname>></td></tr><tr><td><<lblShiftdate>></td><td><<Shiftdate>></td></tr><tr><td><<lblPunchtime>></td><td><<punchtime>></td></tr><tr><td><<lblhours>></td><td><<hours>></td></tr><tr><td><<lblReason>></td><td><<Reason>></td></tr></table><p><a href="<<LinkData>>">Open</a></p></body></html>');
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('report12', 'report123', 1, 1), ('reason12', 'reason123', 2, 3);

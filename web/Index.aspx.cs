@@ -45,6 +45,15 @@ public class Index : Page
         Cache.Insert(loginId.ToUpper(), loginId + "," + Session["userGroup_Id"] + "," + Session.SessionID, null,
             Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(Session.Timeout));
         new LoginListEventData().UpdateLastLogin(loginId);
+        if (Request.QueryString["EmpID"] != null && Request.QueryString["ReportName"] != null && Request.QueryString["From"] != null)
+        {
+            // Issue 12: the link of a late-in/absent/early-exit notification opens its reason entry once logged in.
+            Session["hdnEmpID"] = Request.QueryString["EmpID"];
+            Session["HdnReportName"] = Request.QueryString["ReportName"];
+            Session["HdnFrom"] = Request.QueryString["From"];
+            Session["HdnTo"] = Request.QueryString["From"];
+            Response.Redirect("~/Reports/TA_UI_Report_LateInGrid.aspx");
+        }
         Response.Redirect("~/Masters/MasterLandingPage.aspx");
     }
 }

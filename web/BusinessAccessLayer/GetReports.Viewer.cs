@@ -143,22 +143,26 @@ public partial class GetReports
     public DataSet SelectLateInstanceReport(string empId, string level, string from, string to, string name, int shift, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId, int exportType, string minExceptHours)
     {
-        return Days(DayColumns + ", p.LateIn AS LateIn, p.LateInMins AS LateInMins", "AND p.LateInMins > 0 AND p.LateInMins >= @Min", null,
+        DataSet ds = Days(DayColumns + ", p.LateIn AS LateIn, p.LateInMins AS LateInMins, (SELECT t.Reason FROM TA_Tbl_EmailTrigger t WHERE t.Employee_Id = " +
+            "p.Employee_Id AND t.ShiftDate = p.PDate AND t.ReportName = 'LateEntry') AS Reason", "AND p.LateInMins > 0 AND p.LateInMins >= @Min", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
+        return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
     public DataSet SelectEarlyOutReportNew(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int exportType, string minExceptHours, long autoId)
     {
-        return Days(DayColumns + ", p.EarlyOut AS EarlyOut, p.EarlyOutMins AS EarlyOutMins", "AND p.EarlyOutMins > 0 AND p.EarlyOutMins >= @Min", null,
+        DataSet ds = Days(DayColumns + ", p.EarlyOut AS EarlyOut, p.EarlyOutMins AS EarlyOutMins", "AND p.EarlyOutMins > 0 AND p.EarlyOutMins >= @Min", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
+        return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
     public DataSet SelectEarlyEntryReport(string empId, string level, string from, string to, string name, int shift, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int exportType, string minExceptHours, long autoId)
     {
-        return Days(DayColumns + ", p.EarlyEntry AS EarlyEntry", "AND p.EarlyEntry " + NotZero + " AND TIME_TO_SEC(p.EarlyEntry) / 60 >= @Min", null,
+        DataSet ds = Days(DayColumns + ", p.EarlyEntry AS EarlyEntry", "AND p.EarlyEntry " + NotZero + " AND TIME_TO_SEC(p.EarlyEntry) / 60 >= @Min", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
+        return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
     public DataSet SelectLateExit(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
@@ -183,18 +187,20 @@ public partial class GetReports
     public DataSet SelectAbsent(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int absentType, long autoId, int exportType, int continuousDays)
     {
-        return Days(DayColumns + ", p.Attendance AS Attendance", "AND p.Attendance = 'Absent' AND (SELECT COUNT(*) FROM TA_Tbl_ProcessedData a " +
+        DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance", "AND p.Attendance = 'Absent' AND (SELECT COUNT(*) FROM TA_Tbl_ProcessedData a " +
             "WHERE a.Employee_Id = p.Employee_Id AND a.Attendance = 'Absent' AND a.PDate BETWEEN @From AND @To) >= @Cont", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Cont", continuousDays);
+        return exportType == 2 ? GraphByDay(ds, true) : ds;
     }
 
     /// <summary>Days with a punch on one side only (in without out or out without in), in the attendance or in the day's punches.</summary>
     public DataSet SelectDiscrepancy(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId, int exportType)
     {
-        return Days(DayColumns + ", p.Attendance AS Attendance", "AND ((p.Inpunch IS NULL) <> (p.Outpunch IS NULL) OR EXISTS (SELECT 1 FROM TA_Tbl_ClockDetails c " +
+        DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance", "AND ((p.Inpunch IS NULL) <> (p.Outpunch IS NULL) OR EXISTS (SELECT 1 FROM TA_Tbl_ClockDetails c " +
             "WHERE c.Clk_EmpId = e.SwipeCard AND c.Clk_Date = p.PDate AND c.IsVoid = 0 AND (IFNULL(c.Clk_InTime, '') = '' OR IFNULL(c.Clk_OutTime, '') = '')))", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+        return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
     private const string PunctualityColumns = EmpColumns + ", SUM(p.Attendance = 'Present') AS PresentDays, SUM(p.LateInMins > 0) AS LateDays, " +
@@ -204,7 +210,8 @@ public partial class GetReports
     public DataSet SelectPunctuality(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId, int exportType)
     {
-        return Days(PunctualityColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+        DataSet ds = Days(PunctualityColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+        return exportType == 0 ? Graph(ds, "EmployeeName", "Punctuality", false) : ds;
     }
 
     public DataSet Select_Graph_Late_PunctualityReport(string empId, string level, string from, string to, string name, int shift, int category, int type,
@@ -272,7 +279,7 @@ public partial class GetReports
             "GROUP BY p.Shift_Id, p.Shift_StartTime, p.Shift_EndTime", "p.Shift_Id", f).Tables[0].Copy();
         shifts.TableName = "Table1";
         ds.Tables.Add(shifts);
-        return ds;
+        return reportType == 0 ? GraphOfCounts(ds) : ds;
     }
 
     public DataSet SelectDetailsReport(string date, string group, int parentId, int shift, long autoId)
@@ -356,13 +363,13 @@ public partial class GetReports
     public DataSet SelectInOutEmployeeSummary(string empId, string name, string level, string category, string type, string group, string grade, string card,
         int parentId, string from, string to, int designation, string gender, long autoId)
     {
-        return Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), false);
+        return MusterRoll(Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), false), from, to);
     }
 
     public DataSet SelectInOutEmployeeNew(string empId, string name, string level, string category, string type, string group, string grade, string card,
         int parentId, string from, string to, int designation, string gender, long autoId)
     {
-        return Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), true);
+        return MusterRoll(Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), true), from, to);
     }
 
     public DataSet SelectGeneralMonthlyAttendanceReport(string from, string to, string name, string level, string empId, int category, int type, string group,

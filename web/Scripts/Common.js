@@ -35,3 +35,13 @@ function removeRowOT(n, button, message) {
   if (table) { table.parentNode.removeChild(table); }
   return false;
 }
+
+// Issue 12 (report filter pages): date alert texts, the schedule dialog's filters from the opener, the exception type's colour.
+var DateAlertMessages = [];
+function SetAlertCheckDate() { DateAlertMessages = Array.prototype.slice.call(arguments); }
+function GethiddenValue() {
+  var opener = window.parent && window.parent.document, source = opener && opener.getElementById('ctl00_BodyContentPH_hdnFilters');
+  var target = document.getElementById('ctl00_BodyContentPH_hdnReportFilters');
+  if (source && target) { target.value = source.value; }
+}
+function Click_Option(colour) { }

@@ -11,7 +11,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DevExpress.Web;
-using BusinessAccessLayer;
 using System.Resources;
 using System.Globalization;
 using System.Threading;
@@ -1158,7 +1157,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
             TimeSpan diffTo;
             int intvalidateTo;
 
-            SystemDate = Convert.ToDateTime(System.DateTime.Today.Date.ToString("MM/dd/yyyy"));
+            SystemDate = Convert.ToDateTime(System.DateTime.Today.Date);
             desiredTodate = DateTime.Parse(strTodate);
             diffTo = desiredTodate.Subtract(SystemDate);
             intvalidateTo = diffTo.Days;
@@ -1195,7 +1194,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
             TimeSpan diffTo;
             int intvalidateFrom;
 
-            SystemDate = Convert.ToDateTime(System.DateTime.Today.Date.ToString("MM/dd/yyyy"));
+            SystemDate = Convert.ToDateTime(System.DateTime.Today.Date);
             desiredFromdate = DateTime.Parse(strFromdate);
             diffTo = desiredFromdate.Subtract(SystemDate);
             intvalidateFrom = diffTo.Days;

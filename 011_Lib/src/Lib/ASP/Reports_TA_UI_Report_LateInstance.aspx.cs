@@ -16,7 +16,6 @@ namespace ASP
   using System.Threading;
   using System.Reflection;
   using System.Globalization;
-  using BlockedDashboard;
   using System.IO;
 
   public class Reports_TA_UI_Report_LateInstance : Base.BasePage, System.Web.SessionState.IRequiresSessionState

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BusinessAccessLayer;
 using System.Data;
-using Saplin.Controls;
 using DevExpress.Web;
 using System.Globalization;
 using System.Threading;
@@ -618,7 +616,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
 
         string strbody = string.Empty;
 
-        MailMessage mailMessage = new MailMessage();
+        MailMessage mailMessage = new MailMessage { Body = "" };
 
         dt = objLeaveApplicationEventData.GetEmailScripts("Late IN Reason Approval");
         strbody = Convert.ToString(dt.Rows[0]["ScriptText"]);

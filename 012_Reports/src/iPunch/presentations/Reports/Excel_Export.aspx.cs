@@ -5,9 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
-using iDASService;
-using HRMS.BusinessLogic.BusinessLayer;
-using HRMS.BusinessLogic.ServiceLayer;
 using System.Data.SqlClient;
 using DevExpress.Web;
 using System.Drawing.Imaging;
@@ -86,8 +83,9 @@ public partial class Reports_Excel_Export : BasePage
         {
             try
             {
-                ExportToExcel((DataSet)Session["Export_ExcelData"], ReportName, frmDate, toDate);
+                DataSet dsExport = (DataSet)Session["Export_ExcelData"];
                 Session["Export_ExcelData"] = null;
+                ExportToExcel(dsExport, ReportName, frmDate, toDate);
             }
             catch (Exception ex)
             {

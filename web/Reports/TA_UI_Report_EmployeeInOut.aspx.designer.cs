@@ -1,0 +1,65 @@
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using DevExpress.Web;
+
+/// <summary>Controls of Reports/TA_UI_Report_EmployeeInOut.aspx.</summary>
+public partial class Reports_TA_UI_Report_EmployeeInOut
+{
+    protected SiteMapPath site;
+    protected HtmlGenericControl conHeader;
+    protected HtmlGenericControl divEmployeeDetails;
+    protected HtmlGenericControl divdateTime;
+    protected HtmlGenericControl trView;
+    protected HtmlGenericControl trSave;
+    protected PlaceHolder PlaceHolderDetailedAttendance;
+    protected UserControls_TA_uc_OrganizationLevels ucOrganizationLevel;
+    protected HiddenField Hidden1;
+    protected HiddenField hdnReportFilters;
+    protected HiddenField hdnCompanyId1;
+    protected Label lblReport;
+    protected Label lblFilter;
+    protected Label lblEmployeeName;
+    protected TextBox txtEmployeeName;
+    protected Label lblEmployeeId;
+    protected TextBox txtEmployeeId;
+    protected Label lblEmpSwipe;
+    protected TextBox txtSwipeCard;
+    protected Label lblEmpCategory;
+    protected DropDownList ddlEmpCatagory;
+    protected Label lblEmpType;
+    protected DropDownList ddlEmpType;
+    protected Label lblDesignation;
+    protected DropDownList ddlDesignation;
+    protected Label lblGender;
+    protected DropDownList ddlGender;
+    protected Label lblReportType;
+    protected RadioButtonList rbReportType;
+    protected Label lblreportby;
+    protected DropDownList ddlReportBy;
+    protected DropDownList ddlMonth;
+    protected DropDownList ddlYear;
+    protected Label lblDateFilter;
+    protected RadioButton rbCustom;
+    protected RadioButton rbpreviousweek;
+    protected RadioButton rbThisweek;
+    protected RadioButton rbpreviousMonth;
+    protected RadioButton rbThisMonth;
+    protected Label lblTimePeriod;
+    protected Label lblFrom;
+    protected TextBox txtFromDate;
+    protected Label lblTo;
+    protected TextBox txtToDate;
+    protected LinkButton btn_View;
+    protected LinkButton lnkbtnGrid;
+    protected LinkButton btn_Export;
+    protected LinkButton btnSave;
+    protected LinkButton btnBack;
+    protected LinkButton lnktbnexcel;
+    protected LinkButton lnkbtnpdf;
+    protected LinkButton lnbtnClear;
+    protected LinkButton btnCustWindow;
+    protected ASPxGridView gvData;
+    protected ASPxGridView gvDataDetailed;
+    protected ASPxGridViewExporter ASPxGridViewExporter1;
+    protected ASPxGridViewExporter ASPxgve2;
+}
