@@ -67,11 +67,13 @@ public partial class GetReports
     {
         List<string> labels = new List<string>();
         Dictionary<string, decimal> values = new Dictionary<string, decimal>();
+        Dictionary<string, DateTime> dates = new Dictionary<string, DateTime>();
         decimal total = 0;
         foreach (DataRow r in rows.Tables[0].Rows)
         {
             string label = r[labelColumn] is DateTime ? ((DateTime)r[labelColumn]).ToString("dd-MMM", CultureInfo.InvariantCulture) : Convert.ToString(r[labelColumn]);
             decimal value = valueColumn == null ? 1 : r[valueColumn] == DBNull.Value ? 0 : Convert.ToDecimal(r[valueColumn]);
+            if (r[labelColumn] is DateTime) dates[label] = (DateTime)r[labelColumn];
             if (!values.ContainsKey(label))
             {
                 labels.Add(label);
@@ -80,6 +82,7 @@ public partial class GetReports
             values[label] += value;
             total += value;
         }
+        if (dates.Count == labels.Count) labels.Sort((a, b) => dates[a].CompareTo(dates[b]));
         StringBuilder sb = new StringBuilder();
         foreach (string label in labels)
         {
