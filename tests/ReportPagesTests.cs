@@ -51,7 +51,7 @@ namespace Tests
         private static string Opened(string response)
         {
             Match m = Regex.Match(response, "window\\.open\\('([^']+)'");
-            Assert.True(m.Success, "no window opened");
+            Assert.True(m.Success, "no window opened: " + Regex.Replace(Regex.Match(response, "alert\\('[^']*'").Value, "\\s+", " "));
             return "Reports/" + m.Groups[1].Value;
         }
 
