@@ -227,6 +227,36 @@ INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES (
 INSERT INTO TA_Tbl_Category (CategoryId, CategoryName) VALUES (1, 'Staff'), (2, 'Worker');
 INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 'Contract');
 
+-- issue 12: report pages. The reason e-mail to the approver; logins of the report pages' tests (one session a login).
+INSERT INTO TA_Tbl_EmailScripts (ScriptName, ScriptText) VALUES ('Late IN Reason Approval',
+ '<html><body><h3><<lblEmailNotificationapplicationform>></h3><table><tr><td><<lblemployeeid>></td><td><<employeeid>></td></tr><tr><td><<lblemployeename>></td><td><<employeename>></td></tr><tr><td><<lblDepartmentname>></td><td><<departmentname>></td></tr><tr><td><<lblShiftdate>></td><td><<Shiftdate>></td></tr><tr><td><<lblPunchtime>></td><td><<punchtime>></td></tr><tr><td><<lblhours>></td><td><<hours>></td></tr><tr><td><<lblReason>></td><td><<Reason>></td></tr></table><p><a href="<<LinkData>>">Open</a></p></body></html>');
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('report12', 'report123', 1, 1), ('reason12', 'reason123', 2, 3);
+-- issue 11: report viewer, part 2. The seeded leaves (above) were applied: E001's CL a week ahead (planned), E002's on its day
+-- (with intimation), E003's the day after (without intimation), E005's comp off ahead. E004 is a daily wager (800 a day).
+-- Temporary shift: E005 on Morning 2026-11-16..18. Manual entries, documents, audit rows, one closed month with payroll lines
+-- of E001, E002 and E004. E003 and E005 have a pending manual entry / no payroll.
+UPDATE TA_Tbl_LeaveApplication SET AppliedDate = CASE Employee_Id WHEN 1 THEN '2026-11-02' WHEN 2 THEN '2026-11-13' WHEN 3 THEN '2026-11-05' WHEN 5 THEN '2026-11-06' END
+ WHERE Leave_FromDate BETWEEN '2026-11-01' AND '2026-11-30';
+UPDATE TA_Tbl_Employee SET DailyWage = 800 WHERE Employee_Id = 4;
+INSERT INTO TA_Tbl_TempShift (Employee_Id, Shift_Id, FromDate, ToDate) VALUES (5, 2, '2026-11-16', '2026-11-18');
+INSERT INTO TA_Tbl_ManualTimeEntry (Employee_Id, EntryDate, InTime, OutTime, Reason, Status) VALUES
+ (2, '2026-11-10', '09:00', '18:00', 'Forgot to punch out', 'Approved'),
+ (3, '2026-11-12', '09:00', '18:00', 'Card left at home', 'Pending');
+INSERT INTO TA_Tbl_EmployeeDocument (Employee_Id, DocumentName, DocumentNo, IssueDate, ExpiryDate) VALUES
+ (1, 'Passport', 'P1234567', '2016-11-20', '2026-11-20'), (4, 'Work Permit', 'WP-4411', '2025-12-05', '2026-12-05'),
+ (2, 'Visa', 'V-99881', '2025-06-30', '2027-06-30');
+INSERT INTO TA_Tbl_AuditTrail (AuditDate, TableDescription, Operation, Description, UserName) VALUES
+ ('2026-11-03 10:15:00', 'Employee', 'Update', 'E004 David Paul: flexible hours set', 'admin'),
+ ('2026-11-09 16:40:00', 'Shift', 'Insert', 'Shift Morning added', 'superadmin'),
+ ('2026-12-02 09:05:00', 'Employee', 'Delete', 'E099 Test Person deleted', 'admin');
+INSERT INTO TA_Tbl_MonthClosure (MonthClosure_Id, CompanyId, MonthName, FromDate, ToDate) VALUES (1, 1, 'November 2026', '2026-11-01', '2026-11-30');
+INSERT INTO TA_Tbl_PayrollLine (MonthClosure_Id, Employee_Id, Component, ComponentType, Amount) VALUES
+ (1, 1, 'Basic', 'Earning', 52000), (1, 1, 'HRA', 'Earning', 20800), (1, 1, 'PF', 'Deduction', 6240),
+ (1, 2, 'Basic', 'Earning', 24000), (1, 2, 'HRA', 'Earning', 9600), (1, 2, 'PF', 'Deduction', 2880),
+ (1, 4, 'Wages', 'Earning', 8000), (1, 4, 'Late penalty', 'Deduction', 150);
+-- A SuperAdmin login of its own for the tests of issue 11.
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer11', 'viewer123', 1, 1);
+
 -- issue 13 (R3, R7, R8, R10): when the seeded leaves (as issue 11 seeds them) and permissions were applied (E005's permission on its day:
 -- unplanned), sanctioning authorities, a note of November, a login of its own for the tests of these report pages.
 UPDATE TA_Tbl_LeaveApplication SET AppliedDate = CASE Employee_Id WHEN 1 THEN '2026-11-02' WHEN 2 THEN '2026-11-13' WHEN 3 THEN '2026-11-05' WHEN 5 THEN '2026-11-06' END

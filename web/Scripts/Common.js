@@ -36,11 +36,12 @@ function removeRowOT(n, button, message) {
   return false;
 }
 
-// Issue 13 (report pages): the date/time alert texts a report page registers; a scheduled report's filters from the opener.
+// Issue 12 (report filter pages): date alert texts, the schedule dialog's filters from the opener, the exception type's colour.
 var DateAlertMessages = [];
 function SetAlertCheckDate() { DateAlertMessages = Array.prototype.slice.call(arguments); }
 function GethiddenValue() {
-  var from = window.opener && window.opener.document.getElementById('ctl00_BodyContentPH_hdnFilters');
-  var to = document.getElementById('ctl00_BodyContentPH_hdnReportFilters'), button = document.getElementById('ctl00_BodyContentPH_IDTest1');
-  if (from && to && button && from.value != '') { to.value = from.value; button.click(); }
+  var opener = window.parent && window.parent.document, source = opener && opener.getElementById('ctl00_BodyContentPH_hdnFilters');
+  var target = document.getElementById('ctl00_BodyContentPH_hdnReportFilters');
+  if (source && target) { target.value = source.value; }
 }
+function Click_Option(colour) { }

@@ -16,7 +16,6 @@ namespace ASP
   using System.Threading;
   using System.Reflection;
   using System.Globalization;
-  using BlockedDashboard;
   using System.IO;
 
   public class Reports_TA_UI_Report_LateInstance : Base.BasePage, System.Web.SessionState.IRequiresSessionState
@@ -798,11 +797,11 @@ namespace ASP
                     ReportViewerScript += "<script language='javascript'>";
                     if (rbtlatein.Checked)
                     {
-                        Response.Redirect("TA_UI_Report_LateInGrid.aspx?EmpID=" + empId + "&MinExceptHours=" + MinExceptkHours + "&ReportName=" + ReportName + "&From=" + dtFrom + "&To=" + dtTo + "&EmpName=" + employeeName + "&Shift=" + Convert.ToInt16(ddlShift.SelectedValue) + "&ReportType=" + strReportType + "&employeeCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&employeeType=" + Convert.ToInt32(ddlEmpType.SelectedValue) + "&ParentLevelid=" + ParenetLevelid + "&userGroupName=" + Convert.ToString(this.Session["UserGroupName"]) + "&gradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=" + empId + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue + "&EmpAutoID=" + Convert.ToInt64(strEmpAutoId));
+                        Response.Redirect("TA_UI_Report_LateInGrid.aspx?EmpID=" + empId + "&MinExceptHours=" + MinExceptkHours + "&ReportName=" + ReportName + "&From=" + dtFrom + "&To=" + dtTo + "&EmpName=" + employeeName + "&Shift=" + Convert.ToInt16(ddlShift.SelectedValue) + "&ReportType=" + strReportType + "&employeeCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&employeeType=" + Convert.ToInt32(ddlEmpType.SelectedValue) + "&ParentLevelid=" + ParenetLevelid + "&userGroupName=" + Convert.ToString(this.Session["UserGroupName"]) + "&gradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=" + empId + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue + "&EmpAutoID=" + Convert.ToInt64(strEmpAutoId), false);
                     }
                     else if (rbtEarlyExit.Checked)
                     {
-                        Response.Redirect("TA_UI_Report_EarlyExitGrid.aspx?" + "EmpID=" + empId + "&MinExceptHours=" + MinExceptkHours + "&From=" + dtFrom + "&To=" + dtTo + "&EmpName=" + employeeName + "&Shift=" + Convert.ToInt16(ddlShift.SelectedValue) + "&employeeCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&employeeType=" + Convert.ToInt32(ddlEmpType.SelectedValue) + "&ParentLevelId=" + ParenetLevelid + "&userGroupName=" + Convert.ToString(this.Session["UserGroupName"]) + "&gradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&ReportType=" + strReportType + "&SwipeCard=" + empId + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue);
+                        Response.Redirect("TA_UI_Report_EarlyExitGrid.aspx?" + "EmpID=" + empId + "&MinExceptHours=" + MinExceptkHours + "&From=" + dtFrom + "&To=" + dtTo + "&EmpName=" + employeeName + "&Shift=" + Convert.ToInt16(ddlShift.SelectedValue) + "&employeeCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&employeeType=" + Convert.ToInt32(ddlEmpType.SelectedValue) + "&ParentLevelId=" + ParenetLevelid + "&userGroupName=" + Convert.ToString(this.Session["UserGroupName"]) + "&gradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&ReportType=" + strReportType + "&SwipeCard=" + empId + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue, false);
                     }
                     else if (rbtAll.Checked)
                     {
