@@ -61,9 +61,9 @@ namespace Tests
 
         [Theory]
         [InlineData("EarlyExit&Normal=Normal", "EarlyOutMins > 0")]
-        [InlineData("EarlyEntry&Normal=Normal", "EarlyEntry NOT IN ('', '00:00', '00:00:00')")]
-        [InlineData("LateExit", "LateExit NOT IN ('', '00:00', '00:00:00')")]
-        [InlineData("Exception", "LateInMins > 0 OR EarlyOutMins > 0 OR EarlyEntry NOT IN ('', '00:00', '00:00:00') OR LateExit NOT IN ('', '00:00', '00:00:00')")]
+        [InlineData("EarlyEntry&Normal=Normal", "EarlyEntry = '1'")]
+        [InlineData("LateExit", "LateExit = '1'")]
+        [InlineData("Exception", "LateInMins > 0 OR EarlyOutMins > 0 OR EarlyEntry = '1' OR LateExit = '1'")]
         [InlineData("Absentees&Normal=True&ContAbsentDays=0", "Attendance = 'Absent'")]
         [InlineData("Discrepancy", "(Inpunch IS NULL) <> (Outpunch IS NULL) OR EXISTS (SELECT 1 FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
             "WHERE e.Employee_Code_Id = TA_Tbl_ProcessedData.Employee_Code_Id AND c.Clk_Date = PDate AND c.IsVoid = 0 AND (IFNULL(c.Clk_InTime, '') = '' OR IFNULL(c.Clk_OutTime, '') = ''))")]

@@ -92,6 +92,9 @@ public partial class GetReports
     }
 
     private const string NotZero = "NOT IN ('', '00:00', '00:00:00')";
+    // The service flags an early entry / late exit with 1; the time is the in punch before the shift start / the out punch after its end.
+    private const string EarlyEntryTime = "TIME_FORMAT(TIMEDIFF(STR_TO_DATE(p.Shift_StartTime, '%h:%i %p'), p.InTime), '%H:%i')";
+    private const string LateExitTime = "TIME_FORMAT(TIMEDIFF(p.OutTime, STR_TO_DATE(p.Shift_EndTime, '%h:%i %p')), '%H:%i')";
 
     #region Header and dates
 
@@ -160,7 +163,7 @@ public partial class GetReports
     public DataSet SelectEarlyEntryReport(string empId, string level, string from, string to, string name, int shift, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int exportType, string minExceptHours, long autoId)
     {
-        DataSet ds = Days(DayColumns + ", p.EarlyEntry AS EarlyEntry", "AND p.EarlyEntry " + NotZero + " AND TIME_TO_SEC(p.EarlyEntry) / 60 >= @Min", null,
+        DataSet ds = Days(DayColumns + ", " + EarlyEntryTime + " AS EarlyEntry", "AND p.EarlyEntry = '1' AND TIME_TO_SEC(" + EarlyEntryTime + ") / 60 >= @Min", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
         return exportType == 0 ? GraphByDay(ds) : ds;
     }
@@ -168,15 +171,15 @@ public partial class GetReports
     public DataSet SelectLateExit(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, string minExceptHours, long autoId)
     {
-        return Days(DayColumns + ", p.LateExit AS LateExit", "AND p.LateExit " + NotZero + " AND TIME_TO_SEC(p.LateExit) / 60 >= @Min", null,
+        return Days(DayColumns + ", " + LateExitTime + " AS LateExit", "AND p.LateExit = '1' AND TIME_TO_SEC(" + LateExitTime + ") / 60 >= @Min", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
     }
 
     public DataSet SelectExceptionReport(string empId, string level, string from, string to, string name, int shift, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, string minExceptHours, long autoId)
     {
-        return Days(DayColumns + ", p.LateIn AS LateIn, p.EarlyOut AS EarlyOut, p.EarlyEntry AS EarlyEntry, p.LateExit AS LateExit",
-            "AND (p.LateInMins > 0 OR p.EarlyOutMins > 0 OR p.EarlyEntry " + NotZero + " OR p.LateExit " + NotZero + ")", null,
+        return Days(DayColumns + ", p.LateIn AS LateIn, p.EarlyOut AS EarlyOut, " + EarlyEntryTime + " AS EarlyEntry, " + LateExitTime + " AS LateExit",
+            "AND (p.LateInMins > 0 OR p.EarlyOutMins > 0 OR p.EarlyEntry = '1' OR p.LateExit = '1')", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
     }
 
