@@ -540,3 +540,56 @@ CREATE TABLE TA_Tbl_EmailSchedule (
   CompanyId INT NOT NULL DEFAULT 0,
   EmailTo VARCHAR(200) NULL
 );
+
+-- issue 11: report viewer, part 2. When a leave was applied (planned: before its first day; with intimation: on it; without: after it),
+-- a daily wage (daily-wages penalty report), temporary shifts, manual time entries, employee documents, the audit trail,
+-- month closures and their payroll lines (earnings and deductions of an employee in a closed month).
+ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN AppliedDate DATE NULL;
+ALTER TABLE TA_Tbl_Employee ADD COLUMN DailyWage DECIMAL(8,2) NULL;
+CREATE TABLE TA_Tbl_TempShift (
+  TempShift_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  Shift_Id INT NOT NULL,
+  FromDate DATE NOT NULL,
+  ToDate DATE NOT NULL
+);
+CREATE TABLE TA_Tbl_ManualTimeEntry (
+  ManualEntry_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  EntryDate DATE NOT NULL,
+  InTime VARCHAR(5) NULL,
+  OutTime VARCHAR(5) NULL,
+  Reason VARCHAR(200) NULL,
+  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
+);
+CREATE TABLE TA_Tbl_EmployeeDocument (
+  Document_Id INT AUTO_INCREMENT PRIMARY KEY,
+  Employee_Id INT NOT NULL,
+  DocumentName VARCHAR(50) NOT NULL,
+  DocumentNo VARCHAR(50) NULL,
+  IssueDate DATE NULL,
+  ExpiryDate DATE NOT NULL
+);
+CREATE TABLE TA_Tbl_AuditTrail (
+  Audit_Id INT AUTO_INCREMENT PRIMARY KEY,
+  AuditDate DATETIME NOT NULL,
+  TableDescription VARCHAR(50) NOT NULL,
+  Operation VARCHAR(20) NOT NULL,
+  Description VARCHAR(400) NULL,
+  UserName VARCHAR(50) NULL
+);
+CREATE TABLE TA_Tbl_MonthClosure (
+  MonthClosure_Id INT AUTO_INCREMENT PRIMARY KEY,
+  CompanyId INT NOT NULL DEFAULT 1,
+  MonthName VARCHAR(30) NOT NULL,
+  FromDate DATE NOT NULL,
+  ToDate DATE NOT NULL
+);
+CREATE TABLE TA_Tbl_PayrollLine (
+  PayrollLine_Id INT AUTO_INCREMENT PRIMARY KEY,
+  MonthClosure_Id INT NOT NULL,
+  Employee_Id INT NOT NULL,
+  Component VARCHAR(50) NOT NULL,
+  ComponentType VARCHAR(10) NOT NULL DEFAULT 'Earning',
+  Amount DECIMAL(10,2) NOT NULL
+);

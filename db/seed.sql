@@ -222,3 +222,29 @@ INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, 
  (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');
 -- A SuperAdmin login of its own for the viewer's tests, so that their logins don't end other tests' sessions.
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer', 'viewer123', 1, 1);
+
+-- issue 11: report viewer, part 2. The seeded leaves (above) were applied: E001's CL a week ahead (planned), E002's on its day
+-- (with intimation), E003's the day after (without intimation), E005's comp off ahead. E004 is a daily wager (800 a day).
+-- Temporary shift: E005 on Morning 2026-11-16..18. Manual entries, documents, audit rows, one closed month with payroll lines
+-- of E001, E002 and E004. E003 and E005 have a pending manual entry / no payroll.
+UPDATE TA_Tbl_LeaveApplication SET AppliedDate = CASE Employee_Id WHEN 1 THEN '2026-11-02' WHEN 2 THEN '2026-11-13' WHEN 3 THEN '2026-11-05' WHEN 5 THEN '2026-11-06' END
+ WHERE Leave_FromDate BETWEEN '2026-11-01' AND '2026-11-30';
+UPDATE TA_Tbl_Employee SET DailyWage = 800 WHERE Employee_Id = 4;
+INSERT INTO TA_Tbl_TempShift (Employee_Id, Shift_Id, FromDate, ToDate) VALUES (5, 2, '2026-11-16', '2026-11-18');
+INSERT INTO TA_Tbl_ManualTimeEntry (Employee_Id, EntryDate, InTime, OutTime, Reason, Status) VALUES
+ (2, '2026-11-10', '09:00', '18:00', 'Forgot to punch out', 'Approved'),
+ (3, '2026-11-12', '09:00', '18:00', 'Card left at home', 'Pending');
+INSERT INTO TA_Tbl_EmployeeDocument (Employee_Id, DocumentName, DocumentNo, IssueDate, ExpiryDate) VALUES
+ (1, 'Passport', 'P1234567', '2016-11-20', '2026-11-20'), (4, 'Work Permit', 'WP-4411', '2025-12-05', '2026-12-05'),
+ (2, 'Visa', 'V-99881', '2025-06-30', '2027-06-30');
+INSERT INTO TA_Tbl_AuditTrail (AuditDate, TableDescription, Operation, Description, UserName) VALUES
+ ('2026-11-03 10:15:00', 'Employee', 'Update', 'E004 David Paul: flexible hours set', 'admin'),
+ ('2026-11-09 16:40:00', 'Shift', 'Insert', 'Shift Morning added', 'superadmin'),
+ ('2026-12-02 09:05:00', 'Employee', 'Delete', 'E099 Test Person deleted', 'admin');
+INSERT INTO TA_Tbl_MonthClosure (MonthClosure_Id, CompanyId, MonthName, FromDate, ToDate) VALUES (1, 1, 'November 2026', '2026-11-01', '2026-11-30');
+INSERT INTO TA_Tbl_PayrollLine (MonthClosure_Id, Employee_Id, Component, ComponentType, Amount) VALUES
+ (1, 1, 'Basic', 'Earning', 52000), (1, 1, 'HRA', 'Earning', 20800), (1, 1, 'PF', 'Deduction', 6240),
+ (1, 2, 'Basic', 'Earning', 24000), (1, 2, 'HRA', 'Earning', 9600), (1, 2, 'PF', 'Deduction', 2880),
+ (1, 4, 'Wages', 'Earning', 8000), (1, 4, 'Late penalty', 'Deduction', 150);
+-- A SuperAdmin login of its own for the tests of issue 11.
+INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer11', 'viewer123', 1, 1);

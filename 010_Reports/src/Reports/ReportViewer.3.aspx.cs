@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Data;
 using System.Resources;
 using System.Linq;
@@ -300,7 +299,7 @@ public partial class Reports_ReportViewer : Base.BasePage
                 rptFileName = Getreportpath(rm.GetString("RptDailyWagesWelronix_Detailed", ci));
             }
 
-            if (!File.Exists(rptFileName))
+            if (string.IsNullOrEmpty(rptFileName))
             {
                 blnCheckDataExits = false;
                 MessagewithClose("Report file is missing");
@@ -350,7 +349,7 @@ public partial class Reports_ReportViewer : Base.BasePage
 
             rptFileName = Getreportpath(rm.GetString("RptPayroll_Welronix", ci));
 
-            if (!File.Exists(rptFileName))
+            if (string.IsNullOrEmpty(rptFileName))
             {
                 blnCheckDataExits = false;
                 MessagewithClose("Report file is missing");

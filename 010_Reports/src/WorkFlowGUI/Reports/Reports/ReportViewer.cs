@@ -264,7 +264,7 @@ public partial class Reports_ReportViewer
     }
     
     public void LoadEmployeeHistoryReport() {
-        if ((Convert.ToString(Session["Session_ActiveLanguage"]) == "Resources.Resource_EN"))
+        if ((Convert.ToString(Session["Session_ActiveLanguage"]) == "Resources.Resource"))
         {
             dsEmp = rptEmp.SelectEmployeeHistory(dtFrom, dtTo, empId, shft, employeeName, Level, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, Convert.ToInt32(strEmpAutoId));
         }

@@ -101,7 +101,7 @@ public partial class Reports_ReportViewer : Base.BasePage
 
         if (dsAttendance.Tables["Table"] == null || dsAttendance.Tables["Table"].Rows.Count == 0)
         {
-            if (dsAttendanceTemp != null || dsAttendanceTemp.Tables.Count != 0)
+            if (dsAttendanceTemp != null && dsAttendanceTemp.Tables.Count != 0)
             {
                 if (dt.Rows.Count == 0)
                 {
