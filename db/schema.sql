@@ -570,6 +570,8 @@ CREATE TABLE TA_Tbl_EmailTrigger (
 CREATE TABLE TA_Tbl_EmailScripts (
   ScriptName VARCHAR(100) PRIMARY KEY,
   ScriptText TEXT NOT NULL
+);
+
 -- issue 11: report viewer, part 2. When a leave was applied (planned: before its first day; with intimation: on it; without: after it),
 -- a daily wage (daily-wages penalty report), temporary shifts, manual time entries, employee documents, the audit trail,
 -- month closures and their payroll lines (earnings and deductions of an employee in a closed month).

@@ -231,6 +231,7 @@ INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 
 INSERT INTO TA_Tbl_EmailScripts (ScriptName, ScriptText) VALUES ('Late IN Reason Approval',
  '<html><body><h3><<lblEmailNotificationapplicationform>></h3><table><tr><td><<lblemployeeid>></td><td><<employeeid>></td></tr><tr><td><<lblemployeename>></td><td><<employeename>></td></tr><tr><td><<lblDepartmentname>></td><td><<departmentname>></td></tr><tr><td><<lblShiftdate>></td><td><<Shiftdate>></td></tr><tr><td><<lblPunchtime>></td><td><<punchtime>></td></tr><tr><td><<lblhours>></td><td><<hours>></td></tr><tr><td><<lblReason>></td><td><<Reason>></td></tr></table><p><a href="<<LinkData>>">Open</a></p></body></html>');
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('report12', 'report123', 1, 1), ('reason12', 'reason123', 2, 3);
+
 -- issue 11: report viewer, part 2. The seeded leaves (above) were applied: E001's CL a week ahead (planned), E002's on its day
 -- (with intimation), E003's the day after (without intimation), E005's comp off ahead. E004 is a daily wager (800 a day).
 -- Temporary shift: E005 on Morning 2026-11-16..18. Manual entries, documents, audit rows, one closed month with payroll lines
