@@ -570,6 +570,8 @@ CREATE TABLE TA_Tbl_EmailTrigger (
 CREATE TABLE TA_Tbl_EmailScripts (
   ScriptName VARCHAR(100) PRIMARY KEY,
   ScriptText TEXT NOT NULL
+);
+
 -- issue 11: report viewer, part 2. When a leave was applied (planned: before its first day; with intimation: on it; without: after it),
 -- a daily wage (daily-wages penalty report), temporary shifts, manual time entries, employee documents, the audit trail,
 -- month closures and their payroll lines (earnings and deductions of an employee in a closed month).
@@ -625,66 +627,12 @@ CREATE TABLE TA_Tbl_PayrollLine (
 
 -- issue 13 (R3, R7, R8, R10): when a permission was applied (planned: before its day, as issue 11 reads a leave's AppliedDate),
 -- an employee's leave sanctioning authority, the leave analysis report's notes of a month.
-ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN IF NOT EXISTS AppliedDate DATE NULL;
-ALTER TABLE TA_Tbl_Permission ADD COLUMN IF NOT EXISTS AppliedDate DATE NULL;
-ALTER TABLE TA_Tbl_Employee ADD COLUMN IF NOT EXISTS SanctioningAuthority INT NULL;
+ALTER TABLE TA_Tbl_Permission ADD COLUMN AppliedDate DATE NULL;
+ALTER TABLE TA_Tbl_Employee ADD COLUMN SanctioningAuthority INT NULL;
 CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
   NotesId INT AUTO_INCREMENT PRIMARY KEY,
   EntryDate DATE NOT NULL,
   Notes VARCHAR(1000) NOT NULL,
   CreatedBy INT NULL,
   ModifiedBy INT NULL
-);
-
--- issue 11: report viewer, part 2. When a leave was applied (planned: before its first day; with intimation: on it; without: after it),
--- a daily wage (daily-wages penalty report), temporary shifts, manual time entries, employee documents, the audit trail,
--- month closures and their payroll lines (earnings and deductions of an employee in a closed month).
-ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN AppliedDate DATE NULL;
-ALTER TABLE TA_Tbl_Employee ADD COLUMN DailyWage DECIMAL(8,2) NULL;
-CREATE TABLE TA_Tbl_TempShift (
-  TempShift_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Employee_Id INT NOT NULL,
-  Shift_Id INT NOT NULL,
-  FromDate DATE NOT NULL,
-  ToDate DATE NOT NULL
-);
-CREATE TABLE TA_Tbl_ManualTimeEntry (
-  ManualEntry_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Employee_Id INT NOT NULL,
-  EntryDate DATE NOT NULL,
-  InTime VARCHAR(5) NULL,
-  OutTime VARCHAR(5) NULL,
-  Reason VARCHAR(200) NULL,
-  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
-);
-CREATE TABLE TA_Tbl_EmployeeDocument (
-  Document_Id INT AUTO_INCREMENT PRIMARY KEY,
-  Employee_Id INT NOT NULL,
-  DocumentName VARCHAR(50) NOT NULL,
-  DocumentNo VARCHAR(50) NULL,
-  IssueDate DATE NULL,
-  ExpiryDate DATE NOT NULL
-);
-CREATE TABLE TA_Tbl_AuditTrail (
-  Audit_Id INT AUTO_INCREMENT PRIMARY KEY,
-  AuditDate DATETIME NOT NULL,
-  TableDescription VARCHAR(50) NOT NULL,
-  Operation VARCHAR(20) NOT NULL,
-  Description VARCHAR(400) NULL,
-  UserName VARCHAR(50) NULL
-);
-CREATE TABLE TA_Tbl_MonthClosure (
-  MonthClosure_Id INT AUTO_INCREMENT PRIMARY KEY,
-  CompanyId INT NOT NULL DEFAULT 1,
-  MonthName VARCHAR(30) NOT NULL,
-  FromDate DATE NOT NULL,
-  ToDate DATE NOT NULL
-);
-CREATE TABLE TA_Tbl_PayrollLine (
-  PayrollLine_Id INT AUTO_INCREMENT PRIMARY KEY,
-  MonthClosure_Id INT NOT NULL,
-  Employee_Id INT NOT NULL,
-  Component VARCHAR(50) NOT NULL,
-  ComponentType VARCHAR(10) NOT NULL DEFAULT 'Earning',
-  Amount DECIMAL(10,2) NOT NULL
 );

@@ -258,10 +258,8 @@ INSERT INTO TA_Tbl_PayrollLine (MonthClosure_Id, Employee_Id, Component, Compone
 -- A SuperAdmin login of its own for the tests of issue 11.
 INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer11', 'viewer123', 1, 1);
 
--- issue 13 (R3, R7, R8, R10): when the seeded leaves (as issue 11 seeds them) and permissions were applied (E005's permission on its day:
--- unplanned), sanctioning authorities, a note of November, a login of its own for the tests of these report pages.
-UPDATE TA_Tbl_LeaveApplication SET AppliedDate = CASE Employee_Id WHEN 1 THEN '2026-11-02' WHEN 2 THEN '2026-11-13' WHEN 3 THEN '2026-11-05' WHEN 5 THEN '2026-11-06' END
- WHERE Leave_FromDate BETWEEN '2026-11-01' AND '2026-11-30' AND AppliedDate IS NULL;
+-- issue 13 (R3, R7, R8, R10): when the seeded permissions were applied (E005's on its day: unplanned), sanctioning authorities,
+-- a note of November, a login of its own for the tests of these report pages.
 UPDATE TA_Tbl_Permission SET AppliedDate = '2026-11-06' WHERE Employee_Code_Id = 'E005';
 UPDATE TA_Tbl_Employee SET SanctioningAuthority = 5 WHERE Employee_Id IN (1, 2, 3);
 UPDATE TA_Tbl_Employee SET SanctioningAuthority = 1 WHERE Employee_Id IN (4, 5);
