@@ -7,8 +7,9 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 13: leave/permission daily report (R3), leave analysis with its notes (R7), movements entry (R8), year closure (R10).</summary>
-    public class ReportPages13Tests
+    /// <summary>Issue 13: leave/permission daily report (R3), leave analysis with its notes (R7), movements entry (R8), year closure (R10),
+    /// after the service processed the seeded punches.</summary>
+    public class ReportPages13Tests : IClassFixture<ServiceFixture>
     {
         private const string P = "ctl00$BodyContentPH$", Login = "rpt13";
 
@@ -92,6 +93,9 @@ namespace Tests
                 Assert.EndsWith("strLeaveWOI=", open.Groups[1].Value);
                 string viewer = site.Get("Reports/" + open.Groups[1].Value);
                 Assert.Contains("Leave Analysis Report</td><td>01-Nov-2026</td><td>30-Nov-2026", viewer);
+                Assert.Contains("<td>E001</td><td>Asha Rao</td><td>Administration</td><td>Manager</td><td>Female</td><td>12 (09:00-10:00)</td><td>09(CL)</td>", viewer);
+                Assert.Contains("<td>E002</td><td>Ben Thomas</td><td>Production</td><td>Operator</td><td>Male</td><td></td><td>13(CL)</td>", viewer);
+                Assert.DoesNotContain("04(CL)", viewer);
             }
         }
 
@@ -182,8 +186,10 @@ namespace Tests
                 Assert.StartsWith("TA_UI_Report_ReportViewer.aspx?ReportName=YearClosure&dtFrom=&dtTo=&empid=&shft=0&EmpName=&Level=1,2,3,4&EmpCategory=0&EmpType=0&", open.Groups[1].Value);
                 Assert.Contains("&YearSettingsId=1&SwipeCard=&Designation=0&Gender=Both", open.Groups[1].Value);
                 string viewer = site.Get("Reports/" + open.Groups[1].Value);
-                Assert.Contains("Report Viewer", viewer);
-                Assert.DoesNotContain("Exception", viewer);
+                Assert.Contains("Year Closure Report", viewer);
+                Assert.Contains("<td>E002</td><td>Ben Thomas</td><td>Production</td><td>Operator</td><td>Male</td><td>2026</td><td>EL</td><td>Earned Leave</td>" +
+                    "<td>15.00</td><td>2.00</td><td>3.00</td><td>10.00</td>", viewer);
+                Assert.Equal(5, Regex.Matches(viewer, "<td>Earned Leave</td>").Count);
             }
         }
 
