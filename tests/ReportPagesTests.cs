@@ -17,24 +17,10 @@ namespace Tests
         private const string Exceptions = "Reports/TA_UI_Report_LateInstance.aspx";
         private const string Body = "ctl00$BodyContentPH$";
 
-        private static List<string> Column(string sql)
-        {
-            List<string> values = new List<string>();
-            using (MySqlConnection con = new MySqlConnection(Db.ConnectionString))
-            using (MySqlCommand cmd = new MySqlCommand(sql, con))
-            {
-                con.Open();
-                using (MySqlDataReader r = cmd.ExecuteReader())
-                {
-                    while (r.Read()) values.Add(Convert.ToString(r[0]));
-                }
-            }
-            return values;
-        }
 
         private static List<string> Fortnight(string condition)
         {
-            return Column("SELECT DISTINCT Employee_Code_Id FROM TA_Tbl_ProcessedData WHERE PDate BETWEEN '2026-11-02' AND '2026-11-15' AND " + condition + " ORDER BY 1");
+            return Db.Column("SELECT DISTINCT Employee_Code_Id FROM TA_Tbl_ProcessedData WHERE PDate BETWEEN '2026-11-02' AND '2026-11-15' AND " + condition + " ORDER BY 1");
         }
 
         /// <summary>Posts a button (link buttons by __EVENTTARGET) of the page with the fortnight's dates and the given fields.</summary>
@@ -163,7 +149,7 @@ namespace Tests
         [Fact]
         public void ChartDataCountsTheLateEntriesOfEachDay()
         {
-            List<string> days = Column("SELECT CONCAT(DATE_FORMAT(PDate, '%d-%b'), ':', COUNT(*)) FROM TA_Tbl_ProcessedData WHERE LateInMins > 0 " +
+            List<string> days = Db.Column("SELECT CONCAT(DATE_FORMAT(PDate, '%d-%b'), ':', COUNT(*)) FROM TA_Tbl_ProcessedData WHERE LateInMins > 0 " +
                 "AND PDate BETWEEN '2026-11-02' AND '2026-11-15' GROUP BY PDate ORDER BY PDate");
             using (Site site = Site.LoggedIn("report12", "report123"))
             {
@@ -196,7 +182,7 @@ namespace Tests
             {
                 string page = site.Get(Grid);
                 ListsExactly(page, Fortnight("LateInMins > 0"));
-                foreach (string late in Column("SELECT DISTINCT LateIn FROM TA_Tbl_ProcessedData WHERE LateInMins > 0 AND PDate BETWEEN '2026-11-02' AND '2026-11-15'"))
+                foreach (string late in Db.Column("SELECT DISTINCT LateIn FROM TA_Tbl_ProcessedData WHERE LateInMins > 0 AND PDate BETWEEN '2026-11-02' AND '2026-11-15'"))
                 {
                     Assert.Contains(">" + late + "<", page);
                 }

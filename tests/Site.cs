@@ -117,6 +117,22 @@ namespace Tests
             }
         }
 
+        /// <summary>The first column of the query's rows, as text.</summary>
+        public static List<string> Column(string sql)
+        {
+            List<string> values = new List<string>();
+            using (MySqlConnection con = new MySqlConnection(ConnectionString))
+            using (MySqlCommand cmd = new MySqlCommand(sql, con))
+            {
+                con.Open();
+                using (MySqlDataReader r = cmd.ExecuteReader())
+                {
+                    while (r.Read()) values.Add(Convert.ToString(r[0]));
+                }
+            }
+            return values;
+        }
+
         public static int Execute(string sql)
         {
             using (MySqlConnection con = new MySqlConnection(ConnectionString))

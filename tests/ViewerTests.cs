@@ -21,23 +21,9 @@ namespace Tests
         /// <summary>The employee codes of November's processed days that meet the condition.</summary>
         private static List<string> Employees(string condition)
         {
-            return Column("SELECT DISTINCT Employee_Code_Id FROM TA_Tbl_ProcessedData WHERE " + November + " AND (" + condition + ") ORDER BY 1");
+            return Db.Column("SELECT DISTINCT Employee_Code_Id FROM TA_Tbl_ProcessedData WHERE " + November + " AND (" + condition + ") ORDER BY 1");
         }
 
-        private static List<string> Column(string sql)
-        {
-            List<string> values = new List<string>();
-            using (MySqlConnection con = new MySqlConnection(Db.ConnectionString))
-            using (MySqlCommand cmd = new MySqlCommand(sql, con))
-            {
-                con.Open();
-                using (MySqlDataReader r = cmd.ExecuteReader())
-                {
-                    while (r.Read()) values.Add(Convert.ToString(r[0]));
-                }
-            }
-            return values;
-        }
 
         private static string Open(string query, string from = "2026-11-01", string to = "2026-11-30")
         {
@@ -121,7 +107,7 @@ namespace Tests
         [Fact]
         public void EmployeeDetailsListsTheEmployees()
         {
-            ShowsExactly(Open("EmployeeDetails&EmpStatus=Active&expiryDays="), Column("SELECT Employee_Code_Id FROM TA_Tbl_Employee WHERE IsDeleted = 0"));
+            ShowsExactly(Open("EmployeeDetails&EmpStatus=Active&expiryDays="), Db.Column("SELECT Employee_Code_Id FROM TA_Tbl_Employee WHERE IsDeleted = 0"));
         }
 
         [Fact]
@@ -129,7 +115,7 @@ namespace Tests
         {
             string page = Open("LateEntry&Normal=Normal&MinExceptHours=");
             ShowsExactly(page, Employees("LateInMins > 0"));
-            foreach (string minutes in Column("SELECT DISTINCT LateInMins FROM TA_Tbl_ProcessedData WHERE " + November + " AND LateInMins > 0"))
+            foreach (string minutes in Db.Column("SELECT DISTINCT LateInMins FROM TA_Tbl_ProcessedData WHERE " + November + " AND LateInMins > 0"))
             {
                 Assert.Contains(">" + minutes + "<", page);
             }
@@ -138,10 +124,10 @@ namespace Tests
         [Fact]
         public void SummaryReportCountsTheDay()
         {
-            string day = Convert.ToDateTime(Column("SELECT MIN(PDate) FROM TA_Tbl_ProcessedData WHERE " + November + " AND Attendance = 'Present'")[0]).ToString("yyyy-MM-dd");
+            string day = Convert.ToDateTime(Db.Column("SELECT MIN(PDate) FROM TA_Tbl_ProcessedData WHERE " + November + " AND Attendance = 'Present'")[0]).ToString("yyyy-MM-dd");
             string page = Open("SummaryReport&ReportType=SummaryReport", day);
-            Assert.Contains(">" + Column("SELECT COUNT(*) FROM TA_Tbl_ProcessedData WHERE PDate = '" + day + "' AND Attendance = 'Present'")[0] + "<", page);
-            Assert.Contains(">" + Column("SELECT l.LevelName FROM TA_Tbl_ProcessedData p JOIN TA_Tbl_Employee e ON e.Employee_Id = p.Employee_Id " +
+            Assert.Contains(">" + Db.Column("SELECT COUNT(*) FROM TA_Tbl_ProcessedData WHERE PDate = '" + day + "' AND Attendance = 'Present'")[0] + "<", page);
+            Assert.Contains(">" + Db.Column("SELECT l.LevelName FROM TA_Tbl_ProcessedData p JOIN TA_Tbl_Employee e ON e.Employee_Id = p.Employee_Id " +
                 "JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId WHERE p.PDate = '" + day + "' LIMIT 1")[0] + "<", page);
         }
 
@@ -150,7 +136,7 @@ namespace Tests
         [InlineData("RawData_Latest")]
         public void RawDataListsThePunches(string report)
         {
-            ShowsExactly(Open(report), Column("SELECT DISTINCT e.Employee_Code_Id FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
+            ShowsExactly(Open(report), Db.Column("SELECT DISTINCT e.Employee_Code_Id FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
                 "WHERE c.IsVoid = 0 AND c.Clk_Date BETWEEN '2026-11-01' AND '2026-11-30'"));
         }
 
