@@ -5,9 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using BusinessAccessLayer;
-using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Web;
 using System.Data.SqlClient;
 
 using System.Net.Mail;
