@@ -19,9 +19,9 @@ public partial class GetReports
     {
         return Daily("t.LeaveType AS LeaveType, t.LeaveTypeName AS LeaveTypeName, DATE_FORMAT(a.Leave_FromDate, '%d-%b-%Y') AS FromDate, " +
             "DATE_FORMAT(a.Leave_ToDate, '%d-%b-%Y') AS ToDate, a.Leave_SessionFrom AS SessionFrom, a.Leave_SessionTo AS SessionTo, a.NoOfDays AS NoOfDays, " +
-            "a.Reason AS Reason, " + Intimation("a.Leave_FromDate") + " AS IntimationType, a.Status AS Status FROM TA_Tbl_LeaveApplication a " +
+            "a.Reason AS Reason, " + Intimation("a", "a.Leave_FromDate") + " AS IntimationType, a.Status AS Status FROM TA_Tbl_LeaveApplication a " +
             "JOIN TA_Tbl_LeaveType t ON t.LeaveType_Id = a.LeaveType_Id JOIN TA_Tbl_Employee e ON e.Employee_Id = a.Employee_Id" + R13EmpJoins +
-            "WHERE @From BETWEEN a.Leave_FromDate AND a.Leave_ToDate AND a.Status <> 'Rejected' AND (" + Intimation("a.Leave_FromDate") + " = 'Planned') = (@Int = 'P') AND ",
+            "WHERE @From BETWEEN a.Leave_FromDate AND a.Leave_ToDate AND a.Status <> 'Rejected' AND (" + Intimation("a", "a.Leave_FromDate") + " = 'Planned') = (@Int = 'P') AND ",
             "a.Leave_FromDate", date, level, intimation, empAutoId, reportingTo, sanctioning, userGroupName);
     }
 
@@ -30,26 +30,24 @@ public partial class GetReports
         long sanctioning, int parentId, string userGroupName)
     {
         return Daily("DATE_FORMAT(a.Permission_Date, '%d-%b-%Y') AS PermissionDate, a.Permission_FromTime AS FromTime, a.Permission_ToTime AS ToTime, " +
-            "a.No_Of_Hours AS NoOfHours, a.Reason AS Reason, " + Intimation("a.Permission_Date") + " AS IntimationType, a.Status AS Status FROM TA_Tbl_Permission a " +
+            "a.No_Of_Hours AS NoOfHours, a.Reason AS Reason, " + Intimation("a", "a.Permission_Date") + " AS IntimationType, a.Status AS Status FROM TA_Tbl_Permission a " +
             "JOIN TA_Tbl_Employee e ON e.Employee_Code_Id = a.Employee_Code_Id" + R13EmpJoins +
-            "WHERE a.Permission_Date = @From AND a.Status <> 'Rejected' AND (" + Intimation("a.Permission_Date") + " = 'Planned') = (@Int = 'P') AND ",
+            "WHERE a.Permission_Date = @From AND a.Status <> 'Rejected' AND (" + Intimation("a", "a.Permission_Date") + " = 'Planned') = (@Int = 'P') AND ",
             "a.Permission_FromTime", date, level, intimation, empAutoId, reportingTo, sanctioning, userGroupName);
     }
 
-    /// <summary>Planned, WI or WOI from the day applied and the first day, as the viewer's leave analysis reads them.</summary>
-    private static string Intimation(string day)
+    /// <summary>Planned (applied before the first day, or no date known), WI (applied on it) or WOI (after it): the application of alias a.</summary>
+    private static string Intimation(string alias, string day)
     {
-        return "CASE WHEN a.AppliedDate IS NULL OR a.AppliedDate < " + day + " THEN 'Planned' WHEN a.AppliedDate = " + day + " THEN 'WI' ELSE 'WOI' END";
+        string applied = alias + ".AppliedDate";
+        return "CASE WHEN " + applied + " IS NULL OR " + applied + " < " + day + " THEN 'Planned' WHEN " + applied + " = " + day + " THEN 'WI' ELSE 'WOI' END";
     }
 
     private static DataSet Daily(string select, string order, string date, string level, string intimation, long empAutoId, long reportingTo,
         long sanctioning, string userGroupName)
     {
         ViewerFilter f = F(date, date, "", "", level, userGroupName, "", "", 0, "", 0, empAutoId);
-        object[] args = new object[] { "@Int", intimation ?? "", "@Rep", reportingTo, "@San", sanctioning };
-        object[] all = new object[f.Parameters().Length + args.Length];
-        f.Parameters().CopyTo(all, 0);
-        args.CopyTo(all, f.Parameters().Length);
+        object[] all = f.Parameters("@Int", intimation ?? "", "@Rep", reportingTo, "@San", sanctioning);
         return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", r.Employee_Name AS ReportingTo, s.Employee_Name AS SanctioningAuthority, " + select +
             EmpWhere + "AND (@Rep = 0 OR e.ReportingTo = @Rep) AND (@San = 0 OR e.SanctioningAuthority = @San) ORDER BY e.Employee_Code_Id, " + order, all);
     }
@@ -60,10 +58,7 @@ public partial class GetReports
         int reserved1, string reserved2, int reserved3, int reserved4)
     {
         ViewerFilter f = F(from, to, empId, name, level, userGroupName, grade, card, designation, gender, 0, 0);
-        object[] args = new object[] { "@InT", Clock(inTime, "00:00:00"), "@OutT", Clock(outTime, "23:59:59"), "@Cat", category, "@Type", type };
-        object[] all = new object[f.Parameters().Length + args.Length];
-        f.Parameters().CopyTo(all, 0);
-        args.CopyTo(all, f.Parameters().Length);
+        object[] all = f.Parameters("@InT", Clock(inTime, "00:00:00"), "@OutT", Clock(outTime, "23:59:59"), "@Cat", category, "@Type", type);
         return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", e.SwipeCard AS SwipeCard, DATE_FORMAT(m.SwipeDate, '%d-%b-%Y') AS SwipeDate, " +
             "m.SwipeTime AS SwipeTime, m.PunchType AS PunchType, t.Terminal_Name AS Terminal FROM (" +
             "SELECT Clk_EmpId, Clk_InDate AS SwipeDate, Clk_InTime AS SwipeTime, Clk_InPunchType AS PunchType, Clk_TerminalId FROM TA_Tbl_ClockDetails " +

@@ -18,10 +18,13 @@ public partial class GetReports
         public int Shift, Designation;
         public long AutoId;
 
-        public object[] Parameters()
+        /// <summary>The filter's parameters, with the report's own name, value pairs after them.</summary>
+        public object[] Parameters(params object[] extra)
         {
-            return new object[] { "@From", From, "@To", To, "@EmpId", EmpId.Replace(" ", ""), "@Name", Name.Trim(), "@Level", Level, "@Group", Group,
+            List<object> args = new List<object> { "@From", From, "@To", To, "@EmpId", EmpId.Replace(" ", ""), "@Name", Name.Trim(), "@Level", Level, "@Group", Group,
                 "@Grade", Grade, "@Card", Card.Trim(), "@Gender", Gender, "@Status", Status, "@Shift", Shift, "@Des", Designation, "@Auto", AutoId };
+            args.AddRange(extra);
+            return args.ToArray();
         }
     }
 
@@ -78,10 +81,8 @@ public partial class GetReports
 
     private static DataSet Days(string columns, string where, string order, ViewerFilter f, params object[] extra)
     {
-        List<object> args = new List<object>(f.Parameters());
-        args.AddRange(extra);
         return DBHelper.ExecuteDataSet("SELECT " + columns + " FROM TA_Tbl_ProcessedData p" + EmpJoins + "WHERE " + DayWhere + where +
-            " ORDER BY " + (order ?? "e.Employee_Code_Id, p.PDate"), args.ToArray());
+            " ORDER BY " + (order ?? "e.Employee_Code_Id, p.PDate"), f.Parameters(extra));
     }
 
     private static DataSet Empty()
@@ -297,13 +298,12 @@ public partial class GetReports
     private static DataSet Punches(string from, string to, string empId, string name, string group, int designation, string gender, long autoId, string terminal)
     {
         ViewerFilter f = F(from, to, empId, name, "", group, "", "", designation, gender, 0, autoId);
-        List<object> args = new List<object>(f.Parameters()) { "@Terminal", terminal ?? "" };
         return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", c.Clk_Date AS PunchDate, c.Clk_InTime AS InTime, c.Clk_OutTime AS OutTime, " +
             "c.Clk_InPunchType AS InPunchType, c.Clk_OutPunchType AS OutPunchType, c.Clk_TerminalId AS TerminalId FROM TA_Tbl_ClockDetails c " +
             "JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId " +
             "LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId WHERE c.IsVoid = 0 AND " + EmpWhere +
             "AND (@From = '' OR c.Clk_Date >= @From) AND (@To = '' OR c.Clk_Date <= @To) AND (@Terminal = '' OR c.Clk_TerminalId = @Terminal) " +
-            "ORDER BY e.Employee_Code_Id, c.Clk_Date, c.Clk_InTime", args.ToArray());
+            "ORDER BY e.Employee_Code_Id, c.Clk_Date, c.Clk_InTime", f.Parameters("@Terminal", terminal ?? ""));
     }
 
     public DataSet RawData(string from, string to, string empId, string name, string group, int parentId, int category, int type, int designation,

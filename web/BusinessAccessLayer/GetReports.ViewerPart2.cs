@@ -45,9 +45,7 @@ public partial class GetReports
     /// <summary>Rows of a table (alias x, with Employee_Id) of the selected employees: "SELECT columns FROM table x" + employee joins + where.</summary>
     private static DataSet Rows(string columns, string table, string where, string order, ViewerFilter f, params object[] extra)
     {
-        List<object> args = new List<object>(f.Parameters());
-        args.AddRange(extra);
-        return DBHelper.ExecuteDataSet("SELECT " + columns + " FROM " + table + EmpFrom + "WHERE " + EmpWhere + where + " ORDER BY " + order, args.ToArray());
+        return DBHelper.ExecuteDataSet("SELECT " + columns + " FROM " + table + EmpFrom + "WHERE " + EmpWhere + where + " ORDER BY " + order, f.Parameters(extra));
     }
 
     /// <summary>A status (or list) as the filter pages send it ("All", "-Select Status-", "A','B" or "A,B"); "" for all.</summary>
@@ -71,7 +69,7 @@ public partial class GetReports
         "AND (@LeaveType IN ('', '0', 'All') OR FIND_IN_SET(t.LeaveType_Id, @LeaveType) > 0 OR FIND_IN_SET(t.LeaveType, @LeaveType) > 0) ";
 
     /// <summary>'Planned' (applied before the leave), 'WI' (with intimation: applied on its first day) or 'WOI' (without: applied later).</summary>
-    private const string LeaveKind = "CASE WHEN x.AppliedDate IS NULL OR x.AppliedDate < x.Leave_FromDate THEN 'Planned' WHEN x.AppliedDate = x.Leave_FromDate THEN 'WI' ELSE 'WOI' END";
+    private static readonly string LeaveKind = Intimation("x", "x.Leave_FromDate");
 
     public DataSet SelectLeave(string from, string to, string empId, int shift, string name, string level, string leaveType, string status, int category,
         int type, string group, string grade, string card, int parentId, int designation, string gender, long autoId)
@@ -125,10 +123,10 @@ public partial class GetReports
             "AND (@Kinds = '' OR FIND_IN_SET(" + LeaveKind + ", @Kinds) > 0))";
         string absences = "(SELECT GROUP_CONCAT(DATE_FORMAT(p.PDate, '%d-%b-%Y') ORDER BY p.PDate) FROM TA_Tbl_ProcessedData p WHERE p.Employee_Id = e.Employee_Id " +
             "AND p.Attendance = 'Absent' AND " + string.Format(Range, "p.PDate") + ")";
-        List<object> args = new List<object>(F(from, to, empId, name, level, group, grade, "", 0, "", 0, autoId).Parameters()) { "@Kinds", kinds };
+        object[] args = F(from, to, empId, name, level, group, grade, "", 0, "", 0, autoId).Parameters("@Kinds", kinds);
         return DBHelper.ExecuteDataSet("SELECT * FROM (SELECT " + EmpColumns + ", " + permissions + " AS PermiDate, " + leaves + " AS LeaveDate, " + absences +
             " AS AbsentDate FROM TA_Tbl_Employee e LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId " +
-            "WHERE " + EmpWhere + ") a WHERE PermiDate IS NOT NULL OR LeaveDate IS NOT NULL OR AbsentDate IS NOT NULL ORDER BY EmployeeId", args.ToArray());
+            "WHERE " + EmpWhere + ") a WHERE PermiDate IS NOT NULL OR LeaveDate IS NOT NULL OR AbsentDate IS NOT NULL ORDER BY EmployeeId", args);
     }
 
     /// <summary>Permissions (hours off in a day) of the dates and statuses asked for.</summary>
@@ -136,11 +134,10 @@ public partial class GetReports
         string grade, string status, string card, int parentId, int designation, string gender, long autoId)
     {
         ViewerFilter f = StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), status);
-        List<object> args = new List<object>(f.Parameters());
         return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", x.Permission_Date AS PermissionDate, x.Permission_FromTime AS FromTime, x.Permission_ToTime AS ToTime, " +
             "x.No_Of_Hours AS NoOfHours, x.Reason AS Reason, x.Status AS Status FROM TA_Tbl_Permission x JOIN TA_Tbl_Employee e ON e.Employee_Code_Id = x.Employee_Code_Id " +
             "LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId WHERE " + EmpWhere +
-            "AND (@From = '' OR x.Permission_Date >= @From) AND (@To = '' OR x.Permission_Date <= @To) " + StatusWhere + "ORDER BY e.Employee_Code_Id, x.Permission_Date", args.ToArray());
+            "AND (@From = '' OR x.Permission_Date >= @From) AND (@To = '' OR x.Permission_Date <= @To) " + StatusWhere + "ORDER BY e.Employee_Code_Id, x.Permission_Date", f.Parameters());
     }
 
     /// <summary>Manual time entries (times entered for a day without punches) of the dates and statuses asked for.</summary>
