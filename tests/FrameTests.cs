@@ -28,6 +28,7 @@ namespace Tests
                 string page = site.Login("admin", "wrong");
                 Assert.EndsWith("/Index.aspx", site.LastUrl);
                 Assert.Contains("Invalid user name or password", page);
+                Assert.Contains("Invalid user name or password", site.Login("admin", "ADMIN123"));
             }
         }
 

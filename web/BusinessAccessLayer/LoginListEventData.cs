@@ -11,7 +11,7 @@ public partial class LoginListEventData
             "SELECT u.LoginId, u.UserGroup_Id, g.UserGroupName, g.ReportsBasedOn, e.Employee_Id, e.Employee_Code_Id, e.Employee_Name, e.GradeLevel, " +
             "(SELECT GROUP_CONCAT(LevelId ORDER BY LevelId) FROM TA_Tbl_LevelRights l WHERE l.UserGroup_Id = u.UserGroup_Id) AS LevelRights " +
             "FROM TA_Tbl_Users u JOIN TA_Tbl_Employee e ON e.Employee_Id = u.Employee_Id JOIN TA_Tbl_UserGroup g ON g.UserGroup_Id = u.UserGroup_Id " +
-            "WHERE u.LoginId = @Login AND u.Password = @Password AND e.IsDeleted = 0",
+            "WHERE u.LoginId = @Login AND u.Password = BINARY @Password AND e.IsDeleted = 0",
             "@Login", loginId, "@Password", password);
     }
 
