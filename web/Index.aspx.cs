@@ -42,6 +42,8 @@ public class Index : Page
         Session["Demo"] = string.Empty;
         Session["EmployeeCountryGetDateTime"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm");
         Session["HostServerURL"] = Request.Url.GetLeftPart(UriPartial.Authority) + ResolveUrl("~/Index.aspx");
+        // The master page's year label: the leave year that holds today.
+        Cache.Insert("ActiveYearSetting", new YearSettingsEventData().GetActiveYearName());
         Cache.Insert(loginId.ToUpper(), loginId + "," + Session["userGroup_Id"] + "," + Session.SessionID, null,
             Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(Session.Timeout));
         new LoginListEventData().UpdateLastLogin(loginId);
