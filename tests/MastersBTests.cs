@@ -146,7 +146,7 @@ namespace Tests
         public void LandmarksAreAddedByAddressAndCoordinatesEditedAndDeletedUnlessFenced()
         {
             const string url = "Masters/Landmarks.aspx";
-            string a = "LmA" + Guid.NewGuid().ToString("N").Substring(0, 6), b = "LmB" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string a = "LmA" + Guid.NewGuid().ToString("N").Substring(0, 6), b = "LmB" + Guid.NewGuid().ToString("N").Substring(0, 6), c = "LmC" + Guid.NewGuid().ToString("N").Substring(0, 6);
             using (Site site = Site.LoggedIn(Login, "admin123"))
             {
                 try
@@ -162,6 +162,10 @@ namespace Tests
                     Assert.Contains("value=\"1 Test Road\"", page);
                     Assert.Contains("Location Details Modified Successfully", site.Post(url, page, Form("__EVENTTARGET", Click("lnkbtnSave"), "txtLocationDesc", "Edited")));
                     Assert.Equal("Edited", Db.Scalar("SELECT Description FROM TA_Tbl_GeoLocation WHERE LocationName = '" + a + "'"));
+                    page = site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvLandmarks$r" + index + "c1$ibEdit")));
+                    page = site.Post(url, site.Post(url, page, Form("__EVENTTARGET", Click("btnCancel"))), Form("__EVENTTARGET", Click("btn_Add")));
+                    Assert.Contains("Location Details Saved Successfully", site.Post(url, page, Form("__EVENTTARGET", Click("lnkbtnSave"), "ddlType", "addr", "txtLocationName", c, "txtstreet", "3 Test Road", "txtcity", "Chennai")));
+                    Assert.Equal("3 Test Road", Db.Scalar("SELECT Address FROM TA_Tbl_GeoLocation WHERE LocationName = '" + c + "'"));
                     index = (long)Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE id < (SELECT id FROM TA_Tbl_GeoLocation WHERE LocationName = '" + b + "')");
                     Assert.Contains("Location Details Deleted Successfully", site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvLandmarks$r" + index + "c2$ibDelete"))));
                     Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE LocationName = '" + b + "'"));
@@ -170,7 +174,7 @@ namespace Tests
                 }
                 finally
                 {
-                    Db.Execute("DELETE FROM TA_Tbl_GeoLocation WHERE LocationName IN ('" + a + "', '" + b + "')");
+                    Db.Execute("DELETE FROM TA_Tbl_GeoLocation WHERE LocationName IN ('" + a + "', '" + b + "', '" + c + "')");
                 }
             }
         }
@@ -191,10 +195,14 @@ namespace Tests
                     long index = (long)Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoFencing WHERE FencingId < (SELECT FencingId FROM TA_Tbl_GeoFencing WHERE Fencing_Name = '" + name + "')");
                     page = site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvFencing$r" + index + "c1$ibtnFencingEdit")));
                     Assert.Contains("value=\"" + name + "\"", page);
-                    Assert.Contains("Geofecing modify sucessfully", site.Post(url, page, Form("__EVENTTARGET", Click("lbtnAddFencing"), "txtFencName", name + "X", "hdnSelectRow", "1,3")));
+                    page = site.Post(url, page, Form("__EVENTTARGET", Click("lbtnAddFencing"), "txtFencName", name + "X", "hdnSelectRow", "1,3"));
+                    Assert.Contains("alert('Geofecing modify sucessfully');", page);
                     Assert.Equal(name + "X 1 1,3", Db.Scalar(landmarks));
+                    page = site.Post(url, page, Form("__EVENTTARGET", Click("lbtnFecingAdd")));
+                    Assert.Contains("alert('Geofecning saved sucessfully');", site.Post(url, page, Form("__EVENTTARGET", Click("lbtnAddFencing"), "ddlCompany", "1", "txtFencName", name + "New", "hdnSelectRow", "2")));
+                    Assert.Equal(name + "New 1 2|" + name + "X 1 1,3", string.Join("|", Db.Column(landmarks + " ORDER BY f.Fencing_Name")));
                     Assert.Contains("Geofencing Details Deleted Successfully", site.Post(url, site.Get(url), Form("__EVENTTARGET", Click("grvFencing$r" + index + "c2$ibFencingDelete"))));
-                    Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoFencing WHERE Fencing_Name LIKE '" + name + "%'"));
+                    Assert.Equal(name + "New 1 2", Db.Scalar(landmarks));
                 }
                 finally
                 {

@@ -108,7 +108,7 @@
       <asp:HiddenField ID="hdnSelectedLat" runat="server" />
       <asp:HiddenField ID="hdnSelectedLong" runat="server" />
       <p><asp:LinkButton ID="lbtnAddFencing" runat="server" Text="Save Fencing" OnClick="lbtnAddFencing_Click" OnClientClick="return Checked('fenceLandmark', 'hdnSelectRow');" />
-        <asp:LinkButton ID="lbtnFencingCancel" runat="server" Text="Cancel" OnClick="lbtnFencingCancel_Click" /></p>
+        <asp:LinkButton ID="lbtnFencingCancel" runat="server" Text="Cancel" OnClick="lbtnCancel_Click" /></p>
     </div>
   </ContentTemplate></asp:UpdatePanel>
   <asp:UpdatePanel ID="UpdPanel4" runat="server" UpdateMode="Conditional"><ContentTemplate>

@@ -469,6 +469,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
     protected void btnCancel_Click(object sender, EventArgs e)
     {
         this.ViewState["strEditLandMarkId"] = null;
+        this.ViewState["Id"] = null;
         if (ViewState["CanAdd"] != null && !Convert.ToBoolean(ViewState["CanAdd"]))
             ControlVisibility(false);
         else
@@ -653,7 +654,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                 if (Convert.ToString(this.ViewState["FencingId"]) == "")
                 {
                     objgeo.InsertUpdateGeoFencing("I", FencingName, CompanyID, EmpID, Landmark, 0);
-                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecning saved sucessfully')", true);
+                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecning saved sucessfully');", true);
                     BindFencingGridview(0);
                     BindLandamrkIdsGridView(0);
                     UpdPanel4.Update();
@@ -662,7 +663,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                 {
 
                     objgeo.InsertUpdateGeoFencing("U", FencingName, CompanyID, EmpID, Landmark, Convert.ToInt32(this.ViewState["FencingId"]));
-                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecing modify sucessfully')", true);
+                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecing modify sucessfully');", true);
                     BindFencingGridview(0);
                     BindLandamrkIdsGridView(0);
                     UpdPanel4.Update();
@@ -690,7 +691,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                 if (Convert.ToString(this.ViewState["FencingId"]) == "")
                 {
                     objgeo.InsertUpdateGeoFencing("I", FencingName, CompanyID, EmpID, Landmark, 0);
-                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecning saved sucessfully')", true);
+                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecning saved sucessfully');", true);
                     BindFencingGridview(0);
                     BindLandamrkIdsGridView(0);
                     UpdPanel4.Update();
@@ -699,7 +700,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                 {
                     
                     objgeo.InsertUpdateGeoFencing("U", FencingName, CompanyID, EmpID, Landmark, Convert.ToInt32(this.ViewState["FencingId"]));
-                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecing modify sucessfully')", true);
+                    ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Geofecing modify sucessfully');", true);
                     BindFencingGridview(0);
                     BindLandamrkIdsGridView(0);
                     UpdPanel4.Update();
@@ -834,8 +835,13 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
     protected void lbtnCancel_Click(object sender, EventArgs e)
     {
         this.ViewState["strEditFencingId"] = null;
+        this.ViewState["FencingId"] = null;
         grvFencing.Selection.UnselectAll();
         ClearFecningFields();
+        FencingDiv.Visible = false;
+        FencingGrid.Visible = true;
+        lbtnFecingAdd.Visible = true;
+        lbtnFencingDelete.Visible = true;
     }
     #endregion
 
@@ -845,6 +851,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
     }
     protected void btn_Add_Click(object sender, EventArgs e)
     {
+        this.ViewState["Id"] = null;
         landamarkDiv.Visible = true;
         landmarkGrid.Visible = false;
         lnkbtnDelete.Visible = false;
@@ -869,6 +876,8 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
     }
     protected void lbtnFecingAdd_Click(object sender, EventArgs e)
     {
+        this.ViewState["FencingId"] = null;
+        this.ViewState["strEditFencingId"] = null;
         FencingDiv.Visible = true;
         FencingGrid.Visible = false;
         lbtnFencingCancel.Visible = true;
