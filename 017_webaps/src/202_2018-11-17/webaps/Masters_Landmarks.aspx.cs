@@ -838,10 +838,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
         this.ViewState["FencingId"] = null;
         grvFencing.Selection.UnselectAll();
         ClearFecningFields();
-        FencingDiv.Visible = false;
-        FencingGrid.Visible = true;
-        lbtnFecingAdd.Visible = true;
-        lbtnFencingDelete.Visible = true;
+        lbtnFencingCancel_Click(sender, e);
     }
     #endregion
 
