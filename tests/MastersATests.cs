@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
-using System.Web;
-using System.Web.SessionState;
 using Xunit;
 
 namespace Tests
@@ -134,51 +128,31 @@ namespace Tests
             }
         }
 
-        /// <summary>The session's terminals come from the entrance modify page (not part of the first commit): the page's method is run
-        /// in-process on a session of our own (a page object made without its constructor, which needs the hosted site's configuration).</summary>
+        /// <summary>The readers offered are the seeded terminals (1 and 2 live, 3 deleted), the three of them mapped to a test entrance.</summary>
         [Fact]
-        public void EntranceServerSetsOnlyTheChosenRowsReader()
+        public void EntranceModifySavesTheReadersSetThroughEntranceServer()
         {
-            // System.Web's configuration, once started in a domain, would answer the other tests' settings: a domain of its own.
-            AppDomain domain = AppDomain.CreateDomain("EntranceServer", null, AppDomain.CurrentDomain.SetupInformation);
+            string clean = "DELETE FROM TA_Tbl_Entrance WHERE Entrance_Id = 9076; DELETE FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9076";
+            Db.Execute(clean + "; INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES (9076, 'QA Modify Door', 3, 2, 1); " +
+                "INSERT INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction, SlNo, Reader_Id) VALUES (9076, 1, 'In', 1, 1), (9076, 2, 'In', 2, 2), (9076, 3, 'Out', 1, 1)");
             try
             {
-                domain.DoCallBack(SetReaderOfInRowTwo);
-                Assert.Equal("1,7,1", domain.GetData("readers"));
+                using (Site admin = Site.LoggedIn("qa7admin", "qa7"))
+                {
+                    string page = admin.Get("Masters/TA_UI_Master_EntranceModify.aspx?Entrance_Id=9076");
+                    Assert.Contains("QA Modify Door", page);
+                    Assert.Contains("SetEntranceReader(&#39;In&#39;, 2, this.value)", page);
+                    admin.Get("Masters/EntranceServer.aspx?type=In&ddlno=2&newvalue=1");
+                    admin.Get("Masters/EntranceServer.aspx?type=Out&ddlno=1&newvalue=2");
+                    admin.Post("Masters/TA_UI_Master_EntranceModify.aspx?Entrance_Id=9076", page, Fields(Body + "btn_save", "Save"));
+                    Assert.EndsWith("/Masters/TA_UI_Master_EntranceView.aspx?Entrance_Id=9076", admin.LastUrl);
+                    Assert.Equal("In 1,In 1,Out 2", Db.Scalar("SELECT GROUP_CONCAT(Direction, ' ', Reader_Id ORDER BY Direction, SlNo) FROM TA_Tbl_EntranceTerminal WHERE Entrance_Id = 9076"));
+                }
             }
             finally
             {
-                AppDomain.Unload(domain);
+                Db.Execute(clean);
             }
-        }
-
-        private static void SetReaderOfInRowTwo()
-        {
-            string dll = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web/bin/Web.dll"));
-            Type page = Assembly.LoadFrom(dll).GetType("Masters_EntranceServer");
-            DataTable terminals = new DataTable();
-            terminals.Columns.Add("Reader_Id", typeof(int));
-            terminals.Rows.Add(1);
-            terminals.Rows.Add(1);
-            terminals.Rows.Add(1);
-            DataSet set = new DataSet();
-            set.Tables.Add(terminals);
-            HttpContext context = new HttpContext(new HttpRequest("EntranceServer.aspx", "http://127.0.0.1/Masters/EntranceServer.aspx", "type=In&ddlno=2&newvalue=7"),
-                new HttpResponse(TextWriter.Null));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("qa", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            context.Session["ds_InTerminals"] = set;
-            HttpContext.Current = context;
-            try
-            {
-                page.GetMethod("UpdateEntranceInDetails", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(FormatterServices.GetUninitializedObject(page), new object[] { 2, 7 });
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
-            DataTable after = ((DataSet)context.Session["ds_InTerminals"]).Tables[0];
-            AppDomain.CurrentDomain.SetData("readers", after.Rows[0][0] + "," + after.Rows[1][0] + "," + after.Rows[2][0]);
         }
 
         [Fact]

@@ -22,6 +22,16 @@ public partial class EntranceEventData
             "@Id", entranceId, "@Direction", direction);
     }
 
+    /// <summary>The readers of the entrance's terminal rows (Terminal_Id, Reader_Id) written to its terminal mapping.</summary>
+    public void UpdateEntranceTerminalReaders(int entranceId, DataSet terminals)
+    {
+        foreach (DataRow dr in terminals.Tables[0].Rows)
+        {
+            DBHelper.ExecuteNonQuery("UPDATE TA_Tbl_EntranceTerminal SET Reader_Id = @Reader WHERE Entrance_Id = @Id AND Terminal_Id = @Terminal",
+                "@Reader", dr["Reader_Id"], "@Id", entranceId, "@Terminal", dr["Terminal_Id"]);
+        }
+    }
+
     /// <summary>How many rooms are entered through the entrance (an entrance in use can't be deleted).</summary>
     public int CheckEntrance_Delete(int entranceId)
     {

@@ -45,3 +45,10 @@ function GethiddenValue() {
   if (source && target) { target.value = source.value; }
 }
 function Click_Option(colour) { }
+
+// Entrance modify: the reader of the n-th In/Out terminal row, kept in the session by EntranceServer.aspx until Save.
+function SetEntranceReader(type, ddlno, newvalue) {
+  var request = new XMLHttpRequest();
+  request.open('GET', 'EntranceServer.aspx?type=' + type + '&ddlno=' + ddlno + '&newvalue=' + newvalue, false);
+  request.send(null);
+}
