@@ -6,6 +6,9 @@
 # and reports their exceptions as installutil does. Install copies the site's web.config DBConnection (web.config
 # beside the setup folder) into INSTALLDIR/TimeCheckDataProcessService.exe.config; Commit writes DataFilePath.txt into
 # the setup folder, then sets the folder's NTFS rights, which fails on Linux (reported, as the code has no check).
+# It then registers the product's two other services, which are not in this project, as their setups would: a copy of each
+# one's stand-in config (stubs/CollectRawDataService, stubs/ReportSchedular) goes into INSTALLDIR/<service>/, and its path
+# into a .txt in that service's setup folder beside SETUPDIR, where TA_UI_Database_Configuration.aspx looks for it.
 #   usage: scripts/install-service.sh INSTALLDIR SETUPDIR     e.g. .run/install web/TimecheckDataProcessSetup
 # Then: SERVICE_DIR=INSTALLDIR NO_BUILD=1 scripts/service.sh runs the installed copy.
 set -e
@@ -57,4 +60,9 @@ static class InstallService
 CS
 mcs -nologo -out:"$TMP/Install.exe" -r:System.Configuration.Install "$TMP/Install.cs"
 mono "$TMP/Install.exe" "$INSTALLDIR/TimeCheckDataProcessService.exe" "$INSTALLDIR/install.log" "$INSTALLDIR" "$SOURCEDIR"
+for s in CollectRawData:CollectRawDataService EmailScheduler:ReportSchedular; do
+  mkdir -p "$INSTALLDIR/${s#*:}"
+  cp "$ROOT/stubs/${s#*:}/${s#*:}.exe.config" "$INSTALLDIR/${s#*:}/"
+  echo "$INSTALLDIR/${s#*:}/${s#*:}.exe.config" >"$(dirname "$SOURCEDIR")/Timecheck${s%%:*}Setup/${s%%:*}FilePath.txt"
+done
 echo "config: $INSTALLDIR/TimeCheckDataProcessService.exe.config; $(cat "$SOURCEDIR/DataFilePath.txt" 2>/dev/null | sed 's/^/DataFilePath.txt: /')"

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Xml;
@@ -15,13 +16,21 @@ namespace Tests
     {
     }
 
-    /// <summary>M13: the Database Configuration page on a first run (the site's DBConnection names a missing database).</summary>
+    /// <summary>M13: the Database Configuration page on a first run (the site's DBConnection names a missing database), with the data
+    /// process service installed and the stand-ins of the other two services registered by scripts/install-service.sh.</summary>
     [Collection("Serial")]
     public class DatabaseConfigurationTests
     {
         private const string Page = "TA_UI_Database_Configuration.aspx";
         private const string Good = "Data Source=127.0.0.1;Initial Catalog=timecheck;User ID=timecheck;pwd=timecheck;";
-        private static readonly string[] Services = { "TimecheckCollectRawDataSetup:CollectRawDataService", "TimecheckDataProcessSetup:DataProcessService", "TimecheckEmailSchedulerSetup:ReportSchedular" };
+        private const string Install = ".run/dbconfig-install";
+        /// <summary>Each service's config under the install folder and the status file that the page writes beside it.</summary>
+        private static readonly string[][] Services =
+        {
+            new[] { "CollectRawDataService/CollectRawDataService.exe.config", "CollectRawDataService/RawData.txt" },
+            new[] { "TimeCheckDataProcessService.exe.config", "DataProcess.txt" },
+            new[] { "ReportSchedular/ReportSchedular.exe.config", "ReportSchedular/ReportFilePath.txt" }
+        };
 
         private static string Save(Site site, string server, string database, string superAdminPassword)
         {
@@ -37,6 +46,11 @@ namespace Tests
             XmlDocument doc = new XmlDocument();
             doc.Load(file);
             return doc.SelectSingleNode(path + "[@" + name + "]").Attributes[attribute].Value;
+        }
+
+        private static string ConnectionString(string root, string config)
+        {
+            return Setting(Path.Combine(root, Install, config), "configuration/appSettings/add", "key='ConnectionString' and @value", "value");
         }
 
         private static void WaitFor(Site site, string endOfUrl)
@@ -56,49 +70,52 @@ namespace Tests
         [Fact]
         public void FirstRunRefusesBadConnectionsThenSavesTheGoodOneEncrypted()
         {
-            string web = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(web, "web", "web.config")))
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "web", "web.config")))
             {
-                web = Path.GetDirectoryName(web.TrimEnd(Path.DirectorySeparatorChar));
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             }
-            web = Path.Combine(web, "web");
-            string webConfig = Path.Combine(web, "web.config");
-            string temp = Path.Combine(Path.GetTempPath(), "dbconfig-" + Guid.NewGuid().ToString("N"));
+            string webConfig = Path.Combine(root, "web", "web.config");
             byte[] original = File.ReadAllBytes(webConfig);
+            Dictionary<string, string> registered = new Dictionary<string, string>();
+            foreach (string setup in Directory.GetDirectories(Path.Combine(root, "web"), "Timecheck*Setup"))
+            {
+                foreach (string txt in Directory.GetFiles(setup, "*.txt"))
+                {
+                    registered[txt] = File.ReadAllText(txt);
+                    File.Delete(txt);
+                }
+            }
             using (Site site = new Site())
             {
                 try
                 {
-                    foreach (string service in Services)
+                    string missing = Good.Replace("timecheck;User", "timecheck_missing;User");
+                    File.WriteAllText(webConfig, File.ReadAllText(webConfig).Replace(Setting(webConfig, "configuration/connectionStrings/add", "name", "connectionString"), Cryptography.Encrypt(missing, null)));
+                    ProcessStartInfo start = new ProcessStartInfo("bash", "scripts/install-service.sh " + Install + " web/TimecheckDataProcessSetup") { WorkingDirectory = root, UseShellExecute = false };
+                    start.EnvironmentVariables["NO_BUILD"] = "1";
+                    using (Process install = Process.Start(start))
                     {
-                        string[] s = service.Split(':');
-                        string config = Path.Combine(temp, s[1], s[1] + ".exe.config");
-                        Directory.CreateDirectory(Path.GetDirectoryName(config));
-                        File.WriteAllText(config, "<configuration><appSettings><add key=\"ServiceName\" value=\"" + s[1] + "\" /><add key=\"ConnectionString\" value=\"\" /></appSettings></configuration>");
-                        File.WriteAllText(Path.Combine(web, s[0], "DatabaseConfigurationTest.txt"), config);
+                        install.WaitForExit();
+                        Assert.Equal(0, install.ExitCode);
                     }
-                    string missing = File.ReadAllText(webConfig).Replace(Setting(webConfig, "configuration/connectionStrings/add", "name", "connectionString"),
-                        Cryptography.Encrypt(Good.Replace("timecheck;User", "timecheck_missing;User"), null));
-                    File.WriteAllText(webConfig, missing);
                     WaitFor(site, Page);
 
                     Assert.Contains("Enter valid Database Connection information", Save(site, "127.0.0.9", "timecheck", "super123"));
                     Assert.Contains("Enter valid Database Connection information", Save(site, "127.0.0.1", "no_such_db", "super123"));
                     Assert.Contains("Enter valid Timecheck Super Admin User Credentials", Save(site, "127.0.0.1", "timecheck", "wrong"));
-                    Assert.Equal(missing, File.ReadAllText(webConfig));
-                    Assert.Equal("", Setting(Path.Combine(temp, "DataProcessService", "DataProcessService.exe.config"), "configuration/appSettings/add", "key='ConnectionString' and @value", "value"));
+                    Assert.Equal(missing, Cryptography.Decrypt(Setting(webConfig, "configuration/connectionStrings/add", "name", "connectionString")));
+                    Assert.Equal("Provider=SQLOLEDB.1;" + missing, Cryptography.Decrypt(ConnectionString(root, Services[1][0])));
                     site.Post(Page, site.Get(Page), new Dictionary<string, string> { { "btnBack", "Back" } });
                     Assert.EndsWith("/Index.aspx", site.LastUrl);
 
                     Assert.Contains("Configuration Saved Successfully", Save(site, "127.0.0.1", "timecheck", "super123"));
                     Assert.Equal(Good, Cryptography.Decrypt(Setting(webConfig, "configuration/connectionStrings/add", "name", "connectionString")));
-                    foreach (string service in Services)
+                    foreach (string[] service in Services)
                     {
-                        string name = service.Split(':')[1];
-                        string value = Setting(Path.Combine(temp, name, name + ".exe.config"), "configuration/appSettings/add", "key='ConnectionString' and @value", "value");
-                        Assert.Equal(name == "DataProcessService" ? "Provider=SQLOLEDB.1;" + Good : Good, Cryptography.Decrypt(value));
+                        Assert.Equal(service == Services[1] ? "Provider=SQLOLEDB.1;" + Good : Good, Cryptography.Decrypt(ConnectionString(root, service[0])));
+                        Assert.Equal("Changed", File.ReadAllText(Path.Combine(root, Install, service[1])));
                     }
-                    Assert.Equal("Changed", File.ReadAllText(Path.Combine(temp, "DataProcessService", "DataProcess.txt")));
                     WaitFor(site, "/Index.aspx");
                     site.Login("admin", "admin123");
                     Assert.EndsWith("/Masters/MasterLandingPage.aspx", site.LastUrl);
@@ -106,13 +123,20 @@ namespace Tests
                 finally
                 {
                     File.WriteAllBytes(webConfig, original);
-                    foreach (string service in Services)
+                    foreach (string setup in Directory.GetDirectories(Path.Combine(root, "web"), "Timecheck*Setup"))
                     {
-                        File.Delete(Path.Combine(web, service.Split(':')[0], "DatabaseConfigurationTest.txt"));
+                        foreach (string txt in Directory.GetFiles(setup, "*.txt"))
+                        {
+                            File.Delete(txt);
+                        }
                     }
-                    if (Directory.Exists(temp))
+                    foreach (KeyValuePair<string, string> txt in registered)
                     {
-                        Directory.Delete(temp, true);
+                        File.WriteAllText(txt.Key, txt.Value);
+                    }
+                    if (Directory.Exists(Path.Combine(root, Install)))
+                    {
+                        Directory.Delete(Path.Combine(root, Install), true);
                     }
                     Thread.Sleep(3000);
                     WaitFor(site, "/Index.aspx");
