@@ -66,7 +66,7 @@ namespace Tests
             {
                 string page = PickCompany(site, url, site.Get(url), "TA_uc_OrgLevel_Filter1$ucOrganizationLevel");
                 string saved = site.Post(url, page, F(P + "btnSave", "Save", P + "ddl_ReportingToNew", "1"));
-                Assert.Contains("getElementById('ctl00_BodyContentPH_hdnFilters').value='@fromDat= Duration_From ,@LevelID=1,2,3,4,@IntimationType=IntimationType," +
+                Assert.Contains("getElementById('ctl00_BodyContentPH_hdnFilters').value='@fromDat= Duration_From ,@LevelID=1~2~3~4,@IntimationType=IntimationType," +
                     "@EmpAutoId=0,@ReportingTo= 1,@SanctioningAuthority= 0,@ParentId=1,@UserGroupName=SuperAdmin'", saved);
                 Assert.Contains("self.close();", saved);
             }

@@ -88,8 +88,44 @@ namespace Tests
         {
             using (Site site = Site.LoggedIn("report12", "report123"))
             {
-                string response = Click(site, MusterRoll, site.Get(MusterRoll), "btn_View", Body + "txtFromDate", "01/10/2026");
-                Assert.Contains("Selected Date range should not exceed 31 Days", response);
+                foreach (string button in new[] { "btn_View", "btn_Export", "lnkbtnGrid" })
+                {
+                    string response = Click(site, MusterRoll, site.Get(MusterRoll), button, Body + "txtFromDate", "01/10/2026");
+                    Assert.Contains("Selected Date range should not exceed 31 Days", response);
+                    Assert.DoesNotContain("window.open(", response);
+                    Assert.DoesNotContain("01/10/2026 To 15/11/2026", response);
+                }
+            }
+        }
+
+        [Fact]
+        public void MusterRollScheduleDialogRestoresWhatItSaved()
+        {
+            const string Dialog = MusterRoll + "?Source=Email";
+            string[] names = { "txtEmployeeName", "txtEmployeeId", "txtSwipeCard", "ddlEmpCatagory", "ddlEmpType", "ddlDesignation", "ddlGender" };
+            string[] saved = { "Ben Thomas", "E002", "C1002", "1", "2", "2", "Female" };
+            string[] blank = { "", "", "", "0", "0", "0", "Both" };
+            Func<string[], Dictionary<string, string>> fields = v => Enumerable.Range(0, names.Length).ToDictionary(i => Body + names[i], i => v[i]);
+            using (Site site = Site.LoggedIn("report12", "report123"))
+            {
+                foreach (string type in new[] { "0", "1" })
+                {
+                    string page = site.Post(Dialog, site.Get(Dialog), new Dictionary<string, string>
+                        { { "__EVENTTARGET", Body + "ucOrganizationLevel$tvLevels" }, { "__EVENTARGUMENT", "sel|0" } });
+                    Dictionary<string, string> save = fields(saved);
+                    save["__EVENTTARGET"] = Body + "btnSave";
+                    save[Body + "rbReportType"] = type;
+                    string filters = Regex.Match(site.Post(Dialog, page, save), "hdnFilters'\\)\\.value='([^']*)'").Groups[1].Value;
+                    Assert.Contains(",@LevelID=1~2~3~4,", filters);
+                    page = site.Get(Dialog);
+                    Assert.Equal("Female", Site.Fields(page)[Body + "ddlGender"]);
+                    // Chosen again: the page's script copies the opener's filters into hdnReportFilters and clicks IDTest1.
+                    Dictionary<string, string> modify = fields(blank);
+                    modify[Body + "hdnReportFilters"] = filters;
+                    modify[Body + "IDTest1"] = "";
+                    Dictionary<string, string> restored = Site.Fields(site.Post(Dialog, page, modify));
+                    for (int i = 0; i < names.Length; i++) Assert.Equal(saved[i], restored[Body + names[i]]);
+                }
             }
         }
 
@@ -209,6 +245,9 @@ namespace Tests
                     string empty = site.Post("Reports/TA_UI_Report_LateInGrid.aspx", page, new Dictionary<string, string> { { Body + "Btn_Late_save", "Save" } });
                     Assert.Contains("Enter the Reason", empty);
                     site.Post("Reports/TA_UI_Report_LateInGrid.aspx", page, new Dictionary<string, string> { { Body + "Btn_Late_save", "Save" }, { Body + "TxtReason", reason } });
+                    site.Get(Exceptions);
+                    Assert.Contains("TA_UI_Report_LateInstance.aspx", site.LastUrl);
+                    Assert.DoesNotContain("Late Reason Entry", site.Get("Reports/TA_UI_Report_LateInGrid.aspx"));
                 }
                 Assert.Equal("Forwarded", Convert.ToString(Db.Scalar("SELECT Status FROM TA_Tbl_EmailTrigger t JOIN TA_Tbl_Employee e ON e.Employee_Id = t.Employee_Id " +
                     "WHERE e.Employee_Code_Id = 'E002' AND t.ShiftDate = '2026-11-05' AND t.Reason = '" + reason + "'")));

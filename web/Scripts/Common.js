@@ -41,7 +41,7 @@ var DateAlertMessages = [];
 function SetAlertCheckDate() { DateAlertMessages = Array.prototype.slice.call(arguments); }
 function GethiddenValue() {
   var opener = window.parent && window.parent.document, source = opener && opener.getElementById('ctl00_BodyContentPH_hdnFilters');
-  var target = document.getElementById('ctl00_BodyContentPH_hdnReportFilters');
-  if (source && target) { target.value = source.value; }
+  var target = document.getElementById('ctl00_BodyContentPH_hdnReportFilters'), modify = document.getElementById('ctl00_BodyContentPH_IDTest1');
+  if (source && target) { target.value = source.value; if (modify) { modify.click(); } }
 }
 function Click_Option(colour) { }

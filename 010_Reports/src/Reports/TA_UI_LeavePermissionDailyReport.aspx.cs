@@ -290,7 +290,7 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
 
                 StringBuilder userSelection = new StringBuilder();
                 userSelection.Append("@fromDat= Duration_From ," );
-                userSelection.Append("@LevelID=" + strlevelid + ",");
+                userSelection.Append("@LevelID=" + strlevelid.Replace(",", "~") + ",");
                 userSelection.Append("@IntimationType=IntimationType,");
                 userSelection.Append("@EmpAutoId=0,");
                 userSelection.Append("@ReportingTo= " + Convert.ToString(ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue)) + ",");

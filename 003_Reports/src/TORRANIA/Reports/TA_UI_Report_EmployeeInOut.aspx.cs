@@ -185,7 +185,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                 ddlEmpCatagory.SelectedValue = Convert.ToString(arParameter[5]);
                 ddlEmpType.SelectedValue = Convert.ToString(arParameter[6]);
                 ddlDesignation.SelectedValue = Convert.ToString(arParameter[11]);
-                ddlGender.SelectedValue = Convert.ToString(arParameter[12]);
+                ddlGender.SelectedValue = Convert.ToString(arParameter[strReportFilters.Contains("@Type=") ? 12 : 13]);
 
                 Session["EMailParentId"] = Convert.ToInt16(arParameter[10]);
                 rbReportType.SelectedValue = Convert.ToString(Session["ReportTypeID"]);
@@ -511,6 +511,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
             if (Page.IsValid)
             {
                 GetAndSetFieldValues();
+                if (day > 31) return;
                 DataSet dsEmp = new DataSet();
                 dsEmp = GetDataset();
                 if ((dsEmp.Tables["Table"] == null) || (dsEmp.Tables["Table"].Rows.Count == 0))
@@ -662,15 +663,15 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                 arParameter[i] = arReptValue[1];
             }
             txtEmployeeId.Text = Convert.ToString(arParameter[2]);
-            txtEmployeeName.Text = Convert.ToString(arParameter[4]).Trim().Replace("''", "'");
+            txtEmployeeName.Text = Convert.ToString(arParameter[3]).Trim().Replace("''", "'");
             txtEmployeeName.Text = txtEmployeeName.Text.Replace("%", " ");
-            ddlEmpCatagory.SelectedValue = Convert.ToString(arParameter[6]);
-            ddlEmpType.SelectedValue = Convert.ToString(arParameter[7]);
-            txtSwipeCard.Text = Convert.ToString(arParameter[10]);
+            ddlEmpCatagory.SelectedValue = Convert.ToString(arParameter[5]);
+            ddlEmpType.SelectedValue = Convert.ToString(arParameter[6]);
+            txtSwipeCard.Text = Convert.ToString(arParameter[9]);
             ucOrganizationLevel.Visible = false;
             Session["parentLevelId_modify"] = Convert.ToString(hdnCompanyId1.Value);
-            ddlDesignation.SelectedValue = Convert.ToString(arParameter[12]);
-            ddlGender.SelectedValue = Convert.ToString(arParameter[13]);
+            ddlDesignation.SelectedValue = Convert.ToString(arParameter[11]);
+            ddlGender.SelectedValue = Convert.ToString(arParameter[strReportFilters.Contains("@Type=") ? 12 : 13]);
             string strScript1 = "";
             strScript1 += "<script language='javascript'>";
             strScript1 += "document.getElementById('ctl00_TA_uc_MainMenu1_divMenu').style.display = 'none';";
@@ -746,6 +747,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
        if (Page.IsValid)
         {
             GetAndSetFieldValues();
+            if (day > 31) return;
             DataSet dsEmp = new DataSet();
             dsEmp = GetDataset();
 
@@ -1268,6 +1270,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
     {
         clearControls();
         GetAndSetFieldValues();      
+        if (day > 31) return;
         dsEmp = GetDataset();       
         lnktbnexcel.Visible = true;
         btnCustWindow.Visible = true;

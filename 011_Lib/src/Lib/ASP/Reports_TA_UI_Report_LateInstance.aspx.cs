@@ -231,7 +231,7 @@ namespace ASP
                                         txtEmployeeId.Text = Convert.ToString(dsFilters.Tables[0].Rows[0]["empId"]);
                                     }
                                     ddlDesignation.SelectedValue = Convert.ToString(dsFilters.Tables[0].Rows[0]["DesignationID"]);
-                                    ddlGender.SelectedItem.Text = Convert.ToString(dsFilters.Tables[0].Rows[0]["Gender"]);
+                                    ddlGender.SelectedValue = Convert.ToString(dsFilters.Tables[0].Rows[0]["Gender"]);
                                     if (sRptType == "LateEntry")
                                     {
                                         rbtlatein.Checked = true;

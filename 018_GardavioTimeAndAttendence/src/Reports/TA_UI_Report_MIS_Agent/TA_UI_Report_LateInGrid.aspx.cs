@@ -904,6 +904,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
 
 
         }
+        foreach (string key in new[] { "hdnEmpID", "HdnReportName", "HdnFrom", "HdnTo" }) Session.Remove(key);
     }
 
 }
