@@ -36,7 +36,7 @@ END$$
 -- The date up to which the company's employee-days are made (the month closure end date, else today).
 CREATE PROCEDURE Proc_Ta_GetMonthClosureEndDateForService(IN p_CompanyId INT, IN p_DefaultMonthClosureDate VARCHAR(30))
 BEGIN
-  REPLACE INTO TA_Tbl_ServiceProcessDate (CompanyId, ToDate) VALUES (p_CompanyId, DATE(p_DefaultMonthClosureDate));
+  REPLACE INTO TA_Tbl_ServiceProcessDate (CompanyId, ToDate) VALUES (p_CompanyId, IFNULL(DATE(NULLIF(p_DefaultMonthClosureDate, '')), CURDATE()));
 END$$
 
 CREATE PROCEDURE Proc_Ta_Delete_CompanyDetailsForService()

@@ -147,16 +147,13 @@ namespace TimecheckDataProcess
             // Hours worked: the punched pairs (and on-duty time) less the shift's breaks the punches span and did not already leave out.
             double dblPhysicalMins = CalculatePhysicalWorkHours(strSwipeCardNo, strDate);
             double dblBreakMins = 0;
-            if (hasShift)
+            for (int i = 1; hasShift && i <= 3; i++)
             {
-                string strBreakStart = ShiftValue(dtShift, "Shift_BreakStartTime1", string.Empty);
-                string strBreakEnd = ShiftValue(dtShift, "Shift_BreakEndTime1", string.Empty);
-                double dblShiftBreakMins = isWeeklyOff ? GetWeeklyOffBreakMins(inEmployee_Id, strDate, inEmployee_Code_Id)
-                    : CalculateTotalBreakHours(strDate, dtmShiftEnd.Date > dtmShiftStart.Date, strBreakStart, strBreakEnd, ShiftValue(dtShift, "Shift_BreakStartTime2", "00:00"), ShiftValue(dtShift, "Shift_BreakEndTime2", "00:00"), ShiftValue(dtShift, "Shift_BreakStartTime3", "00:00"), ShiftValue(dtShift, "Shift_BreakEndTime3", "00:00"));
-                if (strBreakStart != string.Empty && dtmFirstIn <= DateTime.Parse(strDate + " " + strBreakStart) && dtmLastOut >= DateTime.Parse(strDate + " " + strBreakEnd))
+                string strBreakStart = ShiftValue(dtShift, "Shift_BreakStartTime" + i, "00:00");
+                string strBreakEnd = ShiftValue(dtShift, "Shift_BreakEndTime" + i, "00:00");
+                if (strBreakStart != "00:00" && strBreakEnd != "00:00") // the minutes of the break within each punched in/out pair
                 {
-                    double dblOutMins = dtmLastOut.Subtract(dtmFirstIn).TotalMinutes - dblPhysicalMins;
-                    dblBreakMins = Math.Max(0, dblShiftBreakMins - Math.Max(0, dblOutMins));
+                    dblBreakMins += Convert.ToDouble(objDatafunction.ExeQuery("SELECT IFNULL(SUM(GREATEST(0, TIMESTAMPDIFF(MINUTE, GREATEST(TIMESTAMP(Clk_InDate, Clk_InTime), TIMESTAMP('" + DateTime.Parse(strDate + " " + strBreakStart).ToString("yyyy-MM-dd HH:mm") + "')), LEAST(TIMESTAMP(Clk_OutDate, Clk_OutTime), TIMESTAMP('" + DateTime.Parse(strDate + " " + strBreakEnd).ToString("yyyy-MM-dd HH:mm") + "'))))), 0) FROM TA_Tbl_ClockDetails WHERE Clk_EmpId = '" + strSwipeCardNo.Replace("'", "''") + "' AND Clk_Date = '" + strDate + "' AND IsVoid = 0 AND Clk_InDate IS NOT NULL AND Clk_OutDate IS NOT NULL", "TA_Tbl_ClockDetails").Rows[0][0]);
                 }
             }
             double dblWorkMins = Math.Max(0, dblPhysicalMins - dblBreakMins);

@@ -165,41 +165,69 @@ namespace Tests
             Assert.Equal(new[] { "Absent", "09:00", "00:00" }, new[] { row["Attendance"], row["InTime"], row["OutTime"] });
         }
 
-        [Fact]
-        public void RowWhoseCalculationThrowsIsSkipped()
+        /// <summary>Makes an own company with one employee (card C{id}) on the shift, processed from the day to the closure date
+        /// (SQL values), runs the setup SQL, lets ProcessData process the company as the tick does, removes it all and returns
+        /// the employee's row of the day.</summary>
+        private Dictionary<string, string> ProcessOwnCompany(int id, string day, string closure, int shift, params string[] setup)
         {
-            // An own company whose shift has an unreadable start time, with one punched day.
             string[] cleanup =
             {
-                "DELETE FROM TA_Tbl_ProcessedData WHERE CompanyId = 9901", "DELETE FROM TA_Tbl_ClockDetails WHERE Clk_EmpId = 'C9901'",
-                "DELETE FROM TA_Tbl_EmployeeShift WHERE Employee_Id = 9901", "DELETE FROM TA_Tbl_Shift WHERE Shift_Id = 9901",
-                "DELETE FROM TA_Tbl_ShiftSettings WHERE CompanyId = 9901", "DELETE FROM TA_Tbl_Employee WHERE Employee_Id = 9901",
-                "DELETE FROM TA_Tbl_OrgLevels WHERE LevelId = 9901", "DELETE FROM TA_Tbl_ServiceProcessDate WHERE CompanyId = 9901",
-                "DELETE FROM TA_Tbl_Company WHERE CompanyId = 9901"
+                "DELETE FROM TA_Tbl_ProcessedData WHERE CompanyId = {0}", "DELETE FROM TA_Tbl_ClockDetails WHERE Clk_EmpId = 'C{0}'",
+                "DELETE FROM TA_Tbl_EmployeeShift WHERE Employee_Id = {0}", "DELETE FROM TA_Tbl_Shift WHERE Shift_Id = {0}",
+                "DELETE FROM TA_Tbl_ShiftSettings WHERE CompanyId = {0}", "DELETE FROM TA_Tbl_Employee WHERE Employee_Id = {0}",
+                "DELETE FROM TA_Tbl_OrgLevels WHERE LevelId = {0}", "DELETE FROM TA_Tbl_ServiceProcessDate WHERE CompanyId = {0}",
+                "DELETE FROM TA_Tbl_Company WHERE CompanyId = {0}"
             };
             FieldInfo company = typeof(TimeCheckDataProcessService).GetField("gintCompanyId", BindingFlags.Instance | BindingFlags.NonPublic);
             try
             {
-                Db.Execute("INSERT INTO TA_Tbl_Company (CompanyId, CompanyName) VALUES (9901, 'Service test')");
-                Db.Execute("INSERT INTO TA_Tbl_OrgLevels (LevelId, ParentLevelId, LevelName, CompanyId) VALUES (9901, 0, 'Service test', 9901)");
-                Db.Execute("INSERT INTO TA_Tbl_Employee (Employee_Id, Employee_Code_Id, Employee_Name, CompanyId, LevelId, SwipeCard) VALUES (9901, 'T9901', 'Service test', 9901, 9901, 'C9901')");
-                Db.Execute("INSERT INTO TA_Tbl_ShiftSettings (CompanyId, ProcessFromDate, MonthClosure_EndDate) VALUES (9901, '2026-11-02', '2026-11-02')");
-                Db.Execute("INSERT INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES (9901, 'Broken', 9901, 'nine', '06:00 PM', '08:00', '04:00', '04:00', '02:00 PM', 240, 420)");
-                Db.Execute("INSERT INTO TA_Tbl_EmployeeShift (Employee_Id, Shift_Id, FromDate) VALUES (9901, 9901, '2026-01-01')");
-                Db.Execute("INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime) VALUES ('C9901', '2026-11-02', '2026-11-02', '09:00', '2026-11-02', '18:00')");
-                company.SetValue(fixture.Service, 9901);
-                fixture.Call("ProcessData", 9901);
-                Assert.Equal("2", Convert.ToString(Db.Scalar("SELECT ProcessFlag FROM TA_Tbl_ProcessedData WHERE Employee_Id = 9901 AND PDate = '2026-11-02'")));
-                Assert.True(Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_ErrLog e JOIN TA_Tbl_ProcessedData p ON e.ErrMessage LIKE CONCAT('Process_Rec_ID ', p.Process_Rec_ID, ':%') WHERE p.Employee_Id = 9901")) > 0);
+                Db.Execute("INSERT INTO TA_Tbl_Company (CompanyId, CompanyName) VALUES (" + id + ", 'Service test')");
+                Db.Execute("INSERT INTO TA_Tbl_OrgLevels (LevelId, ParentLevelId, LevelName, CompanyId) VALUES (" + id + ", 0, 'Service test', " + id + ")");
+                Db.Execute("INSERT INTO TA_Tbl_Employee (Employee_Id, Employee_Code_Id, Employee_Name, CompanyId, LevelId, SwipeCard) VALUES (" + id + ", 'T" + id + "', 'Service test', " + id + ", " + id + ", 'C" + id + "')");
+                Db.Execute("INSERT INTO TA_Tbl_ShiftSettings (CompanyId, ProcessFromDate, MonthClosure_EndDate) VALUES (" + id + ", " + day + ", " + closure + ")");
+                Db.Execute("INSERT INTO TA_Tbl_EmployeeShift (Employee_Id, Shift_Id, FromDate) VALUES (" + id + ", " + shift + ", '2026-01-01')");
+                foreach (string sql in setup)
+                {
+                    Db.Execute(sql);
+                }
+                company.SetValue(fixture.Service, id);
+                fixture.Call("ProcessData", id);
+                return Read("SELECT * FROM TA_Tbl_ProcessedData WHERE Employee_Id = " + id + " AND PDate = " + day);
             }
             finally
             {
                 company.SetValue(fixture.Service, 1);
                 foreach (string sql in cleanup)
                 {
-                    Db.Execute(sql);
+                    Db.Execute(string.Format(sql, id));
                 }
             }
+        }
+
+        [Fact]
+        public void RowWhoseCalculationThrowsIsSkipped()
+        {
+            // An own company whose shift has an unreadable start time, with one punched day.
+            Dictionary<string, string> row = ProcessOwnCompany(9901, "'2026-11-02'", "'2026-11-02'", 9901,
+                "INSERT INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES (9901, 'Broken', 9901, 'nine', '06:00 PM', '08:00', '04:00', '04:00', '02:00 PM', 240, 420)",
+                "INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime) VALUES ('C9901', '2026-11-02', '2026-11-02', '09:00', '2026-11-02', '18:00')");
+            Assert.Equal("2", row["ProcessFlag"]);
+            Assert.True(Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_ErrLog WHERE ErrMessage LIKE 'Process_Rec_ID " + row["Process_Rec_ID"] + ":%'")) > 0);
+        }
+
+        [Fact]
+        public void OnlyTheBreakWithinThePunchedPairsIsDeducted()
+        {
+            // Shift 1 (break 01:00-02:00 PM), out 10:00-11:00: 7 h worked, the break deducted.
+            Dictionary<string, string> row = ProcessOwnCompany(9903, "'2026-11-16'", "'2026-11-16'", 1,
+                "INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime) VALUES ('C9903', '2026-11-16', '2026-11-16', '09:00', '2026-11-16', '10:00'), ('C9903', '2026-11-16', '2026-11-16', '11:00', '2026-11-16', '18:00')");
+            Assert.Equal(new[] { "1", "07:00", "01:00" }, new[] { row["ProcessFlag"], row["HrsWork"], row["BreakHrs"] });
+        }
+
+        [Fact]
+        public void CompanyWithoutMonthClosureIsProcessedToToday()
+        {
+            Assert.Equal("1", ProcessOwnCompany(9904, "CURDATE()", "NULL", 1)["ProcessFlag"]);
         }
 
         [Fact]
