@@ -63,6 +63,8 @@ namespace Tests
                 Assert.Contains(">A<", viewer);
                 Assert.Contains(">P<", viewer);
                 Assert.Contains(">WO<", viewer);
+                // 06-Nov: E002's half day (worked 09:00-13:00) counts half present, half absent; the others were present.
+                Assert.Contains(">06-Nov#4.5#0.5#0<", viewer);
             }
         }
 
@@ -128,6 +130,10 @@ namespace Tests
                     Assert.Contains("ReportViewer.aspx?ReportName=" + t[1] + "&", url);
                     Assert.DoesNotContain("There is no record", site.Get(url));
                 }
+                // A list in the Employee ID box; E004 (flexible hours) on 03-Nov: late in, no early entry or late exit flagged.
+                string listed = site.Get(Opened(Click(site, Exceptions, site.Get(Exceptions), "btn_View", type, "rbtAll", Body + "txtEmployeeId", "E002, E004")));
+                ListsExactly(listed, new List<string> { "E002", "E004" });
+                Assert.Contains("<td>10:30</td><td>19:30</td><td>00:30</td><td>00:00</td><td></td><td></td></tr>", listed);
                 string graph = Opened(Click(site, Exceptions, site.Get(Exceptions), "btn_View", type, "rbtlatein", Body + "ViewType", "rbtGraphReport"));
                 string bars = site.Get(graph);
                 Assert.Contains("class=\"bar\"", bars);

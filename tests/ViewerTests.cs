@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using MySqlConnector;
 using Xunit;
 
@@ -25,11 +27,14 @@ namespace Tests
         }
 
 
+        /// <summary>The report with the filter's values, the query's own values in place of the filter's.</summary>
         private static string Open(string query, string from = "2026-11-01", string to = "2026-11-30")
         {
+            string filter = Filter.Replace("2026-11-01", from).Replace("2026-11-30", to);
+            foreach (string pair in query.Split('&')) filter = Regex.Replace(filter, "&" + pair.Split('=')[0] + "=[^&]*", "");
             using (Site site = Site.LoggedIn("viewer", "viewer123"))
             {
-                return site.Get(Viewer + "ReportName=" + query + Filter.Replace("2026-11-01", from).Replace("2026-11-30", to));
+                return site.Get(Viewer + "ReportName=" + query + filter);
             }
         }
 
@@ -51,6 +56,7 @@ namespace Tests
         [InlineData("LateExit", "LateExit = '1'")]
         [InlineData("Exception", "LateInMins > 0 OR EarlyOutMins > 0 OR EarlyEntry = '1' OR LateExit = '1'")]
         [InlineData("Absentees&Normal=True&ContAbsentDays=0", "Attendance = 'Absent'")]
+        [InlineData("Absentees&Normal=True&ContAbsentDays=2", "Employee_Code_Id = 'E003'")]
         [InlineData("Discrepancy", "(Inpunch IS NULL) <> (Outpunch IS NULL) OR EXISTS (SELECT 1 FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
             "WHERE e.Employee_Code_Id = TA_Tbl_ProcessedData.Employee_Code_Id AND c.Clk_Date = PDate AND c.IsVoid = 0 AND (IFNULL(c.Clk_InTime, '') = '' OR IFNULL(c.Clk_OutTime, '') = ''))")]
         [InlineData("Punctuality&Normal=True", "1 = 1")]
@@ -59,10 +65,12 @@ namespace Tests
         [InlineData("EmployeeInOut&ReportType=Details", "1 = 1")]
         [InlineData("DetailedAttendance", "1 = 1")]
         [InlineData("DetailedAttendanceSummary", "1 = 1")]
+        [InlineData("DetailedAttendanceSummary&EmpCategory=2&EmpType=2", "Employee_Code_Id = 'E004'")]
         [InlineData("Report_Monthly_Attendance&MinWorkHours=8", "1 = 1")]
         [InlineData("MonthlyAttendance&MinWorkHours=8", "1 = 1")]
         [InlineData("GeneralMonthlyAttendance", "1 = 1")]
         [InlineData("TotalDays&NoOfDays=1&TotalDays=>=", "Attendance = 'Present'")]
+        [InlineData("TotalDays&NoOfDays=7&TotalDays==", "Employee_Code_Id IN ('E002', 'E003')")]
         [InlineData("LessHoursWorked&LessHoursWorked_SummaryOrDetail=D", "LessHoursInMins > 0")]
         [InlineData("CountfactorWorkingdays", "1 = 1")]
         [InlineData("WeeklyWorkHours", "1 = 1")]
@@ -97,6 +105,7 @@ namespace Tests
                 Assert.Contains("Viewer test visit", page);
                 Assert.Contains(">12:30:00<", page);
                 Assert.Contains(">E005<", page);
+                Assert.Matches(">E003<.*>11:00<.*>12:30<", Open("OnDutyEntry&Status=All", "2026-11-05", "2026-11-05"));
             }
             finally
             {
@@ -138,6 +147,20 @@ namespace Tests
         {
             ShowsExactly(Open(report), Db.Column("SELECT DISTINCT e.Employee_Code_Id FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
                 "WHERE c.IsVoid = 0 AND c.Clk_Date BETWEEN '2026-11-01' AND '2026-11-30'"));
+            // A login of the Employee group, whose level rights are Production's (level 2) only: E002's punches.
+            Db.Execute("INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewerlevel2', 'level2', 2, 3)");
+            try
+            {
+                using (Site site = Site.LoggedIn("viewerlevel2", "level2"))
+                {
+                    string page = site.Get(Viewer + "ReportName=" + report + Filter.Replace("UserGroupName=SuperAdmin&GradeLevel=G1", "UserGroupName=Employee&GradeLevel=G3"));
+                    Assert.Equal("E002", string.Join(" ", Codes.Where(code => page.Contains(">" + code + "<"))));
+                }
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_Users WHERE LoginId = 'viewerlevel2'");
+            }
         }
 
         [Fact]

@@ -131,7 +131,7 @@ public partial class GetReports
         t.Columns.Add("SlNo", typeof(int));
         foreach (string c in new[] { "Employee_Code_Id", "Name", "Designation" }) t.Columns.Add(c);
         for (int i = 1; i <= 31; i++) t.Columns.Add("Day" + i);
-        foreach (string c in new[] { "Present", "Absent", "Leave", "WeeklyOff", "Holiday", "TotalOT" }) t.Columns.Add(c, typeof(int));
+        foreach (string c in new[] { "Present", "Absent", "Leave", "WeeklyOff", "Holiday", "TotalOT" }) t.Columns.Add(c, typeof(double));
         DataTable h = new DataTable("Table1");
         h.Columns.Add("id", typeof(int));
         for (int i = 1; i <= 31; i++) h.Columns.Add("Day" + i);
@@ -156,12 +156,17 @@ public partial class GetReports
         }
         for (int i = 0; i < days.Count; i++)
         {
-            int p = 0, a = 0, l = 0;
+            double p = 0, a = 0, l = 0;
             foreach (DataRow r in t.Rows)
             {
                 string code = Convert.ToString(r["Day" + (i + 1)]);
                 if (code == "P" || code.Contains("-")) p++;
                 else if (code == "A") a++;
+                else if (code == "Half Day")
+                {
+                    p += 0.5;
+                    a += 0.5;
+                }
                 else if (code != "" && code != "WO" && code != "H") l++;
             }
             head["Day" + (i + 1)] = days[i].ToString("dd-MMM", CultureInfo.InvariantCulture) + "#" + p + "#" + a + "#" + l;

@@ -57,8 +57,8 @@ public partial class GetReports
         string userGroupName, string grade, string card, int parentId, int designation, string gender, string inTime, string outTime,
         int reserved1, string reserved2, int reserved3, int reserved4)
     {
-        ViewerFilter f = F(from, to, empId, name, level, userGroupName, grade, card, designation, gender, 0, 0);
-        object[] all = f.Parameters("@InT", Clock(inTime, "00:00:00"), "@OutT", Clock(outTime, "23:59:59"), "@Cat", category, "@Type", type);
+        ViewerFilter f = F(from, to, empId, name, level, userGroupName, grade, card, designation, gender, 0, 0, category, type);
+        object[] all = f.Parameters("@InT", Clock(inTime, "00:00:00"), "@OutT", Clock(outTime, "23:59:59"));
         return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", e.SwipeCard AS SwipeCard, DATE_FORMAT(m.SwipeDate, '%d-%b-%Y') AS SwipeDate, " +
             "m.SwipeTime AS SwipeTime, m.PunchType AS PunchType, t.Terminal_Name AS Terminal FROM (" +
             "SELECT Clk_EmpId, Clk_InDate AS SwipeDate, Clk_InTime AS SwipeTime, Clk_InPunchType AS PunchType, Clk_TerminalId FROM TA_Tbl_ClockDetails " +
@@ -66,8 +66,7 @@ public partial class GetReports
             "FROM TA_Tbl_ClockDetails WHERE IsVoid = 0 AND IFNULL(Clk_OutTime, '') <> '') m JOIN TA_Tbl_Employee e ON e.SwipeCard = m.Clk_EmpId " +
             "LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId " +
             "LEFT JOIN TA_Tbl_Terminal t ON t.Terminal_Id = m.Clk_TerminalId WHERE " + EmpWhere + "AND (@From = '' OR m.SwipeDate >= @From) " +
-            "AND (@To = '' OR m.SwipeDate <= @To) AND TIME(m.SwipeTime) BETWEEN @InT AND @OutT AND (@Cat <= 0 OR e.Category = (SELECT CategoryName FROM TA_Tbl_Category " +
-            "WHERE CategoryId = @Cat)) AND (@Type <= 0 OR e.EmployeeType = (SELECT TypeName FROM TA_Tbl_EmployeeType WHERE TypeId = @Type)) ORDER BY e.Employee_Code_Id, m.SwipeDate, TIME(m.SwipeTime)", all);
+            "AND (@To = '' OR m.SwipeDate <= @To) AND TIME(m.SwipeTime) BETWEEN @InT AND @OutT ORDER BY e.Employee_Code_Id, m.SwipeDate, TIME(m.SwipeTime)", all);
     }
 
     /// <summary>A time as typed ("09:00", "9:00 AM", "11:59:59 PM") as HH:mm:ss.</summary>

@@ -15,14 +15,15 @@ public partial class GetReports
     private sealed class ViewerFilter
     {
         public string From = "", To = "", EmpId = "", Name = "", Level = "", Group = "", Grade = "", Card = "", Gender = "", Status = "";
-        public int Shift, Designation;
+        public int Shift, Designation, Category, Type;
         public long AutoId;
 
         /// <summary>The filter's parameters, with the report's own name, value pairs after them.</summary>
         public object[] Parameters(params object[] extra)
         {
             List<object> args = new List<object> { "@From", From, "@To", To, "@EmpId", EmpId.Replace(" ", ""), "@Name", Name.Trim(), "@Level", Level, "@Group", Group,
-                "@Grade", Grade, "@Card", Card.Trim(), "@Gender", Gender, "@Status", Status, "@Shift", Shift, "@Des", Designation, "@Auto", AutoId };
+                "@Grade", Grade, "@Card", Card.Replace(" ", ""), "@Gender", Gender, "@Status", Status, "@Shift", Shift, "@Des", Designation, "@Auto", AutoId,
+                "@Cat", Category, "@Type", Type };
             args.AddRange(extra);
             return args.ToArray();
         }
@@ -34,12 +35,13 @@ public partial class GetReports
     private const string EmpJoins = " JOIN TA_Tbl_Employee e ON e.Employee_Id = p.Employee_Id LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId " +
         "LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId ";
 
-    /// <summary>Employee filter: code list, name part, level list, grade at or below the user's, swipe card (or code), designation, gender,
-    /// and, for a user group whose reports are based on the user's own employees, the user and those reporting to him.</summary>
+    /// <summary>Employee filter: code list, name part, level list, grade at or below the user's, swipe card (or code) list, designation, gender,
+    /// category and type (ids), and, for a user group whose reports are based on the user's own employees, the user and those reporting to him.</summary>
     private const string EmpWhere = "e.IsDeleted = 0 AND (@EmpId = '' OR FIND_IN_SET(e.Employee_Code_Id, @EmpId) > 0) " +
         "AND (@Name = '' OR e.Employee_Name LIKE CONCAT('%', @Name, '%')) AND (@Level = '' OR FIND_IN_SET(e.LevelId, @Level) > 0) " +
-        "AND (@Grade = '' OR e.GradeLevel IS NULL OR e.GradeLevel >= @Grade) AND (@Card = '' OR e.SwipeCard = @Card OR e.Employee_Code_Id = @Card) " +
+        "AND (@Grade = '' OR e.GradeLevel IS NULL OR e.GradeLevel >= @Grade) AND (@Card = '' OR FIND_IN_SET(e.SwipeCard, @Card) > 0 OR FIND_IN_SET(e.Employee_Code_Id, @Card) > 0) " +
         "AND (@Des <= 0 OR e.DesignationId = @Des) AND (@Gender IN ('', '0', '-1', 'Both', 'All') OR e.Gender = @Gender) " +
+        "AND (@Cat <= 0 OR e.Category = (SELECT CategoryName FROM TA_Tbl_Category WHERE CategoryId = @Cat)) AND (@Type <= 0 OR e.EmployeeType = (SELECT TypeName FROM TA_Tbl_EmployeeType WHERE TypeId = @Type)) " +
         "AND (@Auto <= 0 OR e.Employee_Id = @Auto OR e.ReportingTo = @Auto OR NOT EXISTS (SELECT 1 FROM TA_Tbl_UserGroup g WHERE g.UserGroupName = @Group AND g.ReportsBasedOn = 'True')) ";
 
     /// <summary>Processed days of the selected employees in the date range (and shift).</summary>
@@ -48,13 +50,21 @@ public partial class GetReports
     private const string DayColumns = EmpColumns + ", p.PDate AS PDate, p.Shift_StartTime AS ShiftStart, p.Shift_EndTime AS ShiftEnd, p.InTime AS InTime, p.OutTime AS OutTime";
 
     private static ViewerFilter F(string from, string to, string empId, string name, string level, string group, string grade, string card,
-        int designation, string gender, int shift, long autoId)
+        int designation, string gender, int shift, long autoId, int category = 0, int type = 0)
     {
         return new ViewerFilter
         {
             From = Day(from), To = Day(to), EmpId = empId ?? "", Name = name ?? "", Level = level ?? "", Group = group ?? "", Grade = grade ?? "",
-            Card = card ?? "", Gender = gender ?? "", Designation = designation, Shift = shift, AutoId = autoId
+            Card = card ?? "", Gender = gender ?? "", Designation = designation, Shift = shift, AutoId = autoId, Category = category, Type = type
         };
+    }
+
+    /// <summary>The levels of a report that is passed no level list: those under the parent level (0: all) that the user group's level rights allow,
+    /// as Rpt_Common.getNodes gives the viewer's.</summary>
+    private static string Levels(int parentId, string group)
+    {
+        return new Rpt_Common().getNodes(parentId, Convert.ToString(DBHelper.ExecuteScalar("SELECT GROUP_CONCAT(r.LevelId) FROM TA_Tbl_LevelRights r " +
+            "JOIN TA_Tbl_UserGroup g ON g.UserGroup_Id = r.UserGroup_Id WHERE g.UserGroupName = @Group", "@Group", group ?? "")));
     }
 
     /// <summary>A date as yyyy-MM-dd (the filter pages send that form; a date in the site's culture is accepted too).</summary>
@@ -67,6 +77,13 @@ public partial class GetReports
             return d.ToString("yyyy-MM-dd");
         }
         return "";
+    }
+
+    /// <summary>An id sent as text (a category or type; "" when none: 0).</summary>
+    private static int Id(string value)
+    {
+        int id;
+        return int.TryParse(value, out id) ? id : 0;
     }
 
     /// <summary>Minimum exception time given as hours ("1.5"), "HH:mm" or nothing, in minutes.</summary>
@@ -149,7 +166,7 @@ public partial class GetReports
     {
         DataSet ds = Days(DayColumns + ", p.LateIn AS LateIn, p.LateInMins AS LateInMins, (SELECT t.Reason FROM TA_Tbl_EmailTrigger t WHERE t.Employee_Id = " +
             "p.Employee_Id AND t.ShiftDate = p.PDate AND t.ReportName = 'LateEntry') AS Reason", "AND p.LateInMins > 0 AND p.LateInMins >= @Min", null,
-            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
+            F(from, to, empId, name, string.IsNullOrEmpty(level) ? Levels(parentId, group) : level, group, grade, card, designation, gender, shift, autoId, category, type), "@Min", Minutes(minExceptHours));
         return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
@@ -157,7 +174,7 @@ public partial class GetReports
         string grade, string card, int parentId, int designation, string gender, int exportType, string minExceptHours, long autoId)
     {
         DataSet ds = Days(DayColumns + ", p.EarlyOut AS EarlyOut, p.EarlyOutMins AS EarlyOutMins", "AND p.EarlyOutMins > 0 AND p.EarlyOutMins >= @Min", null,
-            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
+            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), "@Min", Minutes(minExceptHours));
         return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
@@ -165,7 +182,7 @@ public partial class GetReports
         string grade, string card, int parentId, int designation, string gender, int exportType, string minExceptHours, long autoId)
     {
         DataSet ds = Days(DayColumns + ", " + EarlyEntryTime + " AS EarlyEntry", "AND p.EarlyEntry = '1' AND TIME_TO_SEC(" + EarlyEntryTime + ") / 60 >= @Min", null,
-            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
+            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), "@Min", Minutes(minExceptHours));
         return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
@@ -173,15 +190,16 @@ public partial class GetReports
         string grade, string card, int parentId, int designation, string gender, string minExceptHours, long autoId)
     {
         return Days(DayColumns + ", " + LateExitTime + " AS LateExit", "AND p.LateExit = '1' AND TIME_TO_SEC(" + LateExitTime + ") / 60 >= @Min", null,
-            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Min", Minutes(minExceptHours));
+            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), "@Min", Minutes(minExceptHours));
     }
 
     public DataSet SelectExceptionReport(string empId, string level, string from, string to, string name, int shift, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, string minExceptHours, long autoId)
     {
-        return Days(DayColumns + ", p.LateIn AS LateIn, p.EarlyOut AS EarlyOut, " + EarlyEntryTime + " AS EarlyEntry, " + LateExitTime + " AS LateExit",
+        return Days(DayColumns + ", p.LateIn AS LateIn, p.EarlyOut AS EarlyOut, IF(p.EarlyEntry = '1', " + EarlyEntryTime + ", '') AS EarlyEntry, " +
+            "IF(p.LateExit = '1', " + LateExitTime + ", '') AS LateExit",
             "AND (p.LateInMins > 0 OR p.EarlyOutMins > 0 OR p.EarlyEntry = '1' OR p.LateExit = '1')", null,
-            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type));
     }
 
     #endregion
@@ -191,9 +209,10 @@ public partial class GetReports
     public DataSet SelectAbsent(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int absentType, long autoId, int exportType, int continuousDays)
     {
-        DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance", "AND p.Attendance = 'Absent' AND (SELECT COUNT(*) FROM TA_Tbl_ProcessedData a " +
-            "WHERE a.Employee_Id = p.Employee_Id AND a.Attendance = 'Absent' AND a.PDate BETWEEN @From AND @To) >= @Cont", null,
-            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), "@Cont", continuousDays);
+        DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance", "AND p.Attendance = 'Absent' AND EXISTS (SELECT 1 FROM TA_Tbl_ProcessedData a " +
+            "WHERE a.Employee_Id = p.Employee_Id AND a.PDate BETWEEN @From AND @To AND (SELECT COUNT(*) FROM TA_Tbl_ProcessedData b WHERE b.Employee_Id = " +
+            "a.Employee_Id AND b.Attendance = 'Absent' AND b.PDate BETWEEN a.PDate AND LEAST(@To, a.PDate + INTERVAL @Cont - 1 DAY)) >= @Cont)", null,
+            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), "@Cont", continuousDays);
         return exportType == 2 ? GraphByDay(ds, true) : ds;
     }
 
@@ -203,7 +222,7 @@ public partial class GetReports
     {
         DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance", "AND ((p.Inpunch IS NULL) <> (p.Outpunch IS NULL) OR EXISTS (SELECT 1 FROM TA_Tbl_ClockDetails c " +
             "WHERE c.Clk_EmpId = e.SwipeCard AND c.Clk_Date = p.PDate AND c.IsVoid = 0 AND (IFNULL(c.Clk_InTime, '') = '' OR IFNULL(c.Clk_OutTime, '') = '')))", null,
-            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+            F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type));
         return exportType == 0 ? GraphByDay(ds) : ds;
     }
 
@@ -214,27 +233,27 @@ public partial class GetReports
     public DataSet SelectPunctuality(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId, int exportType)
     {
-        DataSet ds = Days(PunctualityColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+        DataSet ds = Days(PunctualityColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type));
         return exportType == 0 ? Graph(ds, "EmployeeName", "Punctuality", false) : ds;
     }
 
     public DataSet Select_Graph_Late_PunctualityReport(string empId, string level, string from, string to, string name, int shift, int category, int type,
         string group, string grade, string card, long autoId)
     {
-        return Days(PunctualityColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, 0, "", shift, autoId));
+        return Days(PunctualityColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, 0, "", shift, autoId, category, type));
     }
 
     public DataSet EmployeeInOutDetails(string empId, string from, string to, string name, int shift, int category, int type, string group, string grade,
         string card, int parentId, int designation, string gender, long autoId)
     {
         return Days(DayColumns + ", p.HrsWork AS HrsWork, p.Attendance AS Attendance", "", null,
-            F(from, to, empId, name, "", group, grade, card, designation, gender, shift, autoId));
+            F(from, to, empId, name, Levels(parentId, group), group, grade, card, designation, gender, shift, autoId, category, type));
     }
 
     public DataSet TimeSheetReport(string from, string to, string name, string level, string empId, int category, int type, string group, string grade,
         string card, int parentId, int designation, string gender, long autoId, int exportType, string status)
     {
-        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId);
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type);
         f.Status = status == null || status == "All" ? "" : status;
         return Days(DayColumns + ", p.HrsWork AS HrsWork, p.HrsOT AS HrsOT, p.Attendance AS Attendance", "AND (@Status = '' OR p.Attendance = @Status)", null, f);
     }
@@ -246,7 +265,7 @@ public partial class GetReports
     public DataSet SelectDetailAttend(string from, string to, string empId, string name, string level, string group, string grade, string card,
         int parentId, int designation, string gender, int category, int type, long autoId)
     {
-        return Days(DetailColumns, "", null, F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+        return Days(DetailColumns, "", null, F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     public DataSet SelectDetailAttend_Old(string from, string to, string empId, string name, string level, string group, string grade, string card,
@@ -255,17 +274,22 @@ public partial class GetReports
         return SelectDetailAttend(from, to, empId, name, level, group, grade, card, parentId, designation, gender, 0, 0, autoId);
     }
 
-    private const string TotalsColumns = EmpColumns + ", SUM(p.Attendance = 'Present') AS Present, SUM(p.Attendance = 'Absent') AS Absent, " +
+    // Days worked: a present day 1, a half day (the service's: one session present, the other absent) half; the half day's other half is absent.
+    // (0.5E0 is a double, so that whole days still read as whole numbers.)
+    private const string Worked = "SUM(CASE p.Attendance WHEN 'Present' THEN 1 WHEN 'Half Day' THEN 0.5E0 ELSE 0 END)";
+    private const string Counts = Worked + " AS Present, SUM(CASE p.Attendance WHEN 'Absent' THEN 1 WHEN 'Half Day' THEN 0.5E0 ELSE 0 END) AS Absent, " +
         "SUM(p.Attendance = 'Weekly Off') AS WeeklyOff, SUM(p.Attendance = 'Holiday') AS Holiday, " +
-        "SUM(p.Attendance NOT IN ('Present', 'Absent', 'Weekly Off', 'Holiday')) AS `Leave`, SUM(p.LateInMins > 0) AS LateDays, " +
-        "SUM(p.EarlyOutMins > 0) AS EarlyExitDays, SUM(IFNULL(p.TotalDays, p.Attendance = 'Present')) AS WorkedDays, " +
+        "SUM(p.Attendance NOT IN ('Present', 'Absent', 'Weekly Off', 'Holiday', 'Half Day')) AS `Leave`";
+
+    private const string TotalsColumns = EmpColumns + ", " + Counts + ", SUM(p.LateInMins > 0) AS LateDays, " +
+        "SUM(p.EarlyOutMins > 0) AS EarlyExitDays, " + Worked + " AS WorkedDays, " +
         "TIME_FORMAT(SEC_TO_TIME(60 * SUM(IFNULL(p.HoursWorkInMins, TIME_TO_SEC(p.HrsWork) / 60))), '%H:%i') AS WorkHrs, " +
         "TIME_FORMAT(SEC_TO_TIME(60 * SUM(IFNULL(p.OtMins, 0))), '%H:%i') AS OTHrs, COUNT(*) AS TotalDays";
 
     public DataSet SelectDetailAttendSummary(string from, string to, string empId, string name, string level, string group, string grade, int parentId,
         int designation, string gender, int category, int type, long autoId)
     {
-        return Days(TotalsColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, "", designation, gender, 0, autoId));
+        return Days(TotalsColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, "", designation, gender, 0, autoId, category, type));
     }
 
     #endregion
@@ -275,9 +299,8 @@ public partial class GetReports
     /// <summary>Attendance counts of a day by department ("Table") and by shift ("Table1").</summary>
     public DataSet SelectSummaryReport(string date, string group, int parentId, int shift, int reportType, long autoId)
     {
-        ViewerFilter f = F(date, date, "", "", "", group, "", "", 0, "", shift, autoId);
-        string counts = "SUM(p.Attendance = 'Present') AS Present, SUM(p.Attendance = 'Absent') AS Absent, SUM(p.Attendance = 'Weekly Off') AS WeeklyOff, " +
-            "SUM(p.Attendance = 'Holiday') AS Holiday, SUM(p.Attendance NOT IN ('Present', 'Absent', 'Weekly Off', 'Holiday')) AS `Leave`, COUNT(*) AS Total";
+        ViewerFilter f = F(date, date, "", "", Levels(parentId, group), group, "", "", 0, "", shift, autoId);
+        string counts = Counts + ", COUNT(*) AS Total";
         DataSet ds = Days("l.LevelName AS Department, " + counts, "GROUP BY l.LevelName", "l.LevelName", f);
         DataTable shifts = Days("p.Shift_Id AS ShiftId, CONCAT(IFNULL(p.Shift_StartTime, ''), '-', IFNULL(p.Shift_EndTime, '')) AS Shift, " + counts,
             "GROUP BY p.Shift_Id, p.Shift_StartTime, p.Shift_EndTime", "p.Shift_Id", f).Tables[0].Copy();
@@ -288,16 +311,17 @@ public partial class GetReports
 
     public DataSet SelectDetailsReport(string date, string group, int parentId, int shift, long autoId)
     {
-        return Days(DayColumns + ", p.Attendance AS Attendance, p.HrsWork AS HrsWork", "", null, F(date, date, "", "", "", group, "", "", 0, "", shift, autoId));
+        return Days(DayColumns + ", p.Attendance AS Attendance, p.HrsWork AS HrsWork", "", null, F(date, date, "", "", Levels(parentId, group), group, "", "", 0, "", shift, autoId));
     }
 
     #endregion
 
     #region Punches (raw data)
 
-    private static DataSet Punches(string from, string to, string empId, string name, string group, int designation, string gender, long autoId, string terminal)
+    private static DataSet Punches(string from, string to, string empId, string name, string group, int parentId, int category, int type, int designation,
+        string gender, long autoId, string terminal)
     {
-        ViewerFilter f = F(from, to, empId, name, "", group, "", "", designation, gender, 0, autoId);
+        ViewerFilter f = F(from, to, empId, name, Levels(parentId, group), group, "", "", designation, gender, 0, autoId, category, type);
         return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", c.Clk_Date AS PunchDate, c.Clk_InTime AS InTime, c.Clk_OutTime AS OutTime, " +
             "c.Clk_InPunchType AS InPunchType, c.Clk_OutPunchType AS OutPunchType, c.Clk_TerminalId AS TerminalId FROM TA_Tbl_ClockDetails c " +
             "JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId " +
@@ -309,13 +333,13 @@ public partial class GetReports
     public DataSet RawData(string from, string to, string empId, string name, string group, int parentId, int category, int type, int designation,
         string gender, int processType, long autoId, string deviceId)
     {
-        return Punches(from, to, empId, name, group, designation, gender, autoId, deviceId);
+        return Punches(from, to, empId, name, group, parentId, category, type, designation, gender, autoId, deviceId);
     }
 
     public DataSet RawDataDashBoard(string from, string to, string empId, string name, string group, int parentId, int category, int type, int designation,
         string gender, long autoId)
     {
-        return Punches(from, to, empId, name, group, designation, gender, autoId, "");
+        return Punches(from, to, empId, name, group, parentId, category, type, designation, gender, autoId, "");
     }
 
     #endregion
@@ -330,7 +354,7 @@ public partial class GetReports
             "", null, f).Tables[0];
         DataTable grid = new DataTable("Table");
         foreach (string c in new[] { "EmployeeId", "EmployeeName", "Department", "Designation", "Gender" }) grid.Columns.Add(c);
-        foreach (string c in new[] { "Present", "Absent", "Leave", "WeeklyOff", "Holiday", "TotalOT" }) grid.Columns.Add(c, typeof(int));
+        foreach (string c in new[] { "Present", "Absent", "Leave", "WeeklyOff", "Holiday", "TotalOT" }) grid.Columns.Add(c, typeof(double));
         for (int i = 1; i <= 31; i++) grid.Columns.Add("Day" + i);
         DataRow row = null;
         foreach (DataRow d in days.Rows)
@@ -343,9 +367,10 @@ public partial class GetReports
                 grid.Rows.Add(row);
             }
             string attendance = Convert.ToString(d["Attendance"]);
-            string total = attendance == "Present" ? "Present" : attendance == "Absent" ? "Absent" : attendance == "Weekly Off" ? "WeeklyOff" : attendance == "Holiday" ? "Holiday" : "Leave";
-            row[total] = (int)row[total] + 1;
-            row["TotalOT"] = (int)row["TotalOT"] + (d["OtMins"] == DBNull.Value ? 0 : Convert.ToInt32(d["OtMins"]));
+            string total = attendance == "Present" || attendance == "Half Day" ? "Present" : attendance == "Absent" ? "Absent" : attendance == "Weekly Off" ? "WeeklyOff" : attendance == "Holiday" ? "Holiday" : "Leave";
+            row[total] = (double)row[total] + (attendance == "Half Day" ? 0.5 : 1);
+            if (attendance == "Half Day") row["Absent"] = (double)row["Absent"] + 0.5;
+            row["TotalOT"] = (double)row["TotalOT"] + (d["OtMins"] == DBNull.Value ? 0 : Convert.ToInt32(d["OtMins"]));
             string code = attendance == "Present" ? "P" : attendance == "Absent" ? "A" : attendance == "Weekly Off" ? "WO" : attendance == "Holiday" ? "H" : attendance;
             row["Day" + Convert.ToDateTime(d["PDate"]).Day] = details && attendance == "Present" ? d["InTime"] + "-" + d["OutTime"] : code;
         }
@@ -366,19 +391,19 @@ public partial class GetReports
     public DataSet SelectInOutEmployeeSummary(string empId, string name, string level, string category, string type, string group, string grade, string card,
         int parentId, string from, string to, int designation, string gender, long autoId)
     {
-        return MusterRoll(Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), false), from, to);
+        return MusterRoll(Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, Id(category), Id(type)), false), from, to);
     }
 
     public DataSet SelectInOutEmployeeNew(string empId, string name, string level, string category, string type, string group, string grade, string card,
         int parentId, string from, string to, int designation, string gender, long autoId)
     {
-        return MusterRoll(Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), true), from, to);
+        return MusterRoll(Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, Id(category), Id(type)), true), from, to);
     }
 
     public DataSet SelectGeneralMonthlyAttendanceReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int shift, long autoId)
     {
-        return Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), false);
+        return Grid(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), false);
     }
 
     /// <summary>Monthly attendance: the days of each employee ("Table") and each employee's totals ("Table1").
@@ -387,7 +412,7 @@ public partial class GetReports
         int category, int type, string group, string grade, string card, int parentId, int designation, string gender, int shift, int loadingVersion,
         long autoId, int dashboard)
     {
-        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId);
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type);
         DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance, p.LateIn AS LateIn, p.EarlyOut AS EarlyOut, p.HrsWork AS HrsWork, p.HrsOT AS HrsOT, " +
             "p.BreakHrs AS BreakHrs, (IFNULL(p.HoursWorkInMins, 0) < @MinWork) AS BelowMinHours", "", null, f, "@MinWork", Minutes(minWorkHours));
         DataTable totals = Days(TotalsColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", f).Tables[0].Copy();
@@ -418,13 +443,13 @@ public partial class GetReports
     {
         string op = Array.IndexOf(new[] { ">", "<", "=", ">=", "<=" }, (totalDays ?? "").Trim()) >= 0 ? totalDays.Trim() : ">=";
         return Days(TotalsColumns, "GROUP BY e.Employee_Id HAVING WorkedDays " + op + " @Days", "e.Employee_Code_Id",
-            F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), "@Days", noOfDays);
+            F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type), "@Days", noOfDays);
     }
 
     public DataSet SelectLessHoursWorkedReport(string empId, string from, string to, string name, int shift, int category, int type, string group, string grade,
         string card, int parentId, int designation, string gender, string summaryOrDetail, long autoId)
     {
-        ViewerFilter f = F(from, to, empId, name, "", group, grade, card, designation, gender, shift, autoId);
+        ViewerFilter f = F(from, to, empId, name, Levels(parentId, group), group, grade, card, designation, gender, shift, autoId, category, type);
         if (summaryOrDetail == "D")
         {
             return Days(DayColumns + ", p.HrsWork AS HrsWork, p.WorkHrs AS ShiftHrs, p.HrsLess AS HrsLess, p.LessHoursInMins AS LessMins", "AND p.LessHoursInMins > 0", null, f);
@@ -436,14 +461,14 @@ public partial class GetReports
     public DataSet SelectCountfactorWorkingdays(string name, string empId, string from, string to, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId)
     {
-        return Days(TotalsColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+        return Days(TotalsColumns, "GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     public DataSet SelectWorkedDaysDetailsWithDeviations_Angler(string empId, string level, string from, string to, string name, int category, int type,
         string group, string grade, string card, long autoId, int designation, int parentId, string gender)
     {
         return Days(TotalsColumns + ", TIME_FORMAT(SEC_TO_TIME(60 * SUM(IFNULL(p.LessHoursInMins, 0))), '%H:%i') AS DeviationHrs", "GROUP BY e.Employee_Id",
-            "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+            "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     public DataSet SelectMonthlyDeviationHrs(string empId, string level, string from, string to, string name, int category, int type, string group,
@@ -452,14 +477,14 @@ public partial class GetReports
         return Days(EmpColumns + ", COUNT(*) AS WorkedDays, TIME_FORMAT(SEC_TO_TIME(60 * SUM(IFNULL(TIME_TO_SEC(p.WorkHrs) / 60, 0))), '%H:%i') AS ShiftHrs, " +
             "TIME_FORMAT(SEC_TO_TIME(60 * SUM(IFNULL(p.HoursWorkInMins, 0))), '%H:%i') AS WorkHrs, SUM(IFNULL(p.LessHoursInMins, 0)) AS DeviationMins, " +
             "TIME_FORMAT(SEC_TO_TIME(60 * SUM(IFNULL(p.LessHoursInMins, 0))), '%H:%i') AS DeviationHrs, @Link AS Link",
-            "AND p.Attendance = 'Present' GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, 0, "", 0, autoId), "@Link", link);
+            "AND p.Attendance = 'Present' GROUP BY e.Employee_Id", "e.Employee_Code_Id", F(from, to, empId, name, level, group, grade, card, 0, "", 0, autoId, category, type), "@Link", link);
     }
 
     public DataSet SelectDailyDeviationReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string card, long autoId, int parentId, int designation, string gender, int size)
     {
         return Days(DayColumns + ", p.WorkHrs AS ShiftHrs, p.HrsWork AS HrsWork, p.HrsLess AS DeviationHrs, p.LessHoursInMins AS DeviationMins",
-            "AND p.LessHoursInMins > 0", null, F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+            "AND p.LessHoursInMins > 0", null, F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     /// <summary>First in punch against the shift start, in minutes (positive: after the start); only days deviating by at least the given hours.</summary>
@@ -468,7 +493,7 @@ public partial class GetReports
     {
         return Days(DayColumns + ", (TIME_TO_SEC(p.InTime) - TIME_TO_SEC(p.Shift_StartTime)) DIV 60 AS DeviationMins",
             "AND p.InTime " + NotZero + " AND ABS(TIME_TO_SEC(p.InTime) - TIME_TO_SEC(p.Shift_StartTime)) DIV 60 >= @Max", null,
-            F(from, to, empId, name, level, group, grade, "", 0, "", 0, autoId), "@Max", Minutes(maxDeviationHrs));
+            F(from, to, empId, name, level, group, grade, "", 0, "", 0, autoId, category, type), "@Max", Minutes(maxDeviationHrs));
     }
 
     #endregion
@@ -490,13 +515,13 @@ public partial class GetReports
     public DataSet SelectWeeklyWorkHours(string empId, string level, string from, string to, string name, int category, int type, string group, string grade,
         string card, int parentId, int shift, int designation, string gender, long autoId)
     {
-        return Weekly(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+        return Weekly(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type));
     }
 
     public DataSet SelectWeeklyWorkHours_Angler(string empId, string level, string from, string to, string name, int category, int type, string group,
         string grade, string card, long autoId, int parentId, int shift)
     {
-        return Weekly(F(from, to, empId, name, level, group, grade, card, 0, "", shift, autoId));
+        return Weekly(F(from, to, empId, name, level, group, grade, card, 0, "", shift, autoId, category, type));
     }
 
     private const string OverTimeColumns = DayColumns + ", p.HrsWork AS HrsWork, p.HrsOT AS HrsOT, p.OtMins AS OtMins, p.OvertimeStatus AS OvertimeStatus";
@@ -511,7 +536,7 @@ public partial class GetReports
     public DataSet SelectOverTime(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string status, string card, int parentId, int designation, string gender, string sanctionType, long autoId)
     {
-        return Days(OverTimeColumns, OverTimeWhere, null, WithStatus(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), status));
+        return Days(OverTimeColumns, OverTimeWhere, null, WithStatus(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), status));
     }
 
     public DataSet SelectOverTimeCompOff(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
@@ -524,7 +549,7 @@ public partial class GetReports
         string group, string grade, string status, string card, int parentId, int designation, string gender, decimal ratePerHour, long autoId)
     {
         return Days(OverTimeColumns + ", ROUND(p.OtMins * @Rate / 60, 2) AS Amount", OverTimeWhere, null,
-            WithStatus(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId), status), "@Rate", ratePerHour);
+            WithStatus(F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), status), "@Rate", ratePerHour);
     }
 
     /// <summary>Every employee's over time of all processed days.</summary>
@@ -581,7 +606,7 @@ public partial class GetReports
                 return SelectSummaryReport(f.From, f.Group, 0, f.Shift, 1, f.AutoId);
             case "RawDataDetailed":
             case "Report_RawData":
-                return Punches(f.From, f.To, f.EmpId, f.Name, f.Group, f.Designation, f.Gender, f.AutoId, "");
+                return Punches(f.From, f.To, f.EmpId, f.Name, f.Group, 0, 0, 0, f.Designation, f.Gender, f.AutoId, "");
             case "Report_Monthly_Attendance":
             case "MonthlyAttendance":
                 return SelectMonthlyAttendanceReport("", s(new[] { "MinWorkHours" }), f.From, f.To, f.Name, f.Level, f.EmpId, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, f.Shift, 0, f.AutoId, 0);

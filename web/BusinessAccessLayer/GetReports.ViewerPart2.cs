@@ -24,13 +24,13 @@ public partial class GetReports
     public DataSet SelectEmployee(string from, string to, string empId, int shift, string name, string level, int category, int type, string empStatus,
         string group, string grade, string swipeOption, string card, int parentId, int designation, string gender, long autoId, int expiryDays)
     {
-        return Employees(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+        return Employees(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     public DataSet SelectEmployeeHistory(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId)
     {
-        return Employees(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+        return Employees(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     public DataSet SelectEmployeeHistory_Arabic(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
@@ -75,7 +75,7 @@ public partial class GetReports
         int type, string group, string grade, string card, int parentId, int designation, string gender, long autoId)
     {
         return Rows(LeaveColumns, LeaveTable, LeaveWhere, "e.Employee_Code_Id, x.Leave_FromDate",
-            StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), status), "@LeaveType", leaveType ?? "");
+            StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type), status), "@LeaveType", leaveType ?? "");
     }
 
     /// <summary>Days taken of each leave type by each employee in the dates (and leave year).</summary>
@@ -84,14 +84,14 @@ public partial class GetReports
     {
         return Rows(EmpColumns + ", t.LeaveType AS LeaveType, t.LeaveTypeName AS LeaveTypeName, COUNT(*) AS Applications, SUM(x.NoOfDays) AS NoOfDays",
             LeaveTable, LeaveWhere + "AND (@Year <= 0 OR x.YearSettings_Id = @Year) GROUP BY e.Employee_Id, t.LeaveType_Id", "e.Employee_Code_Id, t.LeaveType",
-            StatusList(F(from, to, empId, name, "", group, grade, card, designation, gender, 0, autoId), status), "@LeaveType", leaveType ?? "", "@Year", yearSettingId);
+            StatusList(F(from, to, empId, name, Levels(parentId, group), group, grade, card, designation, gender, 0, autoId, category, type), status), "@LeaveType", leaveType ?? "", "@Year", yearSettingId);
     }
 
     /// <summary>The leaves ("Table"; unplanned = 1: only those applied on or after their first day) and the months of the dates ("Table1").</summary>
     public DataSet SelectLeave_Angler(string from, string to, string empId, int shift, string name, string level, string leaveType, string status,
         int category, int type, string group, string grade, string card, long autoId, int unplanned, int parentId, int designation, string gender)
     {
-        ViewerFilter f = StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), status);
+        ViewerFilter f = StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type), status);
         DataSet ds = Rows(LeaveColumns + ", " + LeaveKind + " AS LeaveKind, MONTH(x.Leave_FromDate) AS MonthNo", LeaveTable,
             LeaveWhere + "AND (@Unplanned = 0 OR " + LeaveKind + " <> 'Planned')", "e.Employee_Code_Id, x.Leave_FromDate", f, "@LeaveType", leaveType ?? "", "@Unplanned", unplanned);
         DataTable months = new DataTable("Table1");
@@ -133,7 +133,7 @@ public partial class GetReports
     public DataSet SelectPermissionReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string status, string card, int parentId, int designation, string gender, long autoId)
     {
-        ViewerFilter f = StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), status);
+        ViewerFilter f = StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type), status);
         return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", x.Permission_Date AS PermissionDate, x.Permission_FromTime AS FromTime, x.Permission_ToTime AS ToTime, " +
             "x.No_Of_Hours AS NoOfHours, x.Reason AS Reason, x.Status AS Status FROM TA_Tbl_Permission x JOIN TA_Tbl_Employee e ON e.Employee_Code_Id = x.Employee_Code_Id " +
             "LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId WHERE " + EmpWhere +
@@ -146,20 +146,21 @@ public partial class GetReports
     {
         return Rows(EmpColumns + ", x.EntryDate AS EntryDate, x.InTime AS InTime, x.OutTime AS OutTime, x.Reason AS Reason, x.Status AS Status", "TA_Tbl_ManualTimeEntry x",
             "AND (@From = '' OR x.EntryDate >= @From) AND (@To = '' OR x.EntryDate <= @To) " + StatusWhere, "e.Employee_Code_Id, x.EntryDate",
-            StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId), status));
+            StatusList(F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type), status));
     }
 
-    /// <summary>On-duty entries: the 'In Duty' punch (start of the duty) with the next 'Out Duty' punch of the day (its end), and the reason.</summary>
+    /// <summary>On-duty entries as the service's CalculateOnDutyWorkHours reads them: an 'In Duty' out punch (start of the duty) with the next 'Out Duty'
+    /// in punch of the day (its end), and the reason.</summary>
     public DataSet SelectOnDutyEntryReport(string name, string empId, string from, string to, string level, int category, int type, string group,
         string grade, string status, string card, int parentId, int designation, string gender, long autoId)
     {
-        return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", s.Clk_Date AS DutyDate, s.Clk_InDate AS FromDate, s.Clk_InTime AS FromTime, x.Clk_InDate AS ToDate, " +
+        return DBHelper.ExecuteDataSet("SELECT " + EmpColumns + ", s.Clk_Date AS DutyDate, s.Clk_OutDate AS FromDate, s.Clk_OutTime AS FromTime, x.Clk_InDate AS ToDate, " +
             "x.Clk_InTime AS ToTime, s.Reason AS Reason FROM TA_Tbl_ClockDetails s JOIN TA_Tbl_Employee e ON e.SwipeCard = s.Clk_EmpId " +
             "LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId " +
             "LEFT JOIN TA_Tbl_ClockDetails x ON x.Clk_Id = (SELECT MIN(o.Clk_Id) FROM TA_Tbl_ClockDetails o WHERE o.Clk_EmpId = s.Clk_EmpId " +
             "AND o.Clk_Date = s.Clk_Date AND o.Clk_InPunchType = 'Out Duty' AND o.Clk_Id > s.Clk_Id AND o.IsVoid = 0) " +
-            "WHERE s.Clk_InPunchType = 'In Duty' AND s.IsVoid = 0 AND " + EmpWhere + "AND (@From = '' OR s.Clk_Date >= @From) AND (@To = '' OR s.Clk_Date <= @To) " +
-            "ORDER BY e.Employee_Code_Id, s.Clk_Date, s.Clk_InTime", F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId).Parameters());
+            "WHERE s.Clk_OutPunchType = 'In Duty' AND s.IsVoid = 0 AND " + EmpWhere + "AND (@From = '' OR s.Clk_Date >= @From) AND (@To = '' OR s.Clk_Date <= @To) " +
+            "ORDER BY e.Employee_Code_Id, s.Clk_Date, s.Clk_OutTime", F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type).Parameters());
     }
 
     /// <summary>The active employees (and whether a report leaves them out: none here) whose shift the shift report checks.</summary>
@@ -168,7 +169,7 @@ public partial class GetReports
     {
         DataSet ds = Rows("e.Employee_Id AS empAutoId, e.Employee_Code_Id AS Employee_Id, e.Employee_Name AS empname, l.LevelName AS name, " +
             "d.DesignationName AS TitleName, e.Gender AS Gender", "TA_Tbl_Employee x", "", "e.Employee_Code_Id",
-            F("", "", empId, name, level, group, grade, card, designation, gender, 0, autoId));
+            F("", "", empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
         ds.Tables[0].Columns.Add(new DataColumn("Report_Exclude", typeof(bool)) { DefaultValue = false });
         return ds;
     }
@@ -191,7 +192,7 @@ public partial class GetReports
         return Rows("IF(DAYNAME(@From) IN (IFNULL(x.WeeklyOff1, ''), IFNULL(x.WeeklyOff2, '')), -1, x.Shift_Id) AS ShiftId, " + ShiftDayColumns,
             "TA_Tbl_EmployeeShift x JOIN TA_Tbl_Shift s ON s.Shift_Id = x.Shift_Id", "AND (@Shift <= 0 OR x.Shift_Id = @Shift) AND x.FromDate = " +
             "(SELECT MAX(y.FromDate) FROM TA_Tbl_EmployeeShift y WHERE y.Employee_Id = x.Employee_Id AND y.FromDate <= @From)", "e.Employee_Code_Id",
-            F(from, from, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+            F(from, from, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type));
     }
 
     /// <summary>Each employee's temporary shift on the day, of the shift asked for.</summary>
@@ -200,7 +201,7 @@ public partial class GetReports
     {
         return Rows("x.Shift_Id AS ShiftId, " + ShiftDayColumns, "TA_Tbl_TempShift x JOIN TA_Tbl_Shift s ON s.Shift_Id = x.Shift_Id",
             "AND (@Shift <= 0 OR x.Shift_Id = @Shift) AND @From BETWEEN x.FromDate AND x.ToDate", "e.Employee_Code_Id",
-            F(from, from, empId, name, level, group, grade, card, designation, gender, shift, autoId));
+            F(from, from, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type));
     }
 
     /// <summary>The processed attendance of a day on a shift (0: every shift) in the levels.</summary>
@@ -213,9 +214,9 @@ public partial class GetReports
     /// <summary>A month a row for each employee: day columns 1..31 with the shift id of that day (-1: weekly off) from the allocations
     /// (permanent or temporary) that cover the dates, then Gender and four more employee columns, as the viewer's grid reads them.</summary>
     private static DataSet ShiftGrid(string from, string to, string name, string level, string empId, string group, string grade, string card,
-        int designation, string gender, long autoId, bool temporary)
+        int designation, string gender, long autoId, bool temporary, int category, int type)
     {
-        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId);
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type);
         if (f.From == "" || f.To == "")
         {
             return Empty();
@@ -239,14 +240,14 @@ public partial class GetReports
     public DataSet SelectShiftAllocationReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int exportType, long autoId)
     {
-        return ShiftGrid(from, to, name, level, empId, group, grade, card, designation, gender, autoId, false);
+        return ShiftGrid(from, to, name, level, empId, group, grade, card, designation, gender, autoId, false, category, type);
     }
 
     /// <summary>The grid and, as "Table1", the shifts (the package 158 form reads both).</summary>
     public DataSet SelectShiftAllocationReport_Solvimex(string from, string to, string name, string level, string empId, int category, int type,
         string group, string grade, string card, int parentId, int designation, string gender, int exportType, long autoId)
     {
-        DataSet ds = ShiftGrid(from, to, name, level, empId, group, grade, card, designation, gender, autoId, false);
+        DataSet ds = ShiftGrid(from, to, name, level, empId, group, grade, card, designation, gender, autoId, false, category, type);
         DataTable shifts = GetShiftShortNameWithOutTime().Copy();
         shifts.TableName = "Table1";
         ds.Tables.Add(shifts);
@@ -256,7 +257,7 @@ public partial class GetReports
     public DataSet SelectTempShiftAllocationReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int exportType, long autoId)
     {
-        return ShiftGrid(from, to, name, level, empId, group, grade, card, designation, gender, autoId, true);
+        return ShiftGrid(from, to, name, level, empId, group, grade, card, designation, gender, autoId, true, category, type);
     }
 
     public DataTable GetShiftShortNameWithOutTime()
@@ -268,7 +269,7 @@ public partial class GetReports
     public DataSet SelectNotAllocationReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, long autoId)
     {
-        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId);
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type);
         if (f.From == "" || f.To == "")
         {
             return Empty();
@@ -285,7 +286,7 @@ public partial class GetReports
     {
         return Rows(EmpColumns + ", e.DateOfJoining AS DateOfJoining", "TA_Tbl_Employee x", "AND NOT EXISTS (SELECT 1 FROM TA_Tbl_Emp_LeavePolicy y " +
             "WHERE y.Employee_Id = e.Employee_Id AND (@To = '' OR y.FromDate <= @To) AND (@From = '' OR y.ToDate >= @From))", "e.Employee_Code_Id",
-            F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+            F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     /// <summary>Employee documents that expire within the dates.</summary>
@@ -294,7 +295,7 @@ public partial class GetReports
     {
         return Rows(EmpColumns + ", x.DocumentName AS DocumentName, x.DocumentNo AS DocumentNo, x.IssueDate AS IssueDate, x.ExpiryDate AS ExpiryDate",
             "TA_Tbl_EmployeeDocument x", "AND (@From = '' OR x.ExpiryDate >= @From) AND (@To = '' OR x.ExpiryDate <= @To)", "x.ExpiryDate, e.Employee_Code_Id",
-            F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId));
+            F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type));
     }
 
     /// <summary>Audit trail rows of the dates, of one table ("" or "All": every table) and operation.</summary>
@@ -319,7 +320,7 @@ public partial class GetReports
         string card, int parentId, int designation, string gender, long autoId)
     {
         return Rows(PayColumns, PayTable, "AND (IFNULL(@Closure, '') IN ('', '0') OR x.MonthClosure_Id = @Closure) GROUP BY e.Employee_Id, m.MonthClosure_Id",
-            "m.FromDate, e.Employee_Code_Id", F("", "", empId, name, level, group, grade, card, designation, gender, 0, autoId), "@Closure", monthClosureId ?? "");
+            "m.FromDate, e.Employee_Code_Id", F("", "", empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type), "@Closure", monthClosureId ?? "");
     }
 
     /// <summary>Leave balances of the leave year asked for ("" or 0: every year).</summary>
@@ -329,14 +330,14 @@ public partial class GetReports
         return Rows(EmpColumns + ", y.YearName AS YearName, t.LeaveType AS LeaveType, t.LeaveTypeName AS LeaveTypeName, x.OpeningBalance AS OpeningBalance, " +
             "x.LeavesTaken AS LeavesTaken, x.EncashedDays AS EncashedDays, x.RemainingNoOfLeaves AS RemainingNoOfLeaves", "TA_Tbl_YearClosure x JOIN TA_Tbl_LeaveType t " +
             "ON t.LeaveType_Id = x.LeaveType_Id JOIN TA_Tbl_YearSettings y ON y.YearSettings_Id = x.YearSettings_Id", "AND (IFNULL(@Year, '') IN ('', '0') OR x.YearSettings_Id = @Year)",
-            "y.FromDate, e.Employee_Code_Id, t.LeaveType", F("", "", empId, name, level, group, grade, card, designation, gender, 0, autoId), "@Year", yearSettingsId ?? "");
+            "y.FromDate, e.Employee_Code_Id, t.LeaveType", F("", "", empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type), "@Year", yearSettingsId ?? "");
     }
 
     /// <summary>Payslips of the closed months within the dates: the pay ("Table") and its lines ("Table1", which the payslip shows).</summary>
     public DataSet SelectPayslipReport(string from, string to, string name, string level, string empId, int category, int type, string group, string grade,
         string card, int parentId, int designation, string gender, int shift, long autoId)
     {
-        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId);
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, 0, autoId, category, type);
         DataSet ds = Rows(PayColumns, PayTable, PayDates + "GROUP BY e.Employee_Id, m.MonthClosure_Id", "m.FromDate, e.Employee_Code_Id", f);
         DataTable lines = Rows(EmpColumns + ", m.MonthName AS MonthName, x.Component AS Component, x.ComponentType AS ComponentType, x.Amount AS Amount", PayTable,
             PayDates, "m.FromDate, e.Employee_Code_Id, x.ComponentType DESC, x.PayrollLine_Id", f).Tables[0].Copy();
@@ -351,7 +352,7 @@ public partial class GetReports
     {
         const string Count = "(SELECT COUNT(*) FROM TA_Tbl_ProcessedData p WHERE p.Employee_Id = e.Employee_Id AND p.PDate BETWEEN m.FromDate AND m.ToDate AND p.Attendance = '{0}')";
         return Rows(PayColumns + ", " + string.Format(Count, "Present") + " AS PresentDays, " + string.Format(Count, "Absent") + " AS AbsentDays", PayTable,
-            PayDates + "GROUP BY e.Employee_Id, m.MonthClosure_Id", "m.FromDate, e.Employee_Code_Id", F(from, to, empId, name, "", group, grade, "", designation, gender, 0, autoId));
+            PayDates + "GROUP BY e.Employee_Id, m.MonthClosure_Id", "m.FromDate, e.Employee_Code_Id", F(from, to, empId, name, Levels(parentId, group), group, grade, "", designation, gender, 0, autoId, category, type));
     }
 
     /// <summary>Daily wagers' (employees with a daily wage) pay for their processed days: the wage of a present (half for a half) day less a penalty of the
@@ -361,7 +362,7 @@ public partial class GetReports
     {
         const string Wage = "ROUND(e.DailyWage * CASE p.Attendance WHEN 'Present' THEN 1 WHEN 'Half Day' THEN 0.5 ELSE 0 END, 2)";
         const string Penalty = "ROUND(e.DailyWage / 480 * (IFNULL(p.LateInMins, 0) + IFNULL(p.EarlyOutMins, 0)), 2)";
-        ViewerFilter f = F(from, to, empId, name, level, group, grade, "", designation, gender, shift, autoId);
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, "", designation, gender, shift, autoId, category, type);
         if (detailed == 1)
         {
             return Days(DayColumns + ", p.Attendance AS Attendance, p.LateInMins AS LateInMins, p.EarlyOutMins AS EarlyOutMins, e.DailyWage AS DailyWage, " + Wage +
@@ -375,7 +376,7 @@ public partial class GetReports
     public DataSet GetContractorAttendanceReport(string from, string to, string name, string level, string empId, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int shift, long autoId)
     {
-        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId);
+        ViewerFilter f = F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type);
         DataSet ds = Days(DayColumns + ", p.Attendance AS Attendance, p.HrsWork AS HrsWork, p.HrsOT AS HrsOT", "AND e.EmployeeType = 'Contract'", null, f);
         DataTable totals = Days(TotalsColumns, "AND e.EmployeeType = 'Contract' GROUP BY e.Employee_Id", "e.Employee_Code_Id", f).Tables[0].Copy();
         totals.TableName = "Table1";
