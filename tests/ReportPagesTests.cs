@@ -174,6 +174,8 @@ namespace Tests
                 Assert.Contains("Excel_Export.aspx?ReportName=Early Exit", WebUtility.UrlDecode(site.LastUrl));
                 Assert.Contains("Early Exit Report From - 02/11/2026 To 15/11/2026", xls);
                 foreach (string code in Fortnight("EarlyOutMins > 0")) Assert.Contains(">" + code + "<", xls);
+                // E004 on 05-Nov: out at 15:00, early by 02:00 (120 minutes).
+                Assert.Contains(">15:00</td><td class='xl70'>02:00</td><td class='xl70'>120</td></tr>", xls);
                 string again = site.Get(site.LastUrl.Replace(Site.Root, ""));
                 Assert.Contains("There is no data to export", again);
             }

@@ -185,14 +185,25 @@ namespace Tests
             }
         }
 
+        /// <summary>Unattended, as the report scheduler opens it: no login, the English texts. Schedule 1 is the seeded late-entry one.</summary>
         [Fact]
         public void ScheduledRunProducesItsReport()
         {
-            using (Site site = Site.LoggedIn("viewer", "viewer123"))
+            Db.Execute("INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, CompanyId) VALUES (91, 'Report_Permission', '0', " +
+                "'@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@EmployeeName=,@LevelID=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@Status=All,@EmpAutoId=0', 1)");
+            try
             {
-                string page = site.Get(Viewer + "ScheduleId=" + Encrypt("1") + "&FromDate=" + Encrypt("01/11/2026") + "&ToDate=" + Encrypt("30/11/2026") +
-                    "&DateFormat=" + Encrypt("dd/MM/yyyy"));
-                ShowsExactly(page, Employees("LateInMins > 0"));
+                using (Site site = new Site())
+                {
+                    string run = "&FromDate=" + Encrypt("01/11/2026") + "&ToDate=" + Encrypt("30/11/2026") + "&DateFormat=" + Encrypt("dd/MM/yyyy") +
+                        "&Language=" + Encrypt("English_US");
+                    ShowsExactly(site.Get(Viewer + "ScheduleId=" + Encrypt("1") + run), Employees("LateInMins > 0"));
+                    Assert.Contains("School visit", site.Get(Viewer + "ScheduleId=" + Encrypt("91") + run));
+                }
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_EmailSchedule WHERE ScheduleId = 91");
             }
         }
 

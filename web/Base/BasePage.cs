@@ -12,7 +12,8 @@ namespace Base
 
         protected virtual void Page_Load(object sender, EventArgs e)
         {
-            if (Session["user"] == null || Convert.ToString(Session["user"]) == string.Empty)
+            // A scheduled run (ScheduleId: the report scheduler's link, encrypted) runs without a login.
+            if ((Session["user"] == null || Convert.ToString(Session["user"]) == string.Empty) && Request.QueryString["ScheduleId"] == null)
             {
                 Response.Redirect("~/Index.aspx");
             }

@@ -29,8 +29,10 @@ public partial class GetReports
         }
     }
 
-    private const string EmpColumns = "e.Employee_Id AS EmpAutoId, e.Employee_Code_Id AS EmployeeId, e.Employee_Name AS EmployeeName, " +
-        "l.LevelName AS Department, d.DesignationName AS Designation, e.Gender AS Gender";
+    private const string EmpNames = "e.Employee_Code_Id AS EmployeeId, e.Employee_Name AS EmployeeName, l.LevelName AS Department, " +
+        "d.DesignationName AS Designation, e.Gender AS Gender";
+
+    private const string EmpColumns = "e.Employee_Id AS EmpAutoId, " + EmpNames;
 
     private const string EmpJoins = " JOIN TA_Tbl_Employee e ON e.Employee_Id = p.Employee_Id LEFT JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId " +
         "LEFT JOIN TA_Tbl_Designation d ON d.DesignationId = e.DesignationId ";
@@ -116,10 +118,10 @@ public partial class GetReports
 
     #region Header and dates
 
-    /// <summary>The company header of a level: the level, its company.</summary>
+    /// <summary>The company header of a level: the level's name (first: callers read Rows[0][0] as the heading), its id, its company.</summary>
     public DataTable getHeader(int levelId)
     {
-        return DBHelper.ExecuteDataTable("SELECT l.LevelId, l.LevelName AS name, c.CompanyName AS CompanyName, '' AS city FROM TA_Tbl_OrgLevels l " +
+        return DBHelper.ExecuteDataTable("SELECT l.LevelName AS name, l.LevelId, c.CompanyName AS CompanyName, '' AS city FROM TA_Tbl_OrgLevels l " +
             "JOIN TA_Tbl_Company c ON c.CompanyId = l.CompanyId WHERE l.LevelId = @Id", "@Id", levelId);
     }
 
@@ -173,7 +175,9 @@ public partial class GetReports
     public DataSet SelectEarlyOutReportNew(string from, string to, string empId, int shift, string name, string level, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int exportType, string minExceptHours, long autoId)
     {
-        DataSet ds = Days(DayColumns + ", p.EarlyOut AS EarlyOut, p.EarlyOutMins AS EarlyOutMins", "AND p.EarlyOutMins > 0 AND p.EarlyOutMins >= @Min", null,
+        // The exception page's Excel export writes the first ten columns: the day's exception among them.
+        DataSet ds = Days(EmpNames + ", p.PDate AS PDate, p.Shift_EndTime AS ShiftEnd, p.OutTime AS OutTime, p.EarlyOut AS EarlyOut, p.EarlyOutMins AS EarlyOutMins, " +
+            "e.Employee_Id AS EmpAutoId, p.Shift_StartTime AS ShiftStart, p.InTime AS InTime", "AND p.EarlyOutMins > 0 AND p.EarlyOutMins >= @Min", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), "@Min", Minutes(minExceptHours));
         return exportType == 0 ? GraphByDay(ds) : ds;
     }
@@ -181,7 +185,8 @@ public partial class GetReports
     public DataSet SelectEarlyEntryReport(string empId, string level, string from, string to, string name, int shift, int category, int type, string group,
         string grade, string card, int parentId, int designation, string gender, int exportType, string minExceptHours, long autoId)
     {
-        DataSet ds = Days(DayColumns + ", " + EarlyEntryTime + " AS EarlyEntry", "AND p.EarlyEntry = '1' AND TIME_TO_SEC(" + EarlyEntryTime + ") / 60 >= @Min", null,
+        DataSet ds = Days(EmpNames + ", p.PDate AS PDate, p.Shift_StartTime AS ShiftStart, p.InTime AS InTime, " + EarlyEntryTime + " AS EarlyEntry, p.OutTime AS OutTime, " +
+            "e.Employee_Id AS EmpAutoId, p.Shift_EndTime AS ShiftEnd", "AND p.EarlyEntry = '1' AND TIME_TO_SEC(" + EarlyEntryTime + ") / 60 >= @Min", null,
             F(from, to, empId, name, level, group, grade, card, designation, gender, shift, autoId, category, type), "@Min", Minutes(minExceptHours));
         return exportType == 0 ? GraphByDay(ds) : ds;
     }
@@ -571,7 +576,7 @@ public partial class GetReports
         foreach (string part in (",@" + filters).Split(new[] { ",@" }, StringSplitOptions.RemoveEmptyEntries))
         {
             int eq = part.IndexOf('=');
-            if (eq > 0) v[part.Substring(0, eq).Trim()] = part.Substring(eq + 1).Trim();
+            if (eq > 0) v[part.Substring(0, eq).Trim().TrimStart('@')] = part.Substring(eq + 1).Trim();
         }
         Func<string[], string> s = keys => { foreach (string k in keys) { if (v.ContainsKey(k)) return v[k]; } return ""; };
         Func<string[], int> n = keys => { int i; return int.TryParse(s(keys), out i) ? i : 0; };
@@ -621,6 +626,20 @@ public partial class GetReports
             case "EmployeeInOut":
             case "MustoRollReport":
                 return Grid(f, reportType == "1");
+            case "Report_Permission":
+                return SelectPermissionReport(f.From, f.To, f.Name, f.Level, f.EmpId, 0, 0, f.Group, f.Grade, s(new[] { "Status" }), f.Card, 0, f.Designation, f.Gender, f.AutoId);
+            case "Report_Leave":
+                return reportType == "0" ? SelectLeave(f.From, f.To, f.EmpId, f.Shift, f.Name, f.Level, s(new[] { "LeaveType" }), s(new[] { "Status" }), 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, f.AutoId)
+                    : SelectLeaveSummary(f.From, f.To, f.EmpId, f.Shift, f.Name, s(new[] { "LeaveType" }), s(new[] { "Status" }), 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, f.AutoId, n(new[] { "YrSettingID" }));
+            case "Report_ManualTimeEntry":
+                return SelectManualTimeEntryReport(f.Name, f.EmpId, f.From, f.To, f.Level, 0, 0, f.Group, f.Grade, s(new[] { "Status" }), f.Card, 0, f.Designation, f.Gender, f.AutoId);
+            case "Report_OnDutyEntry":
+                return SelectOnDutyEntryReport(f.Name, f.EmpId, f.From, f.To, f.Level, 0, 0, f.Group, f.Grade, s(new[] { "Status" }), f.Card, 0, f.Designation, f.Gender, f.AutoId);
+            case "Report_Employee_Shift_Allocation":
+                return reportType == "1" ? SelectNotAllocationReport(f.From, f.To, f.Name, f.Level, f.EmpId, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, f.AutoId)
+                    : SelectShiftAllocationReport(f.From, f.To, f.Name, f.Level, f.EmpId, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, 0, f.AutoId);
+            case "ContractorAttendanceReport":
+                return GetContractorAttendanceReport(f.From, f.To, f.Name, f.Level, f.EmpId, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, f.Shift, f.AutoId);
         }
         return Empty();
     }

@@ -384,8 +384,20 @@ public partial class GetReports
         return ds;
     }
 
+    /// <summary>The working days of a month (number, year): its days less the holidays, the additional weekly offs (the n-th weekday of the month)
+    /// and the shift allocations' weekly offs, the calendar that the service's processing reads.</summary>
     public DataSet SelectTotalWorkingDays(string month, string year)
     {
-        return Empty();
+        int m, y;
+        if (!int.TryParse(month, out m) || !int.TryParse(year, out y) || m < 1 || m > 12)
+        {
+            return Empty();
+        }
+        return DBHelper.ExecuteDataSet("WITH RECURSIVE days (dy) AS (SELECT CAST(@Start AS DATE) UNION ALL SELECT dy + INTERVAL 1 DAY FROM days WHERE dy < LAST_DAY(@Start)) " +
+            "SELECT COUNT(*) AS TotalWokingDays FROM days WHERE NOT EXISTS (SELECT 1 FROM TA_Tbl_Holiday h WHERE h.HolidayDate = days.dy) " +
+            "AND NOT EXISTS (SELECT 1 FROM TA_Tbl_AdditionalWeekOff a WHERE a.Addl_WeekOff_Day = DAYNAME(days.dy) AND (DAY(days.dy) + 6) DIV 7 = " +
+            "FIELD(a.Addl_WeekOff_Week, 'First Week', 'Second Week', 'Third Week', 'Fourth Week', 'Fifth Week')) " +
+            "AND DAYNAME(days.dy) NOT IN (SELECT IFNULL(WeeklyOff1, '') FROM TA_Tbl_EmployeeShift UNION SELECT IFNULL(WeeklyOff2, '') FROM TA_Tbl_EmployeeShift)",
+            "@Start", new DateTime(y, m, 1).ToString("yyyy-MM-dd"));
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Data;
 using System.Resources;
 using System.Linq;
@@ -299,7 +300,7 @@ public partial class Reports_ReportViewer : Base.BasePage
                 rptFileName = Getreportpath(rm.GetString("RptDailyWagesWelronix_Detailed", ci));
             }
 
-            if (string.IsNullOrEmpty(rptFileName))
+            if (!File.Exists(rptFileName))
             {
                 blnCheckDataExits = false;
                 MessagewithClose("Report file is missing");
@@ -349,7 +350,7 @@ public partial class Reports_ReportViewer : Base.BasePage
 
             rptFileName = Getreportpath(rm.GetString("RptPayroll_Welronix", ci));
 
-            if (string.IsNullOrEmpty(rptFileName))
+            if (!File.Exists(rptFileName))
             {
                 blnCheckDataExits = false;
                 MessagewithClose("Report file is missing");

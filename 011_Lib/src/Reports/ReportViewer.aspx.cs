@@ -213,9 +213,9 @@ public partial class Reports_ReportViewer : Base.BasePage
                     rptFileName = Convert.ToString(this.Session["Ses_rptFileName_" + strReportName]);
                 }
 
-                if (this.Session["Ses_drHdr_Payaslip"] != null)
+                if (this.Session["Ses_dtHdr_Payslip"] != null)
                 {
-                    dtHdr = (DataTable)(this.Session["Ses_dtHdr_PaySlip"]);
+                    dtHdr = (DataTable)(this.Session["Ses_dtHdr_Payslip"]);
                 }
 
                 if (this.Session["Ses_dtSource_" + strReportName] != null)
