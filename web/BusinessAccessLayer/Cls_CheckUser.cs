@@ -1,8 +1,9 @@
+using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Page rights of a user group.</summary>
-public partial class Cls_CheckUser
+/// <summary>Page rights of a user group, and whether it sees its own records only.</summary>
+public class Cls_CheckUser
 {
     /// <summary>The rights row of the page for the group (flags as 1/0, which the pages read with Convert.ToInt32); with a privilege column named, only where that right is granted.</summary>
     public DataSet checkRights(int pageId, int userGroupId, string privilege)
@@ -13,5 +14,12 @@ public partial class Cls_CheckUser
             sql += " AND " + privilege + " = 'True'";
         }
         return DBHelper.ExecuteDataSet(sql, "@Page", pageId, "@Group", userGroupId);
+    }
+
+    /// <summary>1 when the user group sees its own records only (individual users), else 0.</summary>
+    public int CheckIndividualUser(string userGroupName)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("SELECT COUNT(*) FROM TA_Tbl_UserGroup WHERE UserGroupName = @Name AND IndividualUsers = 'True'",
+            "@Name", userGroupName ?? string.Empty)) > 0 ? 1 : 0;
     }
 }

@@ -1,9 +1,10 @@
 using System;
 using System.Data;
 using System.Web;
+using DataAccessLayer;
 
-/// <summary>E-mail schedules: the members of issue 8 (masters M14).</summary>
-public partial class EmailConfiguration
+/// <summary>E-mail schedules of reports: a saved schedule, and the sample period that a frequency would report.</summary>
+public class EmailConfiguration
 {
     /// <summary>The sample period a schedule of the frequency would report now (one row: Fromdate, Todate, frequency):
     /// 1 daily (yesterday), 2 weekly (the last whole dayFrom..dayTo week before today), 3 monthly (day dateFrom to day
@@ -51,5 +52,12 @@ public partial class EmailConfiguration
             ? Convert.ToString(HttpContext.Current.Session["MDateFormat"]) : "dd/MM/yyyy";
         dt.Rows.Add(from.ToString(format), to.ToString(format), frequency == 1 ? "Daily" : frequency == 2 ? "Weekly" : "Monthly");
         return ds;
+    }
+
+    /// <summary>A schedule: its report (displayName), report type, filters and company level.</summary>
+    public DataSet SelectEmailScheduleBasedOnId(int scheduleId)
+    {
+        return DBHelper.ExecuteDataSet("SELECT ScheduleId, displayName, ReportType, Filters, CompanyId, EmailTo FROM TA_Tbl_EmailSchedule WHERE ScheduleId = @Id",
+            "@Id", scheduleId);
     }
 }

@@ -1,7 +1,7 @@
 using DataAccessLayer;
 
-/// <summary>Leave encashments (issue 9).</summary>
-public partial class EncashmentEventData
+/// <summary>Leave encashments.</summary>
+public class EncashmentEventData
 {
     public void UpdateEncashmentDetails(int encashmentId, double numberOfDays, string reason)
     {

@@ -1,6 +1,6 @@
 /// <summary>The project's Encryption calls (terminal connection strings, licence files, the report viewer's query
 /// values): the same cipher as Cryptographys.Cryptography.</summary>
-public partial class Encryption
+public class Encryption
 {
     public static string Decrypt(string cipherText, string key)
     {

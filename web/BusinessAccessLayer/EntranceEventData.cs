@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Entrances with their In/Out terminals and readers (issue 7).</summary>
-public partial class EntranceEventData
+/// <summary>Entrances with their In/Out terminals and readers.</summary>
+public class EntranceEventData
 {
     /// <summary>The entrance with its level's Name; deleted entrances only for SuperAdmin (who may restore them).</summary>
     public DataSet SelectEntranceDetailsByIDview(int entranceId, string userGroupName)

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Landmarks and the geofences drawn over them (issue 8, M15).</summary>
-public partial class Geofencing
+/// <summary>Landmarks and the geofences drawn over them.</summary>
+public class Geofencing
 {
     private const string LandmarkSelect = "SELECT id, IF(Options = 'Map Coordinates', 'ltlng', 'addr') AS Options, Options AS OptionsText, LocationName, Radius, " +
         "Description, Address, City, State, Country, latitude, longitude FROM TA_Tbl_GeoLocation ";

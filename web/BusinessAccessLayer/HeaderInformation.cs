@@ -1,7 +1,7 @@
 using System.Data;
 
-/// <summary>The header table of a report (issue 10).</summary>
-public partial class HeaderInformation
+/// <summary>The header table of a report.</summary>
+public class HeaderInformation
 {
     /// <summary>An empty "Header" table with the columns that the reports fill: Link, Hdr1, Hdr2, Address1, Address2, ReportName, FromDate, ToDate.</summary>
     public DataTable CreateHeader()

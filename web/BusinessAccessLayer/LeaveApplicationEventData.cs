@@ -1,8 +1,8 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Leave applications and balances: the members the encashment and restricted-holiday pages call (issue 9).</summary>
-public partial class LeaveApplicationEventData
+/// <summary>Leave applications and balances (encashments, restricted holidays) and the e-mail texts of the notifications.</summary>
+public class LeaveApplicationEventData
 {
     /// <summary>The given leave year, or with 0 the one holding today (else the latest).</summary>
     private const string YearOf = "(SELECT y.YearSettings_Id FROM TA_Tbl_YearSettings y WHERE y.YearSettings_Id = @Year OR @Year = 0 " +
@@ -37,5 +37,11 @@ public partial class LeaveApplicationEventData
             "FROM TA_Tbl_RestrictedHoliday h WHERE h.YearSettings_Id = " + YearOf + " AND EXISTS (SELECT 1 FROM TA_Tbl_RestrictedHoliday x " +
             "WHERE x.Holiday_Id = @Holiday AND x.YearSettings_Id = h.YearSettings_Id) ORDER BY h.Holiday_FromDate",
             "@Emp", employeeId, "@Holiday", holidayId, "@Year", yearSettingsId);
+    }
+
+    /// <summary>The text (ScriptText, with its &lt;&lt;placeholders&gt;&gt;) of the named e-mail.</summary>
+    public DataTable GetEmailScripts(string scriptName)
+    {
+        return DBHelper.ExecuteDataTable("SELECT ScriptName, ScriptText FROM TA_Tbl_EmailScripts WHERE ScriptName = @Name", "@Name", scriptName ?? string.Empty);
     }
 }

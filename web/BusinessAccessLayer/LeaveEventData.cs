@@ -1,5 +1,5 @@
-/// <summary>Leave calls: the members of issue 8 (masters M11, M15).</summary>
-public partial class LeaveEventData
+/// <summary>Leave calls of the pages.</summary>
+public class LeaveEventData
 {
     /// <summary>The values of a comma separated list, empty ones left out.</summary>
     public string[] commaStringToArray(string values)

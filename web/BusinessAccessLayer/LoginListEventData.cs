@@ -2,7 +2,7 @@ using System.Data;
 using DataAccessLayer;
 
 /// <summary>Logins of the site.</summary>
-public partial class LoginListEventData
+public class LoginListEventData
 {
     /// <summary>The user's row with employee and group when the login id and password match; no row otherwise.</summary>
     public DataTable CheckLogin(string loginId, string password)

@@ -2,10 +2,10 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>On-duty entries (issue 9, T1): a pair of punches in TA_Tbl_ClockDetails under the employee's swipe card, the first
+/// <summary>On-duty entries: a pair of punches in TA_Tbl_ClockDetails under the employee's swipe card, the first
 /// ending with an 'In Duty' out punch at the start of the duty, the second beginning with an 'Out Duty' in punch at its end;
 /// the service's CalculateOnDutyWorkHours counts the time between them for the day Clk_Date.</summary>
-public partial class OnDutyEventData
+public class OnDutyEventData
 {
     public DataTable GetEmployees()
     {

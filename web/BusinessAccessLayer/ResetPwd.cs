@@ -1,4 +1,4 @@
-/// <summary>Only instantiated by the landmarks page (issue 8, M15), which calls none of its members.</summary>
-public partial class ResetPwd
+/// <summary>Only instantiated by the landmarks page, which calls none of its members.</summary>
+public class ResetPwd
 {
 }

@@ -1,8 +1,8 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Report helpers (issue 10).</summary>
-public partial class Rpt_Common
+/// <summary>Report helpers.</summary>
+public class Rpt_Common
 {
     /// <summary>The levels under a parent level (itself included; 0: every level) that the user's level rights (a comma list) allow,
     /// as a comma list; "0" when none, so that no employee matches.</summary>

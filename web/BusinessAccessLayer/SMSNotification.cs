@@ -1,8 +1,8 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>The policy configuration row (Masters/Policy_Config.aspx, issue 7).</summary>
-public partial class SMSNotification
+/// <summary>The policy configuration row (Masters/Policy_Config.aspx).</summary>
+public class SMSNotification
 {
     /// <summary>The row with its flags as 'True'/'False' and the daily hours as hh:mm.</summary>
     public DataSet GetPolicyConfigurationDetails()

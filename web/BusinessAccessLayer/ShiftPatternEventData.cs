@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Shift patterns (issue 8, M9): a company's named cycle of days with a shift for each day.</summary>
-public partial class ShiftPatternEventData
+/// <summary>Shift patterns: a company's named cycle of days with a shift for each day.</summary>
+public class ShiftPatternEventData
 {
     /// <summary>The company's shifts (Shift_Id, Shift_Name); none for company 0.</summary>
     public DataSet SelectShiftByCompany(int companyId)

@@ -3,9 +3,9 @@ using System.Data;
 using DataAccessLayer;
 using MySqlConnector;
 
-/// <summary>Terminal data types (issue 8, M11): how a brand's punches are read; RDBMS ones keep an encrypted connection string
+/// <summary>Terminal data types: how a brand's punches are read; RDBMS ones keep an encrypted connection string
 /// to the brand's own database (BioStar: its table TB_READER lists the devices).</summary>
-public partial class TerminalDatatypeEventData
+public class TerminalDatatypeEventData
 {
     /// <summary>The data types (SuperAdmin: the deleted ones too): TerminalDatatypeId, DataTypeName, FileType, BrandId, ConnectionString, IsDeleted.</summary>
     public DataSet Select_TerminalDatatype(string userGroupName)

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Terminals (issue 8, M11): list, delete (IsDeleted 'True'), restore, permanent delete, insert.</summary>
-public partial class TerminalEventData
+/// <summary>Terminals: list, delete (IsDeleted 'True'), restore, permanent delete, insert.</summary>
+public class TerminalEventData
 {
     /// <summary>Terminal_Id first; SuperAdmin sees the deleted ones too.</summary>
     public DataSet SelectTerminalDetails(string userGroupName)

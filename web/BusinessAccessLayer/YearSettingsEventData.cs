@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Leave years (issue 13, R10).</summary>
-public partial class YearSettingsEventData
+/// <summary>Leave years.</summary>
+public class YearSettingsEventData
 {
     /// <summary>Every leave year: YearSettings_Id and its name with its period (YearSetting).</summary>
     public DataSet GetAllYearSettings()

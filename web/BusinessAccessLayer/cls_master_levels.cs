@@ -1,8 +1,8 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Organisation levels that a user may see (issue 7).</summary>
-public partial class cls_master_levels
+/// <summary>Organisation levels that a user may see.</summary>
+public class cls_master_levels
 {
     /// <summary>The levels under a parent (0: all) within the comma-separated level rights; SuperAdmin sees every level.</summary>
     public DataSet getOrgLevelUpdated(int parentLevelId, string levelRights, int companyId, string userGroupName)

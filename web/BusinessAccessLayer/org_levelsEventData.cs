@@ -1,8 +1,8 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Organisation levels as the reports use them (issue 10).</summary>
-public partial class org_levelsEventData
+/// <summary>Organisation levels as the reports use them.</summary>
+public class org_levelsEventData
 {
     private int parentLevelsFromId;
 

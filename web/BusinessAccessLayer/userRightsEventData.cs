@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>User groups and the organisation levels they may see (issue 7).</summary>
-public partial class userRightsEventData
+/// <summary>User groups and the organisation levels they may see.</summary>
+public class userRightsEventData
 {
     public string selectUserGroupName(int groupId)
     {

@@ -54,20 +54,6 @@ namespace DataAccessLayer
             }
         }
 
-        /// <summary>A stored procedure: CALL name(?, ...) with the values in the procedure's parameter order.</summary>
-        public static DataSet ExecuteProcedure(string name, params object[] values)
-        {
-            string[] marks = new string[values.Length];
-            object[] parameters = new object[values.Length * 2];
-            for (int i = 0; i < values.Length; i++)
-            {
-                marks[i] = "@p" + i;
-                parameters[2 * i] = marks[i];
-                parameters[2 * i + 1] = values[i];
-            }
-            return ExecuteDataSet("CALL " + name + "(" + string.Join(",", marks) + ")", parameters);
-        }
-
         private static MySqlCommand Command(MySqlConnection con, string sql, object[] parameters)
         {
             MySqlCommand cmd = new MySqlCommand(sql, con);
