@@ -1,4 +1,4 @@
-// The designer fields of TimeCheckDataProcessService that no first-commit piece declares (issue 4);
+// The designer fields of TimeCheckDataProcessService that no first-commit piece declares;
 // Dispose and InitializeComponent stand in 019_.../TimeCheckDataProcessService/TimeCheckDataProcessService.cs.
 namespace TimecheckDataProcess
 {

@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
 using System.Web.Caching;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -16,7 +19,8 @@ public class Index : Page
         DataTable user = new LoginListEventData().CheckLogin(txtUserName.Text.Trim(), txtPassword.Text);
         if (user.Rows.Count == 0)
         {
-            lblMessage.Text = "Invalid user name or password";
+            ResourceManager rm = new ResourceManager("Resources.Resource", Assembly.Load("App_GlobalResources"));
+            lblMessage.Text = rm.GetString("Alert_InvalidUserNameOrPassword", Thread.CurrentThread.CurrentCulture);
             return;
         }
         DataRow row = user.Rows[0];
@@ -49,7 +53,7 @@ public class Index : Page
         new LoginListEventData().UpdateLastLogin(loginId);
         if (Request.QueryString["EmpID"] != null && Request.QueryString["ReportName"] != null && Request.QueryString["From"] != null)
         {
-            // Issue 12: the link of a late-in/absent/early-exit notification opens its reason entry once logged in.
+            // The link of a late-in/absent/early-exit notification opens its reason entry once logged in.
             Session["hdnEmpID"] = Request.QueryString["EmpID"];
             Session["HdnReportName"] = Request.QueryString["ReportName"];
             Session["HdnFrom"] = Request.QueryString["From"];

@@ -3,7 +3,7 @@ using System.Threading;
 using System.Web;
 
 /// <summary>Under Mono the application unloads the moment web.config changes, which would cut off a save that has just written
-/// web.config and is still writing the service configs and answering (issue 6, M13): the unload waits until this page's
+/// web.config and is still writing the service configs and answering: the unload waits until this page's
 /// requests have ended (at most 30 s), and a second more for their answers to leave.</summary>
 public partial class TA_UI_Database_Configuration
 {

@@ -1,4 +1,4 @@
-/// <summary>Controls of TA_UI_Database_Configuration.aspx (issue 6, M13).</summary>
+/// <summary>Controls of TA_UI_Database_Configuration.aspx.</summary>
 public partial class TA_UI_Database_Configuration
 {
     protected global::System.Web.UI.HtmlControls.HtmlImage IMG2;

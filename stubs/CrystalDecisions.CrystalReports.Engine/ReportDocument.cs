@@ -62,10 +62,8 @@ namespace CrystalDecisions.CrystalReports.Engine
             string type = "text/html", ext = ".htm";
             switch (formatType)
             {
-                case ExportFormatType.Excel:
-                case ExportFormatType.ExcelRecord: type = "application/vnd.ms-excel"; ext = ".xls"; break;
-                case ExportFormatType.WordForWindows:
-                case ExportFormatType.RichText: type = "application/msword"; ext = ".doc"; break;
+                case ExportFormatType.Excel: type = "application/vnd.ms-excel"; ext = ".xls"; break;
+                case ExportFormatType.WordForWindows: type = "application/msword"; ext = ".doc"; break;
                 case ExportFormatType.PortableDocFormat: type = "application/pdf"; ext = ".pdf"; break;
             }
             response.Clear();

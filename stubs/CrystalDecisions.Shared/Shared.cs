@@ -6,12 +6,12 @@ namespace CrystalDecisions.Shared
 {
     public enum ExportFormatType
     {
-        NoFormat, CrystalReport, RichText, WordForWindows, Excel, PortableDocFormat, HTML32, HTML40, ExcelRecord
+        NoFormat, WordForWindows, Excel, PortableDocFormat
     }
 
     public enum PaperSize
     {
-        DefaultPaperSize = 0, PaperLetter = 1, PaperLegal = 5, PaperCsheet = 24, PaperA3 = 8, PaperA4 = 9
+        DefaultPaperSize = 0, PaperCsheet = 24, PaperA3 = 8, PaperA4 = 9
     }
 
     public abstract class ParameterValue

@@ -10,7 +10,7 @@ namespace CrystalDecisions.Web
 {
     public enum ToolPanelViewType
     {
-        None, GroupTree, ParameterPanel
+        None
     }
 
     [ToolboxData("<{0}:CrystalReportViewer runat=server></{0}:CrystalReportViewer>")]

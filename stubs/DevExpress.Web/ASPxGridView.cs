@@ -17,12 +17,12 @@ namespace DevExpress.Web
 {
     public enum GridViewRowType
     {
-        Data, Group, Preview, Detail, InlineEdit, EditForm, EditingErrorRow, Filter, EmptyDataRow, Footer, GroupFooter, Header
+        Data
     }
 
     public enum GridViewExportedRowType
     {
-        All, Selected
+        All
     }
 
     public delegate void ASPxGridViewTableRowEventHandler(object sender, ASPxGridViewTableRowEventArgs e);

@@ -5,7 +5,7 @@ using System.Resources;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-/// <summary>The entrance modify page that the entrance view's Modify opens (M6): the entrance's In and Out terminal rows kept in
+/// <summary>The entrance modify page that the entrance view's Modify opens: the entrance's In and Out terminal rows kept in
 /// Session["ds_InTerminals"] / Session["ds_OutTerminals"], a reader list a row whose change EntranceServer.aspx sets in them,
 /// Save writes their readers to the entrance's terminal mapping, Back returns to the view without saving.</summary>
 public class Masters_TA_UI_Master_EntranceModify : Base.BasePage

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-/// <summary>The rest of the shift pattern add page (issue 8, M9): company list, number of days, a shift list a day, the insert.</summary>
+/// <summary>The rest of the shift pattern add page: company list, number of days, a shift list a day, the insert.</summary>
 public partial class Masters_TA_UI_Master_ShiftPatternAdd
 {
     private int Count;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-/// <summary>Result page of the leave/permission daily report (issue 13, R3): the day's planned and unplanned leaves and permissions
+/// <summary>Result page of the leave/permission daily report: the day's planned and unplanned leaves and permissions
 /// for the query string (dtFrom, Level, ParentLevelId) and the reporting person / sanctioning authority kept in Session.</summary>
 public partial class Reports_TA_UI_LeavePermissionDailyReportGrid : Base.BasePage
 {

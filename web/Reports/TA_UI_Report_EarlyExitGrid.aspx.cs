@@ -3,7 +3,7 @@ using System.Data;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 
-/// <summary>Issue 12 (R4): the early-exit result page that the exception report sends the user to: the early exits of
+/// <summary>The early-exit result page that the exception report sends the user to: the early exits of
 /// SelectEarlyOutReportNew for the query string's filters in a grid, with the late-in grid's xlsx/pdf export.</summary>
 public class Reports_TA_UI_Report_EarlyExitGrid : Base.BasePage
 {

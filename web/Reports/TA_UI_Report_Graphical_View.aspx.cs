@@ -5,7 +5,7 @@ using System.Text;
 using System.Web;
 using System.Web.UI.WebControls;
 
-/// <summary>Issue 12 (R4): the graph view of the exception report: the chart data that GetGraphicalReportData.aspx computes
+/// <summary>The graph view of the exception report: the chart data that GetGraphicalReportData.aspx computes
 /// for the same query string (the report's graph form, "label:count" pairs), drawn as simple HTML bars.</summary>
 public class Reports_TA_UI_Report_Graphical_View : Base.BasePage
 {

@@ -1,4 +1,4 @@
-// Controls of Reports/TA_UI_Report_LeaveAnalysis.aspx that the code-behind (issue 13, R7) uses.
+// Controls of Reports/TA_UI_Report_LeaveAnalysis.aspx that the code-behind uses.
 public partial class Reports_TA_UI_Report_LeaveAnalysis
 {
     protected global::System.Web.UI.WebControls.SiteMapPath site;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using CrystalDecisions.CrystalReports.Engine;
 
-/// <summary>The fields that every piece of the report viewer uses and none declares (issue 10); forms as in GetGraphicalReportData.</summary>
+/// <summary>The fields that every piece of the report viewer uses and none declares; forms as in GetGraphicalReportData.</summary>
 public partial class Reports_ReportViewer
 {
     DataSet dsEmp = new DataSet();

@@ -1,4 +1,4 @@
-/// <summary>Controls of Reports/TA_UI_Report_ReportViewer.aspx that the code uses (issue 10).</summary>
+/// <summary>Controls of Reports/TA_UI_Report_ReportViewer.aspx that the code uses.</summary>
 public partial class Reports_ReportViewer
 {
     protected global::System.Web.UI.HtmlControls.HtmlForm form1;

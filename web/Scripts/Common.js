@@ -6,7 +6,7 @@ var MaxLengthMessage = '';
 function SetAlertMessages() { AlertMessages = Array.prototype.slice.call(arguments); gstrAlertMessage = AlertMessages[0] || ''; }
 function MaxLengthh(message) { MaxLengthMessage = message; }
 
-// Issue 7 (masters M1-M8).
+// Save confirmation of the master pages.
 function ConfirmSave() { return confirm(gstrAlertMessage); }
 
 // Group edit: individual users chosen.
@@ -36,7 +36,7 @@ function removeRowOT(n, button, message) {
   return false;
 }
 
-// Issue 12 (report filter pages): date alert texts, the schedule dialog's filters from the opener, the exception type's colour.
+// Report filter pages: date alert texts, the schedule dialog's filters from the opener, the exception type's colour.
 var DateAlertMessages = [];
 function SetAlertCheckDate() { DateAlertMessages = Array.prototype.slice.call(arguments); }
 function GethiddenValue() {

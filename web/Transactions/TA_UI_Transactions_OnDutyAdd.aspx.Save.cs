@@ -1,15 +1,22 @@
 using System;
 using System.Globalization;
+using System.Reflection;
+using System.Resources;
+using System.Threading;
 using System.Web.UI.WebControls;
 
-/// <summary>Second piece of the on-duty entry page (issue 9, T1): the page around the first commit's ToConvertProperFormat.</summary>
+/// <summary>Second piece of the on-duty entry page: the page around the first commit's ToConvertProperFormat.</summary>
 public partial class Transactions_TA_UI_Transactions_OnDutyAdd
 {
     OnDutyEventData objOnDutyEventData = new OnDutyEventData();
+    ResourceManager rm;
+    CultureInfo ci;
 
     protected override void Page_Load(object sender, EventArgs e)
     {
         base.Page_Load(sender, e);
+        rm = new ResourceManager(Convert.ToString(Session["Session_ActiveLanguage"]), Assembly.Load("App_GlobalResources"));
+        ci = Thread.CurrentThread.CurrentCulture;
         CheckPages(301);
         if (!IsPostBack)
         {
@@ -26,12 +33,12 @@ public partial class Transactions_TA_UI_Transactions_OnDutyAdd
     {
         if (ddl_Employee.SelectedValue == string.Empty)
         {
-            Message("Select an employee");
+            Message(rm.GetString("Alert_SelectEmployee", ci));
             return;
         }
         if (rbSingleDayYes.Checked ? txt_ShiftDate.Text.Trim() == string.Empty : (txt_InDate.Text.Trim() == string.Empty || txt_OutDate.Text.Trim() == string.Empty))
         {
-            Message("Enter the on duty date");
+            Message(rm.GetString("Alert_EnterOnDutyDate", ci));
             return;
         }
         string strInDate = string.Empty, strOutDate = string.Empty;
@@ -41,16 +48,16 @@ public partial class Transactions_TA_UI_Transactions_OnDutyAdd
         if (!DateTime.TryParseExact(strInDate + " " + txt_InTime.Text.Trim(), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtmIn)
             || !DateTime.TryParseExact(strOutDate + " " + txt_OutTime.Text.Trim(), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtmOut))
         {
-            Message("Enter valid dates (" + gstrDateFormat + ") and times (HH:mm)");
+            Message(string.Format(rm.GetString("Alert_EnterValidDatesAndTimes", ci), gstrDateFormat));
             return;
         }
         if (dtmOut <= dtmIn)
         {
-            Message("The out date and time must be later than the in date and time");
+            Message(rm.GetString("Alert_OutLaterThanIn", ci));
             return;
         }
         objOnDutyEventData.InsertOnDuty(Convert.ToInt32(ddl_Employee.SelectedValue), dtmIn, dtmOut, txt_Reason.Text.Trim());
         txt_ShiftDate.Text = txt_InDate.Text = txt_OutDate.Text = txt_InTime.Text = txt_OutTime.Text = txt_Reason.Text = string.Empty;
-        Message("On duty entry saved");
+        Message(rm.GetString("Alert_OnDutyEntrySaved", ci));
     }
 }

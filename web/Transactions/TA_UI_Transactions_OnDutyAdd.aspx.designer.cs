@@ -1,4 +1,4 @@
-/// <summary>Controls of Transactions/TA_UI_Transactions_OnDutyAdd.aspx (issue 9, T1).</summary>
+/// <summary>Controls of Transactions/TA_UI_Transactions_OnDutyAdd.aspx.</summary>
 public partial class Transactions_TA_UI_Transactions_OnDutyAdd
 {
     protected global::System.Web.UI.WebControls.DropDownList ddl_Employee;

@@ -1,4 +1,4 @@
-// Controls of Reports/TA_UI/XGReportMovementsEntry.aspx that the code-behind (issue 13, R8) uses.
+// Controls of Reports/TA_UI/XGReportMovementsEntry.aspx that the code-behind uses.
 public partial class Reports_TA_UI_XGReportMovementsEntry
 {
     protected global::System.Web.UI.WebControls.SiteMapPath site;

@@ -367,7 +367,7 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
     }
     protected void btn_cancel_Click(object sender, EventArgs e)
     {
-        Response.Redirect("~/Masters/TA_UI_Master_groupView.aspx");
+        Response.Redirect("TA_UI_Master_groupView.aspx");
     }
     protected void but_Click(object sender, EventArgs e)
     {
