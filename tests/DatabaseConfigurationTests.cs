@@ -9,16 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Tests that rewrite the site's web.config (the site restarts) or log in as a seeded user (a second login ends the
-    /// first session): run one at a time, after the others.</summary>
-    [CollectionDefinition("Serial", DisableParallelization = true)]
-    public class SerialCollection
-    {
-    }
-
-    /// <summary>M13: the Database Configuration page on a first run (the site's DBConnection names a missing database), with the data
+    /// <summary>The Database Configuration page on a first run (the site's DBConnection names a missing database), with the data
     /// process service installed and the stand-ins of the other two services registered by scripts/install-service.sh.</summary>
-    [Collection("Serial")]
     public class DatabaseConfigurationTests
     {
         private const string Page = "TA_UI_Database_Configuration.aspx";

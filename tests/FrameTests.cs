@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>W1-W4: login, menu by group, error page, footer.</summary>
+    /// <summary>The frame: login and logout, the menu by group, one session a login, the footer.</summary>
     public class FrameTests
     {
         [Fact]

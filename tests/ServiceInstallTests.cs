@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>S5: ProjectInstaller copies the site's connection into the service's config and writes DataFilePath.txt
+    /// <summary>ProjectInstaller copies the site's connection into the service's config and writes DataFilePath.txt
     /// (with the context parameters that scripts/install-service.sh gives it in place of Mono's installutil).</summary>
     public class ServiceInstallTests
     {

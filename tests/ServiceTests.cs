@@ -47,7 +47,7 @@ namespace Tests
         }
     }
 
-    /// <summary>S1-S4: the service's processing of punches into attendance, through its own methods.</summary>
+    /// <summary>The service's processing of punches into attendance, through its own methods.</summary>
     public class ServiceTests : IClassFixture<ServiceFixture>
     {
         private readonly ServiceFixture fixture;

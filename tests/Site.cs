@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -44,7 +45,17 @@ namespace Tests
 
         public byte[] GetBytes(string path, out string contentType)
         {
-            HttpResponseMessage response = client.GetAsync(path).Result;
+            return Bytes(client.GetAsync(path).Result, out contentType);
+        }
+
+        /// <summary>Posts the form as it is given (no fields of a page added), e.g. to leave a checked box out.</summary>
+        public byte[] PostBytes(string path, IDictionary<string, string> form, out string contentType)
+        {
+            return Bytes(client.PostAsync(path, new FormUrlEncodedContent(form)).Result, out contentType);
+        }
+
+        private byte[] Bytes(HttpResponseMessage response, out string contentType)
+        {
             LastStatus = response.StatusCode;
             contentType = Convert.ToString(response.Content.Headers.ContentType);
             return response.Content.ReadAsByteArrayAsync().Result;
@@ -59,6 +70,28 @@ namespace Tests
                 form[v.Key] = v.Value;
             }
             return Read(client.PostAsync(path, new FormUrlEncodedContent(form)).Result);
+        }
+
+        /// <summary>Form fields from name, value pairs.</summary>
+        public static Dictionary<string, string> Form(params string[] pairs)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < pairs.Length; i += 2)
+            {
+                form[pairs[i]] = pairs[i + 1];
+            }
+            return form;
+        }
+
+        /// <summary>The page lists records and, of the seeded employees E001..E005, exactly the expected ones.</summary>
+        public static void ListsExactly(string page, IEnumerable<string> expected)
+        {
+            Assert.NotEmpty(expected);
+            Assert.DoesNotContain("There is no record", page);
+            foreach (string code in new[] { "E001", "E002", "E003", "E004", "E005" })
+            {
+                Assert.True(page.Contains(">" + code + "<") == expected.Contains(code), code + (expected.Contains(code) ? " missing" : " not expected"));
+            }
         }
 
         /// <summary>The hidden and text inputs, checked boxes and selected options of a page.</summary>

@@ -4,8 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>T1-T3: on-duty entry, leave encashment modify, remaining restricted holidays.</summary>
-    [Collection("Serial")]
+    /// <summary>Transactions: on-duty entry, leave encashment modify, remaining restricted holidays.</summary>
     public class TransactionsTests
     {
         private const string OnDuty = "Transactions/TA_UI_Transactions_OnDutyAdd.aspx";
@@ -24,7 +23,7 @@ namespace Tests
         [Fact]
         public void OnDutyEntriesAreSavedAsDutyPunchesAndAMissingDateIsRefused()
         {
-            string tag = "T1 " + Guid.NewGuid().ToString("N");
+            string tag = "On duty " + Guid.NewGuid().ToString("N");
             string rows = "FROM TA_Tbl_ClockDetails WHERE Reason = '" + tag + "'";
             try
             {

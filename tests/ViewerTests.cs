@@ -1,96 +1,126 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
-using MySqlConnector;
+using Cryptographys;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>R1 (issue 10): the report viewer's attendance reports over the attendance of November 2026 that the service processed.
-    /// Each report must list exactly the employees whose processed days (or punches) the report is about.</summary>
+    /// <summary>The report viewer's reports over the attendance of November 2026 that the service processed and the other seeded rows
+    /// (leaves, permissions, shifts, entries, documents, audit rows, closures and payroll). Each report must list exactly the employees
+    /// that the days and rows db/seed.sql states for it are about.</summary>
     public class ViewerTests : IClassFixture<ServiceFixture>
     {
         private const string Viewer = "Reports/TA_UI_Report_ReportViewer.aspx?";
         private const string Filter = "&dtFrom=2026-11-01&dtTo=2026-11-30&empid=&shft=0&EmpName=&Level=&EmpCategory=0&EmpType=0&ParentLevelId=0" +
             "&UserGroupName=SuperAdmin&GradeLevel=G1&SwipeCard=&Designation=0&Gender=Both";
-        private const string November = "PDate BETWEEN '2026-11-01' AND '2026-11-30'";
-        private static readonly string[] Codes = { "E001", "E002", "E003", "E004", "E005" };
-
-        /// <summary>The employee codes of November's processed days that meet the condition.</summary>
-        private static List<string> Employees(string condition)
-        {
-            return Db.Column("SELECT DISTINCT Employee_Code_Id FROM TA_Tbl_ProcessedData WHERE " + November + " AND (" + condition + ") ORDER BY 1");
-        }
-
+        private const string All = "E001 E002 E003 E004 E005";
 
         /// <summary>The report with the filter's values, the query's own values in place of the filter's.</summary>
         private static string Open(string query, string from = "2026-11-01", string to = "2026-11-30")
         {
             string filter = Filter.Replace("2026-11-01", from).Replace("2026-11-30", to);
             foreach (string pair in query.Split('&')) filter = Regex.Replace(filter, "&" + pair.Split('=')[0] + "=[^&]*", "");
-            using (Site site = Site.LoggedIn("viewer", "viewer123"))
+            using (Site site = Site.LoggedIn("superadmin", "super123"))
             {
                 return site.Get(Viewer + "ReportName=" + query + filter);
             }
         }
 
-        /// <summary>The report shows its header and exactly the expected employees (all of them when every employee is expected).</summary>
-        private static void ShowsExactly(string page, List<string> expected)
+        /// <summary>The report shows November in its header and exactly the expected employees.</summary>
+        private static void ShowsExactly(string page, string expected)
         {
-            Assert.NotEmpty(expected);
-            Assert.DoesNotContain("There is no record", page);
             Assert.Contains("30-Nov-2026", page.Replace("30/11/2026", "30-Nov-2026"));
-            foreach (string code in Codes)
-            {
-                Assert.True(page.Contains(">" + code + "<") == expected.Contains(code), code + (expected.Contains(code) ? " missing" : " not expected"));
-            }
+            Site.ListsExactly(page, expected.Split(' '));
+        }
+
+        /// <summary>Late in: E001 03, E002 05 and 12, E004 03; early out: E001 04, E002 06, E004 05; early entry: E001 05; late exit
+        /// (OT): E001 05, E002 07, E004 04; absent: E002 03 and 10 (in punch only), E003 07-09 and 12; less hours: the late, early and
+        /// half days; in punch 10 min or more off the shift start: E001, E002, E004. E005 has none of these.</summary>
+        [Theory]
+        [InlineData("EarlyExit&Normal=Normal", "E001 E002 E004")]
+        [InlineData("EarlyEntry&Normal=Normal", "E001")]
+        [InlineData("LateExit", "E001 E002 E004")]
+        [InlineData("Exception", "E001 E002 E004")]
+        [InlineData("Absentees&Normal=True&ContAbsentDays=0", "E002 E003")]
+        [InlineData("Absentees&Normal=True&ContAbsentDays=2", "E003")]
+        [InlineData("Discrepancy", "E002")]
+        [InlineData("Punctuality&Normal=True", All)]
+        [InlineData("InOutReport", All)]
+        [InlineData("EmployeeInOut&ReportType=Summary", All)]
+        [InlineData("EmployeeInOut&ReportType=Details", All)]
+        [InlineData("DetailedAttendance", All)]
+        [InlineData("DetailedAttendanceSummary", All)]
+        [InlineData("DetailedAttendanceSummary&EmpCategory=2&EmpType=2", "E004")]
+        [InlineData("Report_Monthly_Attendance&MinWorkHours=8", All)]
+        [InlineData("MonthlyAttendance&MinWorkHours=8", All)]
+        [InlineData("GeneralMonthlyAttendance", All)]
+        [InlineData("TotalDays&NoOfDays=1&TotalDays=>=", All)]
+        [InlineData("TotalDays&NoOfDays=7&TotalDays==", "E002 E003")]
+        [InlineData("LessHoursWorked&LessHoursWorked_SummaryOrDetail=D", "E001 E002 E004")]
+        [InlineData("CountfactorWorkingdays", All)]
+        [InlineData("WeeklyWorkHours", All)]
+        [InlineData("WeeklyWorkHours_Angler", All)]
+        [InlineData("OverTime&Status=All&SanctionType=OverTime", "E001 E002 E004")]
+        [InlineData("OverTimewithAmount&Status=All&OverTimeReportType=Details", "E001 E002 E004")]
+        [InlineData("ForPayroll", All)]
+        [InlineData("DeviationWorkHours", All)]
+        [InlineData("DailyDeviation", "E001 E002 E004")]
+        [InlineData("InPunchDeviationHrs&MaxDeviationHrs=0:10&PunchType=", "E001 E002 E004")]
+        [InlineData("TimeSheet", All)]
+        [InlineData("ContractorAttendanceReport", "E004")]
+        [InlineData("EmployeeDetails&EmpStatus=Active&expiryDays=", All)]
+        public void ReportListsTheProcessedDaysItIsAbout(string report, string expected)
+        {
+            ShowsExactly(Open(report), expected);
         }
 
         [Theory]
-        [InlineData("EarlyExit&Normal=Normal", "EarlyOutMins > 0")]
-        [InlineData("EarlyEntry&Normal=Normal", "EarlyEntry = '1'")]
-        [InlineData("LateExit", "LateExit = '1'")]
-        [InlineData("Exception", "LateInMins > 0 OR EarlyOutMins > 0 OR EarlyEntry = '1' OR LateExit = '1'")]
-        [InlineData("Absentees&Normal=True&ContAbsentDays=0", "Attendance = 'Absent'")]
-        [InlineData("Absentees&Normal=True&ContAbsentDays=2", "Employee_Code_Id = 'E003'")]
-        [InlineData("Discrepancy", "(Inpunch IS NULL) <> (Outpunch IS NULL) OR EXISTS (SELECT 1 FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
-            "WHERE e.Employee_Code_Id = TA_Tbl_ProcessedData.Employee_Code_Id AND c.Clk_Date = PDate AND c.IsVoid = 0 AND (IFNULL(c.Clk_InTime, '') = '' OR IFNULL(c.Clk_OutTime, '') = ''))")]
-        [InlineData("Punctuality&Normal=True", "1 = 1")]
-        [InlineData("InOutReport", "1 = 1")]
-        [InlineData("EmployeeInOut&ReportType=Summary", "1 = 1")]
-        [InlineData("EmployeeInOut&ReportType=Details", "1 = 1")]
-        [InlineData("DetailedAttendance", "1 = 1")]
-        [InlineData("DetailedAttendanceSummary", "1 = 1")]
-        [InlineData("DetailedAttendanceSummary&EmpCategory=2&EmpType=2", "Employee_Code_Id = 'E004'")]
-        [InlineData("Report_Monthly_Attendance&MinWorkHours=8", "1 = 1")]
-        [InlineData("MonthlyAttendance&MinWorkHours=8", "1 = 1")]
-        [InlineData("GeneralMonthlyAttendance", "1 = 1")]
-        [InlineData("TotalDays&NoOfDays=1&TotalDays=>=", "Attendance = 'Present'")]
-        [InlineData("TotalDays&NoOfDays=7&TotalDays==", "Employee_Code_Id IN ('E002', 'E003')")]
-        [InlineData("LessHoursWorked&LessHoursWorked_SummaryOrDetail=D", "LessHoursInMins > 0")]
-        [InlineData("CountfactorWorkingdays", "1 = 1")]
-        [InlineData("WeeklyWorkHours", "1 = 1")]
-        [InlineData("WeeklyWorkHours_Angler", "1 = 1")]
-        [InlineData("OverTime&Status=All&SanctionType=OverTime", "OtMins > 0")]
-        [InlineData("OverTimewithAmount&Status=All&OverTimeReportType=Details", "OtMins > 0")]
-        [InlineData("ForPayroll", "1 = 1")]
-        [InlineData("DeviationWorkHours", "Attendance = 'Present'")]
-        [InlineData("DailyDeviation", "LessHoursInMins > 0")]
-        [InlineData("InPunchDeviationHrs&MaxDeviationHrs=0:10&PunchType=", "InTime NOT IN ('', '00:00') AND ABS(TIME_TO_SEC(InTime) - TIME_TO_SEC(Shift_StartTime)) >= 600")]
-        [InlineData("TimeSheet", "1 = 1")]
-        public void ReportListsTheProcessedDaysItIsAbout(string report, string condition)
+        [InlineData("Leave&LeaveReportType=Details&LeaveType=&Status=All", "E001 E002 E003 E005", "Family function")]
+        [InlineData("Leave&LeaveReportType=Summary&LeaveType=CL&Status=Approved", "E001 E002 E003", ">Casual Leave<")]
+        [InlineData("Leave_Angler&LeaveReportType=Details&LeaveType=&Status=All&Normal=True&Planned=1", "E002 E003", ">November 2026<")]
+        [InlineData("LeaveAnalysis&strLeavePlanned=&strLeaveWI=&strLeaveWOI=", "E001 E002 E003 E005", ">12 (09:00-10:00)<")]
+        [InlineData("LeaveAnalysis&strLeavePlanned=&strLeaveWI=WI&strLeaveWOI=", "E001 E002 E003 E005", ">13(CL)<")]
+        [InlineData("Permission&Status=All", "E001 E005", "School visit")]
+        [InlineData("ManualTimeEntry&Status=Approved", "E002", "Forgot to punch out")]
+        [InlineData("LeavePolicyNotAllocated", "E001 E004 E005", "Leave Policy Not Allocated Report")]
+        [InlineData("EmployeeHistory", All, ">asha@demo.local<")]
+        [InlineData("DocumentExpiry", "E001", ">P1234567<")]
+        [InlineData("MonthClosure&MonthClosureId=1", "E001 E002 E004", ">66560.00<")]
+        [InlineData("YearClosure&YearSettingsId=1", All, ">10.00<")]
+        [InlineData("Payslip", "E001 E002 E004", ">Late penalty<")]
+        [InlineData("PayrollDetail", "E001 E002 E004", ">30720.00<")]
+        [InlineData("DailyWagesPenalty&isDetailed=1", "E004", ">800.00<")]
+        [InlineData("DailyWagesPenalty&isDetailed=0", "E004", ">800.00<")]
+        [InlineData("Shiftwise&shft=1&Level=1", All, ">General<", "2026-11-02", "2026-11-02")]
+        [InlineData("Shift&shft=0", All, ">Morning<", "2026-11-17", "2026-11-17")]
+        [InlineData("Shift&shft=0", All, ">Not Allocated<", "2025-12-15", "2025-12-15")]
+        [InlineData("EmployeeShiftAllocation", All, ">Morning<", "2026-11-14", "2026-11-18")]
+        [InlineData("Report_Employee_Shift_Allocation&ReportType=0", All, ">Off<", "2026-11-14", "2026-11-18")]
+        [InlineData("Report_Employee_Shift_Allocation&ReportType=1", All, "Shift Not Allocated Report", "2025-12-20", "2026-01-10")]
+        [InlineData("ShiftNotAllocated", All, "Shift Not Allocated Report", "2025-12-20", "2026-01-10")]
+        public void ReportListsTheSeededRows(string report, string expected, string text, string from = "2026-11-01", string to = "2026-11-30")
         {
-            ShowsExactly(Open(report), Employees(condition));
+            string page = Open(report, from, to);
+            Assert.Contains(text, page);
+            Site.ListsExactly(page, expected.Split(' '));
         }
 
         [Fact]
-        public void ContractorAttendanceListsTheContractEmployees()
+        public void AuditTrailListsTheTableAndOperationAskedFor()
         {
-            ShowsExactly(Open("ContractorAttendanceReport"), Employees("Employee_Id IN (SELECT Employee_Id FROM TA_Tbl_Employee WHERE EmployeeType = 'Contract')"));
+            Db.Execute("INSERT INTO TA_Tbl_AuditTrail (AuditDate, TableDescription, Operation, Description, UserName) VALUES ('2026-12-02 09:05:00', 'Employee', 'Delete', 'E099 Test Person deleted', 'admin')");
+            try
+            {
+                string page = Open("AuditTrail&TableDescription=Employee&Operation=All");
+                Assert.Contains("E004 David Paul: flexible hours set", page);
+                Assert.DoesNotContain("Shift Morning added", page);
+                Assert.DoesNotContain("E099 Test Person deleted", page);
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_AuditTrail WHERE Description = 'E099 Test Person deleted'");
+            }
         }
 
         [Fact]
@@ -113,31 +143,26 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void EmployeeDetailsListsTheEmployees()
-        {
-            ShowsExactly(Open("EmployeeDetails&EmpStatus=Active&expiryDays="), Db.Column("SELECT Employee_Code_Id FROM TA_Tbl_Employee WHERE IsDeleted = 0"));
-        }
-
+        /// <summary>Late in 25 min (E001 03), 40 and 30 min (E002 05 and 12), 30 min (E004 03).</summary>
         [Fact]
         public void LateEntryListsTheLateArrivalsWithTheirMinutes()
         {
             string page = Open("LateEntry&Normal=Normal&MinExceptHours=");
-            ShowsExactly(page, Employees("LateInMins > 0"));
-            foreach (string minutes in Db.Column("SELECT DISTINCT LateInMins FROM TA_Tbl_ProcessedData WHERE " + November + " AND LateInMins > 0"))
+            ShowsExactly(page, "E001 E002 E004");
+            foreach (string minutes in new[] { "25", "40", "30" })
             {
                 Assert.Contains(">" + minutes + "<", page);
             }
         }
 
+        /// <summary>On 2026-11-02 all five were present: E001 and E005 of Administration, E002 of Production, E003 and E004 of Assembly.</summary>
         [Fact]
         public void SummaryReportCountsTheDay()
         {
-            string day = Convert.ToDateTime(Db.Column("SELECT MIN(PDate) FROM TA_Tbl_ProcessedData WHERE " + November + " AND Attendance = 'Present'")[0]).ToString("yyyy-MM-dd");
-            string page = Open("SummaryReport&ReportType=SummaryReport", day);
-            Assert.Contains(">" + Db.Column("SELECT COUNT(*) FROM TA_Tbl_ProcessedData WHERE PDate = '" + day + "' AND Attendance = 'Present'")[0] + "<", page);
-            Assert.Contains(">" + Db.Column("SELECT l.LevelName FROM TA_Tbl_ProcessedData p JOIN TA_Tbl_Employee e ON e.Employee_Id = p.Employee_Id " +
-                "JOIN TA_Tbl_OrgLevels l ON l.LevelId = e.LevelId WHERE p.PDate = '" + day + "' LIMIT 1")[0] + "<", page);
+            string page = Open("SummaryReport&ReportType=SummaryReport", "2026-11-02");
+            Assert.Contains(">5<", page);
+            Assert.Contains("<td>Administration</td><td>2</td>", page);
+            Assert.Contains("<td>Production</td><td>1</td>", page);
         }
 
         [Theory]
@@ -145,21 +170,12 @@ namespace Tests
         [InlineData("RawData_Latest")]
         public void RawDataListsThePunches(string report)
         {
-            ShowsExactly(Open(report), Db.Column("SELECT DISTINCT e.Employee_Code_Id FROM TA_Tbl_ClockDetails c JOIN TA_Tbl_Employee e ON e.SwipeCard = c.Clk_EmpId " +
-                "WHERE c.IsVoid = 0 AND c.Clk_Date BETWEEN '2026-11-01' AND '2026-11-30'"));
-            // A login of the Employee group, whose level rights are Production's (level 2) only: E002's punches.
-            Db.Execute("INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewerlevel2', 'level2', 2, 3)");
-            try
+            ShowsExactly(Open(report), All);
+            // The Employee group's level rights are Production's (level 2) only: E002's punches.
+            using (Site site = Site.LoggedIn("employee", "emp123"))
             {
-                using (Site site = Site.LoggedIn("viewerlevel2", "level2"))
-                {
-                    string page = site.Get(Viewer + "ReportName=" + report + Filter.Replace("UserGroupName=SuperAdmin&GradeLevel=G1", "UserGroupName=Employee&GradeLevel=G3"));
-                    Assert.Equal("E002", string.Join(" ", Codes.Where(code => page.Contains(">" + code + "<"))));
-                }
-            }
-            finally
-            {
-                Db.Execute("DELETE FROM TA_Tbl_Users WHERE LoginId = 'viewerlevel2'");
+                string page = site.Get(Viewer + "ReportName=" + report + Filter.Replace("UserGroupName=SuperAdmin&GradeLevel=G1", "UserGroupName=Employee&GradeLevel=G3"));
+                Assert.Equal("E002", string.Join(" ", All.Split(' ').Where(code => page.Contains(">" + code + "<"))));
             }
         }
 
@@ -176,7 +192,7 @@ namespace Tests
         [InlineData("Excel")]
         public void ExportDownloadsTheReport(string format)
         {
-            using (Site site = Site.LoggedIn("viewer", "viewer123"))
+            using (Site site = Site.LoggedIn("superadmin", "super123"))
             {
                 string type;
                 byte[] file = site.GetBytes(Viewer + "ReportName=LateEntry&Normal=Normal&isPDFExcel=" + format + Filter, out type);
@@ -197,7 +213,7 @@ namespace Tests
                 {
                     string run = "&FromDate=" + Encrypt("01/11/2026") + "&ToDate=" + Encrypt("30/11/2026") + "&DateFormat=" + Encrypt("dd/MM/yyyy") +
                         "&Language=" + Encrypt("English_US");
-                    ShowsExactly(site.Get(Viewer + "ScheduleId=" + Encrypt("1") + run), Employees("LateInMins > 0"));
+                    ShowsExactly(site.Get(Viewer + "ScheduleId=" + Encrypt("1") + run), "E001 E002 E004");
                     Assert.Contains("School visit", site.Get(Viewer + "ScheduleId=" + Encrypt("91") + run));
                 }
             }
@@ -207,22 +223,10 @@ namespace Tests
             }
         }
 
-        /// <summary>A query-string value encrypted as the site's Encryption/Cryptography does (the project's one key).</summary>
+        /// <summary>A query-string value encrypted as the site's Encryption/Cryptography does.</summary>
         private static string Encrypt(string text)
         {
-            using (Aes aes = Aes.Create())
-            using (Rfc2898DeriveBytes key = new Rfc2898DeriveBytes("TimeCheck-Attendance", Encoding.ASCII.GetBytes("TimeCheck.Salt"), 1000))
-            using (MemoryStream ms = new MemoryStream())
-            {
-                aes.Key = key.GetBytes(32);
-                aes.IV = key.GetBytes(16);
-                using (CryptoStream cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
-                {
-                    byte[] data = Encoding.UTF8.GetBytes(text);
-                    cs.Write(data, 0, data.Length);
-                }
-                return Uri.EscapeDataString(Convert.ToBase64String(ms.ToArray()));
-            }
+            return Uri.EscapeDataString(Cryptography.Encrypt(text, null));
         }
     }
 }
