@@ -1,5 +1,5 @@
 
--- Issues 4 and 5 (TimeCheckDataProcessService): the procedures the service calls, parameters in the order it passes
+-- The procedures that the service (TimeCheckDataProcessService) calls, parameters in the order it passes
 -- them (OLE DB binds by position), result columns as it reads them; dates it pastes into SQL as 'yyyy-MM-dd' text.
 DELIMITER $$
 

@@ -20,6 +20,7 @@ CREATE TABLE TA_Tbl_Designation (
   DesignationName VARCHAR(100) NOT NULL
 );
 
+-- Employees; DailyWage: a daily wager's pay a day; SanctioningAuthority: the employee who sanctions the leaves.
 CREATE TABLE TA_Tbl_Employee (
   Employee_Id INT AUTO_INCREMENT PRIMARY KEY,
   Employee_Code_Id VARCHAR(30) NOT NULL UNIQUE,
@@ -36,7 +37,11 @@ CREATE TABLE TA_Tbl_Employee (
   ReportingTo INT NULL,
   DateOfJoining DATE NULL,
   IsFlexible VARCHAR(5) NOT NULL DEFAULT 'False',
-  IsDeleted TINYINT NOT NULL DEFAULT 0
+  IsDeleted TINYINT NOT NULL DEFAULT 0,
+  OT_Eligible VARCHAR(5) NOT NULL DEFAULT 'True',
+  CompOff_Eligible VARCHAR(5) NOT NULL DEFAULT 'False',
+  DailyWage DECIMAL(8,2) NULL,
+  SanctioningAuthority INT NULL
 );
 
 CREATE TABLE TA_Tbl_UserGroup (
@@ -164,9 +169,6 @@ CREATE TABLE TA_Tbl_ProcessedData (
   UNIQUE KEY (Employee_Id, PDate)
 );
 
--- Issues 4 and 5 (TimeCheckDataProcessService): what the service reads and writes beyond the punches and attendance.
-ALTER TABLE TA_Tbl_Employee ADD OT_Eligible VARCHAR(5) NOT NULL DEFAULT 'True', ADD CompOff_Eligible VARCHAR(5) NOT NULL DEFAULT 'False';
-
 -- Errors of the service's data layer (DataFunction.WriteToErrLog).
 CREATE TABLE TA_Tbl_ErrLog (
   ErrId INT AUTO_INCREMENT PRIMARY KEY,
@@ -263,10 +265,7 @@ CREATE TABLE TA_Tbl_Holiday (
   HolidayType VARCHAR(5) NOT NULL DEFAULT 'G'
 );
 
-
-
-
--- Permissions (hours off within a day), times 'HH:mm'; only Status 'Approved' counts.
+-- Permissions (hours off within a day), times 'HH:mm'; only Status 'Approved' counts; AppliedDate as a leave's.
 CREATE TABLE TA_Tbl_Permission (
   Permission_Id INT AUTO_INCREMENT PRIMARY KEY,
   Employee_Code_Id VARCHAR(30) NOT NULL,
@@ -275,7 +274,8 @@ CREATE TABLE TA_Tbl_Permission (
   Permission_ToTime VARCHAR(5) NOT NULL,
   No_Of_Hours VARCHAR(5) NOT NULL,
   Reason VARCHAR(200) NULL,
-  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
+  Status VARCHAR(20) NOT NULL DEFAULT 'Approved',
+  AppliedDate DATE NULL
 );
 
 -- The service's work tables: the levels of the company in process and its processing end date.
@@ -287,7 +287,6 @@ CREATE TABLE TA_Tbl_ServiceProcessDate (
   ToDate DATE NOT NULL
 );
 
--- Shared by the service (issues 4, 5), the transactions (issue 9) and the leave reports.
 -- A leave year; RetrictedHolidays: how many restricted holidays an employee may take in it.
 CREATE TABLE TA_Tbl_YearSettings (
   YearSettings_Id INT AUTO_INCREMENT PRIMARY KEY,
@@ -308,7 +307,8 @@ CREATE TABLE TA_Tbl_LeaveType (
   IsEncashable VARCHAR(5) NOT NULL DEFAULT 'False'
 );
 
--- Applied leaves; sessions 'First half' / 'Second half'; only Status 'Approved' counts.
+-- Applied leaves; sessions 'First half' / 'Second half'; only Status 'Approved' counts. AppliedDate: when it was applied
+-- (planned: before its first day; with intimation: on it; without: after it).
 CREATE TABLE TA_Tbl_LeaveApplication (
   LeaveApplication_Id INT AUTO_INCREMENT PRIMARY KEY,
   Employee_Id INT NOT NULL,
@@ -321,10 +321,9 @@ CREATE TABLE TA_Tbl_LeaveApplication (
   NoOfDays DECIMAL(5,2) NOT NULL DEFAULT 1,
   RestrictedHoliday_Id INT NULL,
   Reason VARCHAR(200) NULL,
-  Status VARCHAR(20) NOT NULL DEFAULT 'Approved'
+  Status VARCHAR(20) NOT NULL DEFAULT 'Approved',
+  AppliedDate DATE NULL
 );
-
--- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
 
 -- Shift patterns: a company's named cycle of days with a shift (TA_Tbl_Shift) for each day.
 CREATE TABLE TA_Tbl_ShiftPattern (
@@ -393,6 +392,8 @@ CREATE TABLE TA_Tbl_EntranceTerminal (
   Entrance_Id INT NOT NULL,
   Terminal_Id INT NOT NULL,
   Direction VARCHAR(5) NOT NULL,
+  SlNo INT NOT NULL DEFAULT 1,
+  Reader_Id INT NOT NULL DEFAULT 1,
   PRIMARY KEY (Entrance_Id, Terminal_Id)
 );
 
@@ -443,7 +444,7 @@ CREATE TABLE TA_Tbl_EmployeeGeoFencing (
   PRIMARY KEY (Employee_Id, FencingId)
 );
 
--- Issue 7 (masters M1-M8): names of the organisation's depths, entrances with their In/Out terminals, rooms entered
+-- Names of the organisation's depths, entrances with their In/Out terminals, rooms entered
 -- through an entrance (an entrance in use), the policy configuration row.
 CREATE TABLE TA_Tbl_LevelNames (
   LevelNo INT PRIMARY KEY,
@@ -461,9 +462,6 @@ CREATE TABLE TA_Tbl_Entrance (
   ModifiedBy INT NULL,
   ModifiedOn DATETIME NULL
 );
-
-
-ALTER TABLE TA_Tbl_EntranceTerminal ADD COLUMN IF NOT EXISTS SlNo INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS Reader_Id INT NOT NULL DEFAULT 1;
 
 CREATE TABLE TA_Tbl_Room (
   Room_Id INT AUTO_INCREMENT PRIMARY KEY,
@@ -496,9 +494,6 @@ CREATE TABLE TA_Tbl_PolicyConfig (
   ModifiedOn DATETIME NULL
 );
 
-
-
-
 -- Leave balance of an employee, leave type and year.
 CREATE TABLE TA_Tbl_YearClosure (
   YearClosure_Id INT AUTO_INCREMENT PRIMARY KEY,
@@ -530,7 +525,7 @@ CREATE TABLE TA_Tbl_RestrictedHoliday (
   YearSettings_Id INT NOT NULL
 );
 
--- issue 10: report viewer. E-mail schedules of reports: the report (as the viewer's dispatcher names it), its type,
+-- E-mail schedules of reports: the report (as the viewer's dispatcher names it), its type,
 -- the filters as the schedule dialogs write them ("@Name=value,..."; " Duration_From "/" Duration_To " stand for the run's dates).
 CREATE TABLE TA_Tbl_EmailSchedule (
   ScheduleId INT AUTO_INCREMENT PRIMARY KEY,
@@ -552,7 +547,7 @@ CREATE TABLE TA_Tbl_EmployeeType (
   TypeName VARCHAR(50) NOT NULL
 );
 
--- issue 12: report pages. The late entries, absences and early exits that an employee is asked (by e-mail) to give a reason for:
+-- The late entries, absences and early exits that an employee is asked (by e-mail) to give a reason for:
 -- one row an employee-day and report, made when the reason entry first lists it; the reason and where it went (Pending with the
 -- manager, Forwarded to the reporting authority).
 CREATE TABLE TA_Tbl_EmailTrigger (
@@ -572,11 +567,8 @@ CREATE TABLE TA_Tbl_EmailScripts (
   ScriptText TEXT NOT NULL
 );
 
--- issue 11: report viewer, part 2. When a leave was applied (planned: before its first day; with intimation: on it; without: after it),
--- a daily wage (daily-wages penalty report), temporary shifts, manual time entries, employee documents, the audit trail,
--- month closures and their payroll lines (earnings and deductions of an employee in a closed month).
-ALTER TABLE TA_Tbl_LeaveApplication ADD COLUMN AppliedDate DATE NULL;
-ALTER TABLE TA_Tbl_Employee ADD COLUMN DailyWage DECIMAL(8,2) NULL;
+-- Temporary shifts, manual time entries, employee documents, the audit trail, month closures and their payroll lines
+-- (earnings and deductions of an employee in a closed month).
 CREATE TABLE TA_Tbl_TempShift (
   TempShift_Id INT AUTO_INCREMENT PRIMARY KEY,
   Employee_Id INT NOT NULL,
@@ -625,10 +617,7 @@ CREATE TABLE TA_Tbl_PayrollLine (
   Amount DECIMAL(10,2) NOT NULL
 );
 
--- issue 13 (R3, R7, R8, R10): when a permission was applied (planned: before its day, as issue 11 reads a leave's AppliedDate),
--- an employee's leave sanctioning authority, the leave analysis report's notes of a month.
-ALTER TABLE TA_Tbl_Permission ADD COLUMN AppliedDate DATE NULL;
-ALTER TABLE TA_Tbl_Employee ADD COLUMN SanctioningAuthority INT NULL;
+-- The leave analysis report's notes of a month.
 CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
   NotesId INT AUTO_INCREMENT PRIMARY KEY,
   EntryDate DATE NOT NULL,

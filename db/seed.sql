@@ -7,12 +7,14 @@ INSERT INTO TA_Tbl_OrgLevels (LevelId, ParentLevelId, LevelName, CompanyId) VALU
 
 INSERT INTO TA_Tbl_Designation (DesignationId, DesignationName) VALUES (1, 'Manager'), (2, 'Operator'), (3, 'Clerk');
 
-INSERT INTO TA_Tbl_Employee (Employee_Id, Employee_Code_Id, Employee_Name, CompanyId, LevelId, DesignationId, Category, EmployeeType, GradeLevel, Gender, SwipeCard, Email, ReportingTo, DateOfJoining, IsFlexible) VALUES
- (1, 'E001', 'Asha Rao',    1, 3, 1, 'Staff',  'Permanent', 'G1', 'Female', 'C1001', 'asha@demo.local',  NULL, '2020-01-06', 'False'),
- (2, 'E002', 'Ben Thomas',  1, 2, 2, 'Worker', 'Permanent', 'G3', 'Male',   'C1002', 'ben@demo.local',   1,    '2021-03-01', 'False'),
- (3, 'E003', 'Chitra Nair', 1, 4, 2, 'Worker', 'Permanent', 'G3', 'Female', 'C1003', 'chitra@demo.local', 1,   '2021-07-12', 'False'),
- (4, 'E004', 'David Paul',  1, 4, 2, 'Worker', 'Contract',  'G3', 'Male',   'C1004', 'david@demo.local', 1,    '2022-02-14', 'True'),
- (5, 'E005', 'Elena Cruz',  1, 3, 3, 'Staff',  'Permanent', 'G2', 'Female', 'C1005', 'elena@demo.local', 1,    '2022-09-01', 'False');
+-- E004 is a daily wager (800 a day), E005 is not OT eligible. Elena (E005) sanctions the leaves of E001-E003,
+-- Asha (E001) those of E004 and E005.
+INSERT INTO TA_Tbl_Employee (Employee_Id, Employee_Code_Id, Employee_Name, CompanyId, LevelId, DesignationId, Category, EmployeeType, GradeLevel, Gender, SwipeCard, Email, ReportingTo, DateOfJoining, IsFlexible, OT_Eligible, DailyWage, SanctioningAuthority) VALUES
+ (1, 'E001', 'Asha Rao',    1, 3, 1, 'Staff',  'Permanent', 'G1', 'Female', 'C1001', 'asha@demo.local',  NULL, '2020-01-06', 'False', 'True',  NULL, 5),
+ (2, 'E002', 'Ben Thomas',  1, 2, 2, 'Worker', 'Permanent', 'G3', 'Male',   'C1002', 'ben@demo.local',   1,    '2021-03-01', 'False', 'True',  NULL, 5),
+ (3, 'E003', 'Chitra Nair', 1, 4, 2, 'Worker', 'Permanent', 'G3', 'Female', 'C1003', 'chitra@demo.local', 1,   '2021-07-12', 'False', 'True',  NULL, 5),
+ (4, 'E004', 'David Paul',  1, 4, 2, 'Worker', 'Contract',  'G3', 'Male',   'C1004', 'david@demo.local', 1,    '2022-02-14', 'True',  'True',  800,  1),
+ (5, 'E005', 'Elena Cruz',  1, 3, 3, 'Staff',  'Permanent', 'G2', 'Female', 'C1005', 'elena@demo.local', 1,    '2022-09-01', 'False', 'False', NULL, 1);
 
 INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, UserGroupName, ReportsBasedOn) VALUES
  (1, 'SuperAdmin', 'Level'), (2, 'Admin', 'Level'), (3, 'Employee', 'False');
@@ -50,7 +52,7 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) SELECT 2, PageId FROM TA_Tb
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePrv) VALUES
  (3, 3, 'False', 'False', 'False'), (3, 100, 'False', 'False', 'False'), (3, 105, 'False', 'False', 'False'), (3, 37, 'False', 'False', 'False');
 
--- Issues 4 and 5 (TimeCheckDataProcessService): settings, shift, calendar, leaves, permissions and a fortnight of punches
+-- Attendance: processing settings, shift, calendar, leaves, permissions and a fortnight of punches
 -- (2026-11-02 Mon .. 2026-11-15 Sun) that the service turns into TA_Tbl_ProcessedData rows (ProcessFlag 1), one per
 -- employee-day. Nothing here is processed by hand: scripts/service.sh (or the tests' fixture) makes the attendance.
 -- Shift 1 'General' 09:00 AM-06:00 PM for everyone, break 01:00-02:00 PM, grace 10 min in and out, 8 h to work,
@@ -71,7 +73,6 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId, addPrv, modifyPrv, deletePr
 --                03 10:30-19:30 late in 30 min (after 10:00); 04 08:00-19:30 OT 150 min; 05 09:00-15:00 half day, early out 120 min.
 --  E005 (C1005, not OT eligible): 05 09:00-20:00 no OT (HrsExtra 02:00); 06 permission 16:00-18:00, out 16:00 -> not early;
 --                10 Comp Off (full day).
-UPDATE TA_Tbl_Employee SET OT_Eligible = 'False' WHERE Employee_Id = 5;
 
 INSERT INTO TA_Tbl_ShiftSettings (ShiftSettingId, CompanyId, ProcessFromDate, MonthClosure_EndDate, IsFlexible, FlexibleFlag, HalfDayAttendance, WeekOffOT, HolidayOT, otOption, OTRoundoffEnable, LateExit, EarlyExit, LateEntry, EarlyEntry, LateInsForHalfDay, SandwichAbsent) VALUES
  (1, 1, '2026-11-02', '2026-11-15', 'True', 2, 'True', 1.5, 2, 'ShiftTime', 'True', 30, 60, 60, 30, 2, 'True');
@@ -95,15 +96,17 @@ INSERT INTO TA_Tbl_LeaveType (LeaveType_Id, LeaveType, LeaveTypeName, Type, IsEn
  (1, 'CL', 'Casual Leave', 'Leave', 'False'), (2, 'SL', 'Sick Leave', 'Leave', 'False'), (3, 'EL', 'Earned Leave', 'Leave', 'True'),
  (4, 'RH', 'Restricted Holiday', 'Restricted Holiday', 'False'), (5, 'CO', 'Comp Off', 'Comp Off', 'False');
 
-INSERT INTO TA_Tbl_LeaveApplication (Employee_Id, LeaveType_Id, Leave_FromDate, Leave_ToDate, Leave_SessionFrom, Leave_SessionTo, Reason) VALUES
- (1, 1, '2026-11-09', '2026-11-09', 'First half', 'Second half', 'Family function'),
- (2, 1, '2026-11-13', '2026-11-13', 'First half', 'First half', 'Bank work'),
- (3, 1, '2026-11-04', '2026-11-04', 'Second half', 'Second half', 'Doctor visit'),
- (5, 5, '2026-11-10', '2026-11-10', 'First half', 'Second half', 'Weekend work');
+-- Applied: E001's CL a week ahead (planned), E002's on its day (with intimation), E003's the day after (without intimation),
+-- E005's comp off ahead; E005's permission on its day (unplanned).
+INSERT INTO TA_Tbl_LeaveApplication (Employee_Id, LeaveType_Id, Leave_FromDate, Leave_ToDate, Leave_SessionFrom, Leave_SessionTo, Reason, AppliedDate) VALUES
+ (1, 1, '2026-11-09', '2026-11-09', 'First half', 'Second half', 'Family function', '2026-11-02'),
+ (2, 1, '2026-11-13', '2026-11-13', 'First half', 'First half', 'Bank work', '2026-11-13'),
+ (3, 1, '2026-11-04', '2026-11-04', 'Second half', 'Second half', 'Doctor visit', '2026-11-05'),
+ (5, 5, '2026-11-10', '2026-11-10', 'First half', 'Second half', 'Weekend work', '2026-11-06');
 
-INSERT INTO TA_Tbl_Permission (Employee_Code_Id, Permission_Date, Permission_FromTime, Permission_ToTime, No_Of_Hours, Reason) VALUES
- ('E001', '2026-11-12', '09:00', '10:00', '01:00', 'School visit'),
- ('E005', '2026-11-06', '16:00', '18:00', '02:00', 'Personal');
+INSERT INTO TA_Tbl_Permission (Employee_Code_Id, Permission_Date, Permission_FromTime, Permission_ToTime, No_Of_Hours, Reason, AppliedDate) VALUES
+ ('E001', '2026-11-12', '09:00', '10:00', '01:00', 'School visit', NULL),
+ ('E005', '2026-11-06', '16:00', '18:00', '02:00', 'Personal', '2026-11-06');
 
 INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime, Clk_InPunchType, Clk_OutPunchType, Clk_TerminalId) VALUES
  ('C1001', '2026-11-02', '2026-11-02', '08:55', '2026-11-02', '18:05', 'In', 'Out', 1),
@@ -154,11 +157,8 @@ INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Cl
  ('C1005', '2026-11-12', '2026-11-12', '09:00', '2026-11-12', '18:00', 'In', 'Out', 1),
  ('C1005', '2026-11-13', '2026-11-13', '09:00', '2026-11-13', '18:00', 'In', 'Out', 1);
 
--- issue 8 (masters M9-M12, M14, M15) -----------------------------------------------------------
--- Shift 1 and leave types 1, 2 as issues 4, 5 seed them (IGNORE: present once merged); shifts 2 and 3 for the patterns.
-INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_BreakStartTime1, Shift_BreakEndTime1, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
- (1, 'General', 1, '09:00 AM', '06:00 PM', '00:10', '00:10', '01:00 PM', '02:00 PM', '08:00', '04:00', '04:00', '02:00 PM', 240, 420);
-INSERT IGNORE INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
+-- Shifts 2 and 3 for the shift patterns; leave policies, Ben's (probation, then permanent) and Chitra's.
+INSERT INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES
  (2, 'Morning', 1, '06:00 AM', '02:00 PM', '08:00', '04:00', '04:00', '10:00 AM', 240, 420), (3, 'Night', 1, '10:00 PM', '06:00 AM', '08:00', '04:00', '04:00', '02:00 AM', 240, 420);
 INSERT INTO TA_Tbl_LeavePolicy (LeavePolicyId, PolicyName, CompanyId) VALUES (1, 'Probation Policy', 1), (2, 'Permanent Policy', 1);
 INSERT INTO TA_Tbl_LeavePolicyDetails (LeavePolicyId, LeaveType_Id, No_Of_Days) VALUES (1, 1, 6), (1, 2, 4), (2, 1, 12), (2, 2, 10);
@@ -183,31 +183,19 @@ INSERT INTO TA_Tbl_GeoFencing (FencingId, Fencing_Name, CompanyId) VALUES (1, 'C
 INSERT INTO TA_Tbl_GeoFencingLandmark (FencingId, LandmarkId) VALUES (1, 1), (1, 2);
 -- Rights rows for the page ids that the terminal (10) and landmark (18) pages check besides their menu ids.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, PageId) VALUES (1, 10), (2, 10), (1, 18), (2, 18);
--- A second Admin and SuperAdmin login for the tests of issue 8 (a login's second session ends its first one, and other tests use admin).
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('admin8', 'admin123', 5, 2), ('super8', 'super123', 1, 1);
 
--- Issue 7 (masters M1-M8): depth names, an entrance (used by a room) with the In terminal that the terminal page's seed
--- (M11) maps to it, the policy configuration row. The terminal rows repeat M11's (INSERT IGNORE: at a merge M11's block goes first).
+-- Depth names, the entrance (used by a room) that terminal 1 is mapped to, the policy configuration row.
 INSERT INTO TA_Tbl_LevelNames (LevelNo, LevelName) VALUES (1, 'Company'), (2, 'Department'), (3, 'Section');
 
 INSERT INTO TA_Tbl_Entrance (Entrance_Id, Entrance_Name, Entrance_Description, LevelId, NoOfInTerminals, NoOfOutTerminals) VALUES
  (1, 'Main Gate', 'Front entrance of the plant', 1, 1, 0);
-
-INSERT IGNORE INTO TA_Tbl_Terminal (Terminal_Id, Terminal_ReaderID, Terminal_Name, Terminal_Desc, TerminalDatatypeId, IsDeleted) VALUES
- (1, 'T01', 'Main Gate In', 'Main gate entry reader', 1, 'False'), (2, 'T02', 'Main Gate Out', 'Main gate exit reader', 1, 'False'),
- (3, 'T03', 'Canteen', 'Canteen reader', 1, 'True');
-INSERT IGNORE INTO TA_Tbl_EntranceTerminal (Entrance_Id, Terminal_Id, Direction) VALUES (1, 1, 'In');
 
 INSERT INTO TA_Tbl_Room (Room_Name, Entrance_Id) VALUES ('Reception', 1);
 
 INSERT INTO TA_Tbl_PolicyConfig (Id, Daily_Rrd, Daily_Hrs, Day_Rqrd, Day_Value, ApproFolderPath, EmpAPI1, userName, password, DataProcessDate) VALUES
  (1, 'True', 480, 'True', 2, '/tmp', 'http://127.0.0.1/api/employees', 'api', 'api123', '2026-01-01');
 
--- Issue 7: logins of the masters tests (one session a login: tests running side by side must not share one).
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES
- ('qa7super', 'qa7', 1, 1), ('qa7admin', 'qa7', 5, 2), ('qa7employee', 'qa7', 2, 3);
-
--- Issue 9 (T1-T3): a leave year with three restricted holidays (Chitra took the first), leave types, balances, an encashment.
+-- Three restricted holidays of the leave year (Chitra took the first), earned leave balances, Ben's encashment.
 INSERT INTO TA_Tbl_RestrictedHoliday (Holiday_Id, HolidayName, Holiday_FromDate, Holiday_ToDate, YearSettings_Id) VALUES
  (1, 'Pongal', '2026-01-14', '2026-01-14', 1), (2, 'Ugadi', '2026-03-19', '2026-03-19', 1), (3, 'Deepavali', '2026-11-08', '2026-11-08', 1);
 INSERT INTO TA_Tbl_LeaveApplication (Employee_Id, LeaveType_Id, YearSettings_Id, Leave_FromDate, Leave_ToDate, NoOfDays, RestrictedHoliday_Id, Reason, Status) VALUES
@@ -217,28 +205,20 @@ INSERT INTO TA_Tbl_YearClosure (Employee_Id, LeaveType_Id, YearSettings_Id, Open
 INSERT INTO TA_Tbl_Encashment (Encashment_Id, Employee_Id, LeaveType_Id, YearSettings_Id, NoOfDays, Reason, AppliedDate) VALUES
  (1, 2, 3, 1, 3, 'Year-end encashment', '2026-11-30');
 
--- issue 10: report viewer. A late-entry schedule of the whole company, as the late/early report's schedule dialog writes it.
+-- A late-entry e-mail schedule of the whole company, as the late/early report's schedule dialog writes it.
 INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, CompanyId, EmailTo) VALUES
  (1, 'Report_Late_Entry', 'LateEntry', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID=0,@EmployeeCategory=0,@EmployeeType=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpSwipeCard=,@ParentId=1,@DesignationID=0,@ExportType=1,@MINExceptionHOURS=,@Gender=Both,@EmpAutoId=0', 1, 'asha@demo.local');
--- A SuperAdmin login of its own for the viewer's tests, so that their logins don't end other tests' sessions.
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer', 'viewer123', 1, 1);
 
 -- Report filters: the categories and types the employees have.
 INSERT INTO TA_Tbl_Category (CategoryId, CategoryName) VALUES (1, 'Staff'), (2, 'Worker');
 INSERT INTO TA_Tbl_EmployeeType (TypeId, TypeName) VALUES (1, 'Permanent'), (2, 'Contract');
 
--- issue 12: report pages. The reason e-mail to the approver; logins of the report pages' tests (one session a login).
+-- The late-in reason e-mail to the approver.
 INSERT INTO TA_Tbl_EmailScripts (ScriptName, ScriptText) VALUES ('Late IN Reason Approval',
  '<html><body><h3><<lblEmailNotificationapplicationform>></h3><table><tr><td><<lblemployeeid>></td><td><<employeeid>></td></tr><tr><td><<lblemployeename>></td><td><<employeename>></td></tr><tr><td><<lblDepartmentname>></td><td><<departmentname>></td></tr><tr><td><<lblShiftdate>></td><td><<Shiftdate>></td></tr><tr><td><<lblPunchtime>></td><td><<punchtime>></td></tr><tr><td><<lblhours>></td><td><<hours>></td></tr><tr><td><<lblReason>></td><td><<Reason>></td></tr></table><p><a href="<<LinkData>>">Open</a></p></body></html>');
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('report12', 'report123', 1, 1), ('reason12', 'reason123', 2, 3);
 
--- issue 11: report viewer, part 2. The seeded leaves (above) were applied: E001's CL a week ahead (planned), E002's on its day
--- (with intimation), E003's the day after (without intimation), E005's comp off ahead. E004 is a daily wager (800 a day).
 -- Temporary shift: E005 on Morning 2026-11-16..18. Manual entries, documents, audit rows, one closed month with payroll lines
--- of E001, E002 and E004. E003 and E005 have a pending manual entry / no payroll.
-UPDATE TA_Tbl_LeaveApplication SET AppliedDate = CASE Employee_Id WHEN 1 THEN '2026-11-02' WHEN 2 THEN '2026-11-13' WHEN 3 THEN '2026-11-05' WHEN 5 THEN '2026-11-06' END
- WHERE Leave_FromDate BETWEEN '2026-11-01' AND '2026-11-30';
-UPDATE TA_Tbl_Employee SET DailyWage = 800 WHERE Employee_Id = 4;
+-- of E001, E002 and E004. E003 and E005 have a pending manual entry / no payroll. A note of November for the leave analysis.
 INSERT INTO TA_Tbl_TempShift (Employee_Id, Shift_Id, FromDate, ToDate) VALUES (5, 2, '2026-11-16', '2026-11-18');
 INSERT INTO TA_Tbl_ManualTimeEntry (Employee_Id, EntryDate, InTime, OutTime, Reason, Status) VALUES
  (2, '2026-11-10', '09:00', '18:00', 'Forgot to punch out', 'Approved'),
@@ -248,20 +228,10 @@ INSERT INTO TA_Tbl_EmployeeDocument (Employee_Id, DocumentName, DocumentNo, Issu
  (2, 'Visa', 'V-99881', '2025-06-30', '2027-06-30');
 INSERT INTO TA_Tbl_AuditTrail (AuditDate, TableDescription, Operation, Description, UserName) VALUES
  ('2026-11-03 10:15:00', 'Employee', 'Update', 'E004 David Paul: flexible hours set', 'admin'),
- ('2026-11-09 16:40:00', 'Shift', 'Insert', 'Shift Morning added', 'superadmin'),
- ('2026-12-02 09:05:00', 'Employee', 'Delete', 'E099 Test Person deleted', 'admin');
+ ('2026-11-09 16:40:00', 'Shift', 'Insert', 'Shift Morning added', 'superadmin');
 INSERT INTO TA_Tbl_MonthClosure (MonthClosure_Id, CompanyId, MonthName, FromDate, ToDate) VALUES (1, 1, 'November 2026', '2026-11-01', '2026-11-30');
 INSERT INTO TA_Tbl_PayrollLine (MonthClosure_Id, Employee_Id, Component, ComponentType, Amount) VALUES
  (1, 1, 'Basic', 'Earning', 52000), (1, 1, 'HRA', 'Earning', 20800), (1, 1, 'PF', 'Deduction', 6240),
  (1, 2, 'Basic', 'Earning', 24000), (1, 2, 'HRA', 'Earning', 9600), (1, 2, 'PF', 'Deduction', 2880),
  (1, 4, 'Wages', 'Earning', 8000), (1, 4, 'Late penalty', 'Deduction', 150);
--- A SuperAdmin login of its own for the tests of issue 11.
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('viewer11', 'viewer123', 1, 1);
-
--- issue 13 (R3, R7, R8, R10): when the seeded permissions were applied (E005's on its day: unplanned), sanctioning authorities,
--- a note of November, a login of its own for the tests of these report pages.
-UPDATE TA_Tbl_Permission SET AppliedDate = '2026-11-06' WHERE Employee_Code_Id = 'E005';
-UPDATE TA_Tbl_Employee SET SanctioningAuthority = 5 WHERE Employee_Id IN (1, 2, 3);
-UPDATE TA_Tbl_Employee SET SanctioningAuthority = 1 WHERE Employee_Id IN (4, 5);
 INSERT INTO TA_Tbl_LeaveAnalysisNotes (EntryDate, Notes, CreatedBy) VALUES ('2026-11-11', 'Foundation Day holiday', 1);
-INSERT INTO TA_Tbl_Users (LoginId, Password, Employee_Id, UserGroup_Id) VALUES ('rpt13', 'rpt13', 1, 1);
