@@ -15,8 +15,10 @@ namespace Tests
     /// (with the context parameters that scripts/install-service.sh gives it in place of Mono's installutil).</summary>
     public class ServiceInstallTests
     {
-        [Fact]
-        public void InstallCopiesTheSitesConnectionIntoTheServiceConfig()
+        [Theory]
+        [InlineData("Data Source=db.example;Initial Catalog=othercatalog;User ID=someone;pwd=secret;")]
+        [InlineData("Data Source=db.example;Initial Catalog=othercatalog;User ID=someone;pwd=secret")] // no closing semicolon
+        public void InstallCopiesTheSitesConnectionIntoTheServiceConfig(string site)
         {
             string root = Path.Combine(Path.GetTempPath(), "timecheck-install-" + Guid.NewGuid().ToString("N"));
             string setup = Path.Combine(root, "site", "TimecheckDataProcessSetup");
@@ -25,7 +27,6 @@ namespace Tests
             Directory.CreateDirectory(install);
             try
             {
-                string site = "Data Source=db.example;Initial Catalog=othercatalog;User ID=someone;pwd=secret;";
                 File.WriteAllText(Path.Combine(root, "site", "web.config"), "<configuration><connectionStrings><add name=\"DBConnection\" connectionString=\"" + Cryptography.Encrypt(site, "k") + "\" /></connectionStrings></configuration>");
                 string config = Path.Combine(install, "TimeCheckDataProcessService.exe.config");
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TimeCheckDataProcessService.exe.config"), config);
@@ -47,7 +48,7 @@ namespace Tests
                 XmlDocument doc = new XmlDocument();
                 doc.Load(config);
                 string written = doc.SelectSingleNode("configuration/appSettings/add[@key='ConnectionString']").Attributes["value"].Value;
-                Assert.Equal("Provider=SQLOLEDB.1;" + site, Cryptography.Decrypt(written));
+                Assert.Equal("Provider=SQLOLEDB.1;" + site.TrimEnd(';') + ";", Cryptography.Decrypt(written));
                 Assert.Equal(config, File.ReadAllText(Path.Combine(setup, "DataFilePath.txt")).Trim());
             }
             finally

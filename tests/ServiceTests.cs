@@ -231,6 +231,46 @@ namespace Tests
         }
 
         [Fact]
+        public void LastOutWithoutPunchTypeHasAnEmptyPunchType()
+        {
+            Assert.Equal("Out", fixture.Service.GetLastOutPunchType("C1001", "2026-11-02"));
+            try
+            {
+                Db.Execute("INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime) VALUES ('C9905', '2026-11-16', '2026-11-16', '09:00', '2026-11-16', '18:00')");
+                Assert.Equal(string.Empty, fixture.Service.GetLastOutPunchType("C9905", "2026-11-16"));
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_ClockDetails WHERE Clk_EmpId = 'C9905'");
+            }
+        }
+
+        [Fact]
+        public void OvertimeColumnWithoutValueCountsAsNoOvertime()
+        {
+            // The overtime split of db/procedures.sql answering NULL, not 0, in the columns of the other kinds of day; put back afterwards.
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "db", "procedures.sql")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string sql = File.ReadAllText(Path.Combine(root, "db", "procedures.sql"));
+            int start = sql.IndexOf("CREATE PROCEDURE CalculateSpecialOvertimeOnWeeklyAndHolidays");
+            string procedure = sql.Substring(start, sql.IndexOf("END$$", start) - start) + "END";
+            try
+            {
+                Db.Execute("DROP PROCEDURE CalculateSpecialOvertimeOnWeeklyAndHolidays");
+                Db.Execute(procedure.Substring(0, procedure.IndexOf("BEGIN")) + "SELECT IF(p_flag = 'N', p_TotalOTMins, NULL) AS Normal, IF(p_flag = 'W', p_TotalOTMins, NULL) AS Special1, IF(p_flag = 'H', p_TotalOTMins, NULL) AS Special2");
+                Assert.Equal("270", Process("E002", "2026-11-08")["OtMins"]); // weekly off: 3 h x1.5
+            }
+            finally
+            {
+                Db.Execute("DROP PROCEDURE IF EXISTS CalculateSpecialOvertimeOnWeeklyAndHolidays");
+                Db.Execute(procedure);
+            }
+        }
+
+        [Fact]
         public void OverTimeApprovalStatusIsReadPerCompany()
         {
             Assert.Equal("Approved", fixture.Service.GetOverTimeApprovalStatus(1, "OTApproval"));

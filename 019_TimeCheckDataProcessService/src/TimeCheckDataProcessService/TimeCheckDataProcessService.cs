@@ -206,6 +206,8 @@ namespace TimecheckDataProcess
                 dtbl = objDatafunction.SelectDatas(parameters, "Proc_Ta_CheckAdditionalWeekOffForService");
                 for (int i = 0; i < dtbl.Rows.Count; i++)
                 {
+                    intDay = 0;
+                    intWeek = 0;
                     if ((dtbl.Rows[i]["Addl_WeekOff_Day"] != DBNull.Value) && (Convert.ToString(dtbl.Rows[i]["Addl_WeekOff_Day"]) != string.Empty))
                     {
                         intDay = GetWeekDay(Convert.ToString(dtbl.Rows[i]["Addl_WeekOff_Day"]));
@@ -428,6 +430,7 @@ namespace TimecheckDataProcess
                     {
                         strSqlQuery1 = "SELECT Clk_OutPunchType AS LastOut FROM TA_Tbl_ClockDetails WHERE Clk_Id = " + clkid;
                         dtbl1 = objDatafunction.ExeQuery(strSqlQuery1, "TA_Tbl_ClockDetails");
+                        strSqlQuery1 = string.Empty;
 
                         if ((dtbl1.Rows.Count > 0) && (dtbl1.Rows[0]["LastOut"] != DBNull.Value) && (dtbl1.Rows[0]["LastOut"].ToString() != string.Empty))
                         {
@@ -548,15 +551,15 @@ namespace TimecheckDataProcess
                 
                 if (dtbl.Rows.Count > 0)
                 {
-                    if (dtbl.Rows[0]["Normal"] != null)
+                    if (dtbl.Rows[0]["Normal"] != DBNull.Value)
                     {
                         NormalOTmins = Convert.ToDouble(dtbl.Rows[0]["Normal"]);
                     }
-                    if (dtbl.Rows[0]["Special1"] != null)
+                    if (dtbl.Rows[0]["Special1"] != DBNull.Value)
                     {
                         Spec_OTmins1 = Convert.ToDouble(dtbl.Rows[0]["Special1"]);
                     }
-                    if (dtbl.Rows[0]["Special2"] != null)
+                    if (dtbl.Rows[0]["Special2"] != DBNull.Value)
                     {
                         Spec_OTmins2 = Convert.ToDouble(dtbl.Rows[0]["Special2"]);
                     }

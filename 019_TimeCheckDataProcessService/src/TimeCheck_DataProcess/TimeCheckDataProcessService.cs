@@ -410,7 +410,7 @@ namespace TimecheckDataProcess
                 WriteErrorToEventLog("DataProcess", "Proc.Name:Proc_Ta_GettingOTRoundOffValuesForService(" + inShiftSettingId + "," + inOvertimeMins + "," + inIsOTRoundOff + "); Error : " + ex.ToString());
              
             }
-            return Convert.ToDouble(dtblOvertimeRoundOff.Rows[0]["RoundedOff"]);
+            return dtblOvertimeRoundOff.Rows.Count > 0 ? Convert.ToDouble(dtblOvertimeRoundOff.Rows[0]["RoundedOff"]) : inOvertimeMins;
         }
 
         public bool AllowFlexibleHours(int inFlexibleFlag, string IsEmployeewiseFlexiHours)

@@ -72,10 +72,10 @@ namespace TimecheckDataProcess
             }
             string[] ctrArr;
             ctrArr = conn1.Split(';');
-            for (int i = 0; i < ctrArr.Length - 1; i++)
+            for (int i = 0; i < ctrArr.Length; i++)
             {
                 string[] ar;
-                ar = ctrArr[i].Split('=');
+                ar = ctrArr[i].Split(new char[] { '=' }, 2);
                 string nn = ar[0].ToString().ToUpper();
                 if (nn == "DATA SOURCE")
                 {
@@ -158,30 +158,36 @@ namespace TimecheckDataProcess
             // Get the DirectorySecurity object that represents the current
             // security settings.
             DirectorySecurity dSecurity = Directory.GetAccessControl(this.InstallationPath);
+            // The site's account may add files to the folder (its status file) and rewrite the service's config, not its binaries.
+            FileSecurity fSecurity = File.GetAccessControl(this.WebConfigFilename);
 
             string osName = GetOSName();
 
             if (osName == "Windows XP")
             {
                 // Add the FileSystemAccessRule to the security settings. 
-                FileSystemAccessRule currentUserAccessRule = new FileSystemAccessRule(new NTAccount("ASPNET"), FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
+                FileSystemAccessRule currentUserAccessRule = new FileSystemAccessRule(new NTAccount("ASPNET"), FileSystemRights.CreateFiles, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow);
                 dSecurity.AddAccessRule(currentUserAccessRule);
+                fSecurity.AddAccessRule(new FileSystemAccessRule(new NTAccount("ASPNET"), FileSystemRights.Read | FileSystemRights.Write, AccessControlType.Allow));
             }
             else if (osName == "Windows Server 2003")
             {
                 // Add the FileSystemAccessRule to the security settings. 
-                FileSystemAccessRule currentUserAccessRule = new FileSystemAccessRule(new NTAccount("NETWORK SERVICE"), FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
+                FileSystemAccessRule currentUserAccessRule = new FileSystemAccessRule(new NTAccount("NETWORK SERVICE"), FileSystemRights.CreateFiles, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow);
                 dSecurity.AddAccessRule(currentUserAccessRule);
+                fSecurity.AddAccessRule(new FileSystemAccessRule(new NTAccount("NETWORK SERVICE"), FileSystemRights.Read | FileSystemRights.Write, AccessControlType.Allow));
             }
             else if (osName == "Windows Vista")
             {
                 // Add the FileSystemAccessRule to the security settings. 
-                FileSystemAccessRule currentUserAccessRule = new FileSystemAccessRule(new NTAccount("NETWORK SERVICE"), FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
+                FileSystemAccessRule currentUserAccessRule = new FileSystemAccessRule(new NTAccount("NETWORK SERVICE"), FileSystemRights.CreateFiles, InheritanceFlags.None, PropagationFlags.None, AccessControlType.Allow);
                 dSecurity.AddAccessRule(currentUserAccessRule);
+                fSecurity.AddAccessRule(new FileSystemAccessRule(new NTAccount("NETWORK SERVICE"), FileSystemRights.Read | FileSystemRights.Write, AccessControlType.Allow));
             }
 
             // Set the new access settings.
             Directory.SetAccessControl(this.InstallationPath, dSecurity);
+            File.SetAccessControl(this.WebConfigFilename, fSecurity);
         }
 
         public static string GetOSName()

@@ -178,7 +178,7 @@ namespace TimecheckDataProcess
         }
         public void WriteToErrLog(Exception ex)
         {
-            connClass = new OleDbConnection(strDecryptedString);
+            OleDbConnection connClass = new OleDbConnection(strDecryptedString);
             string mes = "TimeCheckDataProcessService : " + ex.ToString();
             string sqlQry = "Insert Into TA_Tbl_ErrLog (ErrMessage, ErrSource, ErrStackTrace, ErrException)";
             sqlQry = sqlQry + "Values(?, ?, ?, ?)";
