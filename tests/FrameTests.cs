@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Tests
@@ -46,6 +47,9 @@ namespace Tests
                 Assert.DoesNotContain("Policy Configuration", small);
                 Assert.DoesNotContain("Leave Analysis", small);
                 Assert.Contains("Muster Roll", small);
+                // The leave year that holds today stays in the header once the menu comes from the session.
+                string year = Convert.ToString(Db.Scalar("SELECT YearName FROM TA_Tbl_YearSettings WHERE CURDATE() BETWEEN FromDate AND ToDate ORDER BY YearSettings_Id LIMIT 1"));
+                Assert.Contains("id=\"ctl00_lblYearData\">" + year + "<", full);
             }
         }
 

@@ -386,6 +386,7 @@ namespace Tests
                 try
                 {
                     string page = site.Post(url, site.Get(url), Site.Form("__EVENTTARGET", P + "btn_Add"));
+                    Assert.Contains("Enter a valid Radius", site.Post(url, page, Site.Form("__EVENTTARGET", P + "lnkbtnSave", P + "ddlType", "addr", P + "txtLocationName", a, P + "txtRadius", "50 m", P + "txtstreet", "1 Test Road", P + "txtcity", "Chennai")));
                     page = site.Post(url, page, Site.Form("__EVENTTARGET", P + "lnkbtnSave", P + "ddlType", "addr", P + "txtLocationName", a, P + "txtRadius", "50", P + "txtstreet", "1 Test Road", P + "txtcity", "Chennai"));
                     Assert.Contains("Location Details Saved Successfully", page);
                     page = site.Post(url, page, Site.Form("__EVENTTARGET", P + "lnkbtnSave", P + "ddlType", "ltlng", P + "txtLocationName", b, P + "txtstreet", "", P + "txtcity", "", P + "txtlat", "13.05", P + "txtlong", "80.25"));
@@ -405,10 +406,16 @@ namespace Tests
                     Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE LocationName = '" + b + "'"));
                     Assert.Contains("Location cant be deleted", site.Post(url, site.Get(url), Site.Form("__EVENTTARGET", P + "lnkbtnDelete", P + "hdnSelectRow", "1")));
                     Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoLocation WHERE id = 1"));
+                    // Ids above the 16-bit range are listed in both grids.
+                    Db.Execute("INSERT INTO TA_Tbl_GeoLocation (id, Options, LocationName) VALUES (40000, 'Street Address', '" + b + "'); INSERT INTO TA_Tbl_GeoFencing (FencingId, Fencing_Name, CompanyId) VALUES (40000, '" + c + "', 1)");
+                    page = site.Get(url);
+                    Assert.Contains(">" + b + "<", page);
+                    Assert.Contains(">" + c + "<", page);
                 }
                 finally
                 {
-                    Db.Execute("DELETE FROM TA_Tbl_GeoLocation WHERE LocationName IN ('" + a + "', '" + b + "', '" + c + "')");
+                    Db.Execute("DELETE FROM TA_Tbl_GeoLocation WHERE LocationName IN ('" + a + "', '" + b + "', '" + c + "'); DELETE FROM TA_Tbl_GeoFencing WHERE FencingId = 40000; " +
+                        "ALTER TABLE TA_Tbl_GeoLocation AUTO_INCREMENT = 1; ALTER TABLE TA_Tbl_GeoFencing AUTO_INCREMENT = 1");
                 }
             }
         }
@@ -424,6 +431,9 @@ namespace Tests
                 try
                 {
                     string page = site.Post(url, site.Get(url), Site.Form("__EVENTTARGET", P + "lbtnFecingAdd"));
+                    string refused = site.Post(url, page, Site.Form("__EVENTTARGET", P + "lbtnAddFencing", P + "ddlCompany", "1", P + "txtFencName", "", P + "hdnSelectRow", "2,3"));
+                    Assert.Contains("Enter Fencing Name, Company and Landmarks", refused);
+                    Assert.Contains("name=\"" + P + "txtFencName\"", refused);
                     Assert.Contains("Geofecning saved sucessfully", site.Post(url, page, Site.Form("__EVENTTARGET", P + "lbtnAddFencing", P + "ddlCompany", "1", P + "txtFencName", name, P + "hdnSelectRow", "2,3")));
                     Assert.Equal(name + " 1 2,3", Db.Scalar(landmarks));
                     long index = (long)Db.Scalar("SELECT COUNT(*) FROM TA_Tbl_GeoFencing WHERE FencingId < (SELECT FencingId FROM TA_Tbl_GeoFencing WHERE Fencing_Name = '" + name + "')");
@@ -432,6 +442,7 @@ namespace Tests
                     page = site.Post(url, page, Site.Form("__EVENTTARGET", P + "lbtnAddFencing", P + "txtFencName", name + "X", P + "hdnSelectRow", "1,3"));
                     Assert.Contains("alert('Geofecing modify sucessfully');", page);
                     Assert.Equal(name + "X 1 1,3", Db.Scalar(landmarks));
+                    Assert.Contains("value=\"" + name + "X\"", site.Post(url, page, Site.Form("__EVENTTARGET", P + "grvFencing$r" + index + "c1$ibtnFencingEdit")));
                     page = site.Post(url, page, Site.Form("__EVENTTARGET", P + "lbtnFecingAdd"));
                     Assert.Contains("alert('Geofecning saved sucessfully');", site.Post(url, page, Site.Form("__EVENTTARGET", P + "lbtnAddFencing", P + "ddlCompany", "1", P + "txtFencName", name + "New", P + "hdnSelectRow", "2")));
                     Assert.Equal(name + "New 1 2|" + name + "X 1 1,3", string.Join("|", Db.Column(landmarks + " ORDER BY f.Fencing_Name")));

@@ -153,6 +153,7 @@ namespace Tests
                 string early = Click(site, Exceptions, site.Get(Exceptions), "btn_View", type, "rbtEarlyExit");
                 Assert.Contains("TA_UI_Report_EarlyExitGrid.aspx", site.LastUrl);
                 Site.ListsExactly(early, Fortnight("EarlyOutMins > 0"));
+                Assert.Contains("To - 15/11/2026 &amp; 16/11/2026", site.Get("Reports/TA_UI_Report_EarlyExitGrid.aspx?From=02/11/2026&To=15/11/2026%20%26%2016/11/2026"));
                 foreach (string[] t in new[] { new[] { "rbtAll", "Exception" }, new[] { "rbtEarlyEntry", "EarlyEntry" }, new[] { "rbtLateExit", "LateExit" } })
                 {
                     string url = Opened(Click(site, Exceptions, site.Get(Exceptions), "btn_View", type, t[0]));

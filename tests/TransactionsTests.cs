@@ -86,6 +86,12 @@ namespace Tests
                 Assert.Equal("2,19/03/2026,19/03/2026", site.Get("Transactions/AjaxRemainingNoOfHolidays.aspx?EmpId=3&leaveTypeId=2"));
                 Assert.Equal("Fail", site.Get("Transactions/AjaxRemainingNoOfHolidays.aspx?EmpId=3&leaveTypeId=99"));
             }
+            // Without a login a ScheduleId that is not a schedule's encrypted id leads to the login.
+            using (Site anonymous = new Site())
+            {
+                anonymous.Get("Transactions/AjaxRemainingNoOfHolidays.aspx?EmpId=3&leaveTypeId=2&ScheduleId=1");
+                Assert.EndsWith("/Index.aspx", anonymous.LastUrl);
+            }
         }
     }
 }

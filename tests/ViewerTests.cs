@@ -75,6 +75,38 @@ namespace Tests
             ShowsExactly(Open(report), expected);
         }
 
+        private readonly ServiceFixture fixture;
+
+        public ViewerTests(ServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        /// <summary>In punch deviation from an afternoon shift's start: an employee of the demo company on a 02:00 PM shift, in at 14:00
+        /// on 02-Nov and at 14:25 on 03-Nov, processed by the service, deviates 25 minutes on 03-Nov only.</summary>
+        [Fact]
+        public void InPunchDeviationReadsTheAfternoonShiftStart()
+        {
+            try
+            {
+                Db.Execute("INSERT INTO TA_Tbl_Shift (Shift_Id, Shift_Name, CompanyId, Shift_StartTime, Shift_EndTime, Shift_WorkHours, Shift_FirstHalfWorkingHours, " +
+                    "Shift_SecondHalfWorkingHours, Shift_SecondHalfStartTime, Shift_HalfDayMins, Shift_FullDayMins) VALUES (9911, 'Afternoon', 1, '02:00 PM', '10:00 PM', '08:00', '04:00', '04:00', '06:00 PM', 240, 420); " +
+                    "INSERT INTO TA_Tbl_Employee (Employee_Id, Employee_Code_Id, Employee_Name, CompanyId, LevelId, SwipeCard) VALUES (9911, 'E9911', 'Afternoon Shift', 1, 1, 'C9911'); " +
+                    "INSERT INTO TA_Tbl_EmployeeShift (Employee_Id, Shift_Id, FromDate) VALUES (9911, 9911, '2026-01-01'); " +
+                    "INSERT INTO TA_Tbl_ClockDetails (Clk_EmpId, Clk_Date, Clk_InDate, Clk_InTime, Clk_OutDate, Clk_OutTime) VALUES " +
+                    "('C9911', '2026-11-02', '2026-11-02', '14:00', '2026-11-02', '22:00'), ('C9911', '2026-11-03', '2026-11-03', '14:25', '2026-11-03', '22:00')");
+                fixture.Call("ProcessData", 1);
+                string page = Open("InPunchDeviationHrs&MaxDeviationHrs=0:10&PunchType=&empid=E9911", "2026-11-02", "2026-11-03");
+                Assert.Equal(1, Regex.Matches(page, ">E9911<").Count);
+                Assert.Contains(">25<", page);
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_ProcessedData WHERE Employee_Id = 9911; DELETE FROM TA_Tbl_ClockDetails WHERE Clk_EmpId = 'C9911'; " +
+                    "DELETE FROM TA_Tbl_EmployeeShift WHERE Employee_Id = 9911; DELETE FROM TA_Tbl_Employee WHERE Employee_Id = 9911; DELETE FROM TA_Tbl_Shift WHERE Shift_Id = 9911");
+            }
+        }
+
         [Theory]
         [InlineData("Leave&LeaveReportType=Details&LeaveType=&Status=All", "E001 E002 E003 E005", "Family function")]
         [InlineData("Leave&LeaveReportType=Summary&LeaveType=CL&Status=Approved", "E001 E002 E003", ">Casual Leave<")]
@@ -215,6 +247,9 @@ namespace Tests
                         "&Language=" + Encrypt("English_US");
                     ShowsExactly(site.Get(Viewer + "ScheduleId=" + Encrypt("1") + run), "E001 E002 E004");
                     Assert.Contains("School visit", site.Get(Viewer + "ScheduleId=" + Encrypt("91") + run));
+                    // The id of no schedule needs the login.
+                    site.Get(Viewer + "ScheduleId=" + Encrypt("99999") + run);
+                    Assert.EndsWith("/Index.aspx", site.LastUrl);
                 }
             }
             finally

@@ -20,8 +20,11 @@ namespace ASP {
             {
                 if((exception.InnerException != null))
                 {
-                    Session["Exception"] = exception;
-                    Session["PageName"] = Convert.ToString(Request.Url.Segments[(Request.Url.Segments.Length - 1)]);
+                    if((Context.Session != null))
+                    {
+                        Session["Exception"] = exception;
+                        Session["PageName"] = Convert.ToString(Request.Url.Segments[(Request.Url.Segments.Length - 1)]);
+                    }
                     Server.ClearError();
                     Response.Redirect("~/Error Page/ErrorPage.aspx");
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Security.Cryptography;
 using System.Web.UI;
 
 namespace Base
@@ -12,12 +13,31 @@ namespace Base
 
         protected virtual void Page_Load(object sender, EventArgs e)
         {
-            // A scheduled run (ScheduleId: the report scheduler's link, encrypted) runs without a login.
-            if ((Session["user"] == null || Convert.ToString(Session["user"]) == string.Empty) && Request.QueryString["ScheduleId"] == null)
+            // A scheduled run (ScheduleId: the report scheduler's link, the encrypted id of an e-mail schedule) runs without a login.
+            if ((Session["user"] == null || Convert.ToString(Session["user"]) == string.Empty) && !IsSchedule(Request.QueryString["ScheduleId"]))
             {
                 Response.Redirect("~/Index.aspx");
             }
             gstrDateFormat = Convert.ToString(Session["MDateFormat"]);
+        }
+
+        /// <summary>Whether the value decrypts to the id of an e-mail schedule.</summary>
+        private static bool IsSchedule(string scheduleId)
+        {
+            int id;
+            try
+            {
+                return scheduleId != null && int.TryParse(Encryption.Decrypt(scheduleId, ""), out id)
+                    && new EmailConfiguration().SelectEmailScheduleBasedOnId(id).Tables[0].Rows.Count > 0;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            catch (CryptographicException)
+            {
+                return false;
+            }
         }
 
         /// <summary>Sends a user whose group has no rights on the page to the landing page; 0 checks nothing.</summary>

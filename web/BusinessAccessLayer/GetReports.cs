@@ -500,8 +500,8 @@ public class GetReports
     public DataSet GetFirstInPunchDifference(string empId, string level, string from, string to, string name, int category, int type, string group,
         string grade, long autoId, string maxDeviationHrs, string punchType, int parentId)
     {
-        return Days(DayColumns + ", (TIME_TO_SEC(p.InTime) - TIME_TO_SEC(p.Shift_StartTime)) DIV 60 AS DeviationMins",
-            "AND p.InTime " + NotZero + " AND ABS(TIME_TO_SEC(p.InTime) - TIME_TO_SEC(p.Shift_StartTime)) DIV 60 >= @Max", null,
+        return Days(DayColumns + ", (TIME_TO_SEC(p.InTime) - TIME_TO_SEC(STR_TO_DATE(p.Shift_StartTime, '%h:%i %p'))) DIV 60 AS DeviationMins",
+            "AND p.InTime " + NotZero + " AND ABS(TIME_TO_SEC(p.InTime) - TIME_TO_SEC(STR_TO_DATE(p.Shift_StartTime, '%h:%i %p'))) DIV 60 >= @Max", null,
             Filter(from, to, empId, name, level, group, grade, "", 0, "", 0, autoId, category, type), "@Max", Minutes(maxDeviationHrs));
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Web;
 using System.Web.UI.WebControls;
 using DevExpress.Web;
 
@@ -25,7 +26,7 @@ public class Reports_TA_UI_Report_EarlyExitGrid : Base.BasePage
             Convert.ToInt32(Request.QueryString["employeeType"]), Request.QueryString["userGroupName"], Request.QueryString["gradeLevel"], Request.QueryString["SwipeCard"],
             Convert.ToInt32(Request.QueryString["ParentLevelId"]), Convert.ToInt32(Request.QueryString["Designation"]), Request.QueryString["Gender"], 1,
             Request.QueryString["MinExceptHours"], autoId);
-        lblEarlyExit.Text = "Early Exit Report From - " + Request.QueryString["From"] + " To - " + Request.QueryString["To"];
+        lblEarlyExit.Text = "Early Exit Report From - " + HttpUtility.HtmlEncode(Request.QueryString["From"]) + " To - " + HttpUtility.HtmlEncode(Request.QueryString["To"]);
         grv_EarlyExit.DataSource = ds;
         grv_EarlyExit.DataBind();
     }

@@ -243,7 +243,7 @@ public partial class TA_UI_Database_Configuration : Base.BasePage
         sbConnection.Append("Data Source="); sbConnection.Append(txtServerName.Text.Trim().Replace("'", "''"));
         sbConnection.Append(";Initial Catalog="); sbConnection.Append(txtDatabaseName.Text.Trim().Replace("'", "''"));
         sbConnection.Append(";User ID="); sbConnection.Append(txtDBUserName.Text.Trim().Replace("'", "''"));
-        sbConnection.Append(";pwd="); sbConnection.Append(txtDBPassword.Text.Trim().Replace("'", "''"));
+        System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(sbConnection, "pwd", txtDBPassword.Text);
         sbConnection.Append(";");
     }
     private void BuildDataProcessConnectionString()
@@ -252,7 +252,7 @@ public partial class TA_UI_Database_Configuration : Base.BasePage
         sbDataProcessConnection.Append("Data Source="); sbDataProcessConnection.Append(txtServerName.Text.Trim().Replace("'", "''"));
         sbDataProcessConnection.Append(";Initial Catalog="); sbDataProcessConnection.Append(txtDatabaseName.Text.Trim().Replace("'", "''"));
         sbDataProcessConnection.Append(";User ID="); sbDataProcessConnection.Append(txtDBUserName.Text.Trim().Replace("'", "''"));
-        sbDataProcessConnection.Append(";pwd="); sbDataProcessConnection.Append(txtDBPassword.Text.Trim().Replace("'", "''"));
+        System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(sbDataProcessConnection, "pwd", txtDBPassword.Text);
         sbDataProcessConnection.Append(";");
     }
 

@@ -63,7 +63,7 @@ public partial class Transactions_AjaxRemainingNoOfHolidays : Base.BasePage
                             Response.Clear();
                             Response.ContentType = "text/xml";
 
-                            Response.Write(Convert.ToString(maximumHolidays) + "," + DateTime.Parse(FromDate).ToString(Session["MDateFormat"].ToString()) + "," + DateTime.Parse(ToDate).ToString(Session["MDateFormat"].ToString()));
+                            Response.Write(FromDate == null ? "Fail" : Convert.ToString(maximumHolidays) + "," + DateTime.Parse(FromDate).ToString(Session["MDateFormat"].ToString()) + "," + DateTime.Parse(ToDate).ToString(Session["MDateFormat"].ToString()));
                         }
                         else
                         {

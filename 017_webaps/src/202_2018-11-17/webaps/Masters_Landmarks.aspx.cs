@@ -306,7 +306,12 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             txtLocationName.Focus();
             return;
         }
-        int intradius = string.IsNullOrEmpty(Convert.ToString(txtRadius.Text)) ? 0 : Convert.ToInt16(txtRadius.Text);
+        int intradius = 0;
+        if (!string.IsNullOrEmpty(Convert.ToString(txtRadius.Text)) && !int.TryParse(txtRadius.Text, out intradius))
+        {
+            Message("Enter a valid Radius");
+            return;
+        }
         objgeo.InsertGeoLocationDetails(Convert.ToString(ddlType.SelectedItem.Text), Convert.ToString(txtLocationName.Text), intradius, Convert.ToString(txtLocationDesc.Text), Convert.ToString(txtstreet.Text), Convert.ToString(txtcity.Text), Convert.ToString(txtstate.Text), Convert.ToString(txtCountry.Text), Convert.ToString(txtlat.Text), Convert.ToString(txtlong.Text), Convert.ToString(Session["EmpAutoID"]), this.ViewState["Id"] == null ? "I" : "U", this.ViewState["strEditLandMarkId"] == null ? 0 : Convert.ToInt64(this.ViewState["strEditLandMarkId"]));
         if (this.ViewState["Id"] == null)
         {
@@ -535,7 +540,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             HtmlInputCheckBox chked = (HtmlInputCheckBox)grvLandmarks.FindRowCellTemplateControl(e.VisibleIndex, null, "chkSelect");
             if (chked != null)
             {
-                geoLandMarkID = Convert.ToInt16(e.GetValue("id"));
+                geoLandMarkID = Convert.ToInt64(e.GetValue("id"));
                 int numOfRows = objgeo.CheckGEOLocationUtilization(geoLandMarkID);
                 LinkButton imdel = (LinkButton)grvLandmarks.FindRowCellTemplateControl(e.VisibleIndex, null, "ibDelete");
                 if (numOfRows > 0)
@@ -614,6 +619,11 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
 
     protected void lbtnAddFencing_Click(object sender, EventArgs e)
     {
+        if (txtFencName.Text == string.Empty || ddlCompany.SelectedIndex < 0 || (hdnSelectLandamrkIdsRow.Value == "" && hdnSelectRow.Value == ""))
+        {
+            ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('Enter Fencing Name, Company and Landmarks');", true);
+            return;
+        }
         LoadLandmarkGrid();
     }
 
@@ -630,9 +640,9 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                     if (strLandmarkId.Count == intlandmarkCount)
                         break;
                     
-                    if (Convert.ToString(dr["id"]) == strLandmarkId[intlandmarkCount])
+                    if (strLandmarkId.Contains(Convert.ToString(dr["id"])))
                     {
-                        hdnSelectedLandmarkValue.Value += strLandmarkId[intlandmarkCount] + ",";
+                        hdnSelectedLandmarkValue.Value += Convert.ToString(dr["id"]) + ",";
                         hdnSelectedLat.Value += dr["latitude"] + ",";
                         hdnSelectedLong.Value += dr["longitude"] + ",";
                         intlandmarkCount += 1;
@@ -713,6 +723,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
         lbtnFecingAdd.Visible = true;
         lbtnFencingDelete.Visible = false;
         FencingDiv.Visible = false;
+        this.ViewState["strEditFencingId"] = null;
     }
 
     protected void grvLandmarkFencing_HtmlRowCreated(object sender, DevExpress.Web.ASPxGridViewTableRowEventArgs e)
@@ -722,7 +733,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             HtmlInputCheckBox chked = (HtmlInputCheckBox)grvFencing.FindRowCellTemplateControl(e.VisibleIndex, null, "chkSelect");
             if (chked != null)
             {
-                geoFencingID = Convert.ToInt16(e.GetValue("FencingId"));
+                geoFencingID = Convert.ToInt64(e.GetValue("FencingId"));
                 int numOfRows = objgeo.CheckGEOFencingUtilization(geoFencingID);
                 LinkButton imdelFency = (LinkButton)grvFencing.FindRowCellTemplateControl(e.VisibleIndex, null, "ibFencingDelete");
                 if (numOfRows > 0)
@@ -866,6 +877,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
     }
     protected void btn_Back_Click(object sender, EventArgs e)
     {
+        this.ViewState["strEditLandMarkId"] = null;
         btn_Add.Visible = true;
         landamarkDiv.Visible = false;
         landmarkGrid.Visible = true;

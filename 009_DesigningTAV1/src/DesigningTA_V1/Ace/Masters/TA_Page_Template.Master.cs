@@ -88,6 +88,41 @@ public partial class Masters_TA_Page_Template : System.Web.UI.MasterPage
 
             CultureInfo ci = Thread.CurrentThread.CurrentCulture;
             LoadStrings(ci);
+            // Session yearsetting show
+            string year = Convert.ToString(Cache["ActiveYearSetting"]);
+            if (year != null && year != "")
+            {
+                lblYear.Text = rm.GetString("Year", ci);
+                lblYearData.Text = year;
+                if (lblYearData.Text.Contains("January"))
+                { lblYearData.Text = lblYearData.Text.Replace("January", "Jan"); }
+                if (lblYearData.Text.Contains("February"))
+                { lblYearData.Text = lblYearData.Text.Replace("February", "Feb"); }
+                if (lblYearData.Text.Contains("March"))
+                { lblYearData.Text = lblYearData.Text.Replace("March", "Mar"); }
+                if (lblYearData.Text.Contains("April"))
+                { lblYearData.Text = lblYearData.Text.Replace("April", "Apr"); }
+                if (lblYearData.Text.Contains("May"))
+                { lblYearData.Text = lblYearData.Text.Replace("May", "May"); }
+                if (lblYearData.Text.Contains("June"))
+                { lblYearData.Text = lblYearData.Text.Replace("June", "Jun"); }
+                if (lblYearData.Text.Contains("July"))
+                { lblYearData.Text = lblYearData.Text.Replace("July", "Jul"); }
+                if (lblYearData.Text.Contains("August"))
+                { lblYearData.Text = lblYearData.Text.Replace("August", "Aug"); }
+                if (lblYearData.Text.Contains("September"))
+                { lblYearData.Text = lblYearData.Text.Replace("September", "Sep"); }
+                if (lblYearData.Text.Contains("October"))
+                { lblYearData.Text = lblYearData.Text.Replace("October", "Oct"); }
+                if (lblYearData.Text.Contains("November"))
+                { lblYearData.Text = lblYearData.Text.Replace("November", "Nov"); }
+                if (lblYearData.Text.Contains("December"))
+                { lblYearData.Text = lblYearData.Text.Replace("December", "Dec"); }
+            }
+            else
+            {
+                lblYearData.Text = string.Empty;
+            }
 
             lbtn_logout.OnClientClick = "javascript:return confirm('" + rm.GetString("Alert_Logout", ci) + "');";
           
@@ -252,41 +287,6 @@ public partial class Masters_TA_Page_Template : System.Web.UI.MasterPage
         Session["TopMenu"] = MainMenu.InnerHtml;
         Session["TopMenuPrevious"] = MainMenu.InnerHtml;
 
-        // Session yearsetting show
-        string year = Convert.ToString(Cache["ActiveYearSetting"]);
-        if (year != null && year != "")
-        {
-            lblYear.Text = rm.GetString("Year", ci);
-            lblYearData.Text = year;
-            if (lblYearData.Text.Contains("January"))
-            { lblYearData.Text = lblYearData.Text.Replace("January", "Jan"); }
-            if (lblYearData.Text.Contains("February"))
-            { lblYearData.Text = lblYearData.Text.Replace("February", "Feb"); }
-            if (lblYearData.Text.Contains("March"))
-            { lblYearData.Text = lblYearData.Text.Replace("March", "Mar"); }
-            if (lblYearData.Text.Contains("April"))
-            { lblYearData.Text = lblYearData.Text.Replace("April", "Apr"); }
-            if (lblYearData.Text.Contains("May"))
-            { lblYearData.Text = lblYearData.Text.Replace("May", "May"); }
-            if (lblYearData.Text.Contains("June"))
-            { lblYearData.Text = lblYearData.Text.Replace("June", "Jun"); }
-            if (lblYearData.Text.Contains("July"))
-            { lblYearData.Text = lblYearData.Text.Replace("July", "Jul"); }
-            if (lblYearData.Text.Contains("August"))
-            { lblYearData.Text = lblYearData.Text.Replace("August", "Aug"); }
-            if (lblYearData.Text.Contains("September"))
-            { lblYearData.Text = lblYearData.Text.Replace("September", "Sep"); }
-            if (lblYearData.Text.Contains("October"))
-            { lblYearData.Text = lblYearData.Text.Replace("October", "Oct"); }
-            if (lblYearData.Text.Contains("November"))
-            { lblYearData.Text = lblYearData.Text.Replace("November", "Nov"); }
-            if (lblYearData.Text.Contains("December"))
-            { lblYearData.Text = lblYearData.Text.Replace("December", "Dec"); }
-        }
-        else
-        {
-            lblYearData.Text = string.Empty;
-        }
     }
 
     #endregion

@@ -646,6 +646,7 @@ public partial class Reports_Excel_Export : BasePage
             {
                 if (rptName == "Monthly Attendance" && SLNo - 1 == dtData.Rows.Count && empIdloop != "")
                 {
+                    Response.Write("<tr>");
                     subTotalBind(dsData.Tables[1], empIdloop);
                 }
             }
@@ -671,6 +672,8 @@ public partial class Reports_Excel_Export : BasePage
 
         foreach (DataRow r in dts.Rows)
         {
+            if (r != dts.Rows[0])
+                Response.Write("</tr><tr>");
             Response.Write("<td class='xl70' colspan='6' style='background-color:silver'>" +"" + "</td>");
             string strval="";
             string concatval = "";
