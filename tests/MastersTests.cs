@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -163,6 +164,11 @@ namespace Tests
                     Assert.Contains("Administration", page);
                     Assert.Contains("<b>Q73 - QA In (reader 4)</b>", page);
                     Assert.Contains("<b>Q74 - QA Out (reader 5)</b>", page);
+                    // Two in-terminals stored, one mapped: the mapped one is shown, with no error text.
+                    Db.Execute("UPDATE TA_Tbl_Entrance SET NoOfInTerminals = 2 WHERE Entrance_Id = 9073");
+                    string unmapped = admin.Get("Masters/TA_UI_Master_EntranceView.aspx?Entrance_Id=9073");
+                    Assert.Contains("<b>Q73 - QA In (reader 4)</b>", unmapped);
+                    Assert.DoesNotContain("Exception", unmapped);
                     Assert.DoesNotContain("id=\"btn_Restore\"", page);
                     string deleted = admin.Post("Masters/TA_UI_Master_EntranceView.aspx?Entrance_Id=9073", page, Site.Form("__EVENTTARGET", "btn_delete"));
                     Assert.Contains("Entrance deleted successfully", deleted);
@@ -212,7 +218,7 @@ namespace Tests
         public void PolicyConfigurationChecksAndSaves()
         {
             string seeded = "UPDATE TA_Tbl_PolicyConfig SET Daily_Rrd = 'True', Daily_Hrs = 480, Day_Rqrd = 'True', Day_Value = 2, Weekly_Rqrd = 'False', Weekly_Hrs = 0, " +
-                "ApproFolderPath = '/tmp', EmpAPI2 = NULL, DataProcessDate = '2026-01-01' WHERE Id = 1";
+                "ApproFolderPath = '/tmp', EmpAPI2 = NULL, password = 'api123', DataProcessDate = '2026-01-01' WHERE Id = 1";
             Db.Execute(seeded);
             try
             {
@@ -221,6 +227,9 @@ namespace Tests
                     string page = site.Get("Masters/Policy_Config.aspx");
                     Assert.Contains("value=\"08:00\"", page);
                     Assert.Contains("value=\"01/01/2026\"", page);
+                    // The stored password is neither in the page nor in its view state.
+                    Assert.DoesNotContain("api123", page);
+                    Assert.DoesNotContain("api123", Encoding.UTF8.GetString(Convert.FromBase64String(Site.Fields(page)["__VIEWSTATE"])));
                     string save = P + "btn_save";
                     string empty = site.Post("Masters/Policy_Config.aspx", page, Site.Form("__EVENTTARGET", save, P + "chkboxWeeklyDeviation", "on", P + "txtWeeklyDeviationHrs", ""));
                     Assert.Contains("alert('Enter Weekly Hours value before saving')", empty);
@@ -232,9 +241,12 @@ namespace Tests
                         P + "txtboxEmpServer2", "http://127.0.0.1/api/two", P + "txtProcessDate", "15/02/2026"));
                     Assert.Contains("alert('Policy Configuration is saved successfully')", saved);
                     Assert.Equal("450|http://127.0.0.1/api/two|2026-02-15", Db.Scalar("SELECT CONCAT_WS('|', Daily_Hrs, EmpAPI2, DataProcessDate) FROM TA_Tbl_PolicyConfig WHERE Id = 1"));
+                    Assert.Equal("api123", Db.Scalar("SELECT password FROM TA_Tbl_PolicyConfig WHERE Id = 1"));
                     string again = site.Get("Masters/Policy_Config.aspx");
                     Assert.Contains("value=\"07:30\"", again);
                     Assert.Contains("value=\"http://127.0.0.1/api/two\"", again);
+                    Assert.Contains("alert('Policy Configuration is saved successfully')", site.Post("Masters/Policy_Config.aspx", again, Site.Form("__EVENTTARGET", save, P + "txtpwd", "api456")));
+                    Assert.Equal("api456", Db.Scalar("SELECT password FROM TA_Tbl_PolicyConfig WHERE Id = 1"));
                 }
             }
             finally
@@ -289,6 +301,15 @@ namespace Tests
                 Assert.Contains("Permanent Policy</b>", html);
                 Assert.Contains("<b>Sick Leave</b><br><br>10", html);
                 Assert.Contains("01/09/2021", html);
+                Db.Execute("UPDATE TA_Tbl_LeavePolicy SET PolicyName = 'Probation <Trainee> & Intern' WHERE LeavePolicyId = 1");
+                try
+                {
+                    Assert.Contains("Probation &lt;Trainee&gt; &amp; Intern</b>", site.Get("Masters/LeavePolicy/RemoteView.aspx?EmpID=2"));
+                }
+                finally
+                {
+                    Db.Execute("UPDATE TA_Tbl_LeavePolicy SET PolicyName = 'Probation Policy' WHERE LeavePolicyId = 1");
+                }
             }
         }
 

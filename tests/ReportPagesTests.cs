@@ -124,6 +124,62 @@ namespace Tests
             }
         }
 
+        /// <summary>An apostrophe in a name: the viewer link and the schedule dialog's filters stay whole script strings.</summary>
+        [Fact]
+        public void MusterRollKeepsAQuotedNameInItsScripts()
+        {
+            const string Literal = "((?:[^'\\\\]|\\\\.)*)'";
+            Db.Execute("UPDATE TA_Tbl_Employee SET Employee_Name = 'Ben O''Thomas' WHERE Employee_Code_Id = 'E002'");
+            try
+            {
+                using (Site site = Site.LoggedIn("superadmin", "super123"))
+                {
+                    string response = Click(site, MusterRoll, site.Get(MusterRoll), "btn_View", Body + "rbReportType", "0", Body + "txtEmployeeName", "O'Thomas");
+                    Match link = Regex.Match(response, "window\\.open\\('" + Literal + ",''");
+                    Assert.True(link.Success, "no whole viewer link");
+                    string url = Regex.Unescape(link.Groups[1].Value);
+                    Assert.Contains("&EmpName=O'Thomas&", url);
+                    Site.ListsExactly(site.Get("Reports/" + url), new List<string> { "E002" });
+
+                    const string Dialog = MusterRoll + "?Source=Email";
+                    string saved = site.Post(Dialog, site.Get(Dialog), new Dictionary<string, string>
+                        { { "__EVENTTARGET", Body + "btnSave" }, { Body + "txtEmployeeName", "O'Thomas" }, { Body + "rbReportType", "0" } });
+                    Match filters = Regex.Match(saved, "hdnFilters'\\)\\.value='" + Literal + ";");
+                    Assert.True(filters.Success, "no whole filter string");
+                    string page = site.Get(Dialog);
+                    Assert.Equal("O'Thomas", Site.Fields(page)[Body + "txtEmployeeName"]);
+                    Dictionary<string, string> restored = Site.Fields(site.Post(Dialog, page, new Dictionary<string, string>
+                        { { Body + "hdnReportFilters", Regex.Unescape(filters.Groups[1].Value) }, { Body + "IDTest1", "" } }));
+                    Assert.Equal("O'Thomas", restored[Body + "txtEmployeeName"]);
+                }
+            }
+            finally
+            {
+                Db.Execute("UPDATE TA_Tbl_Employee SET Employee_Name = 'Ben Thomas' WHERE Employee_Code_Id = 'E002'");
+            }
+        }
+
+        /// <summary>A group whose reports were not based on reporting when its user logged in: the employees of the user's levels
+        /// (Production, Assembly), though the group is based on reporting since.</summary>
+        [Fact]
+        public void MusterRollOfAGroupNotBasedOnReportingListsTheLevelsEmployees()
+        {
+            Db.Execute("INSERT INTO TA_Tbl_LevelRights (UserGroup_Id, LevelId) VALUES (3, 4)");
+            try
+            {
+                using (Site site = Site.LoggedIn("employee", "emp123"))
+                {
+                    Db.Execute("UPDATE TA_Tbl_UserGroup SET ReportsBasedOn = 'True' WHERE UserGroup_Id = 3");
+                    string grid = Click(site, MusterRoll, site.Get(MusterRoll), "lnkbtnGrid", Body + "rbReportType", "0");
+                    Site.ListsExactly(grid, new List<string> { "E002", "E003", "E004" });
+                }
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_LevelRights WHERE UserGroup_Id = 3 AND LevelId = 4; UPDATE TA_Tbl_UserGroup SET ReportsBasedOn = 'False' WHERE UserGroup_Id = 3");
+            }
+        }
+
         [Fact]
         public void ScheduleDialogsSaveTheirFilterStrings()
         {

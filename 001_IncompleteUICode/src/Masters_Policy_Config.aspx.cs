@@ -217,9 +217,9 @@ public partial class Masters_Policy_Config : Base.BasePage
             }
             if (Convert.ToString(ds.Tables[0].Rows[0]["password"]) != "")
             {
-                txtpwd.Text = Convert.ToString(ds.Tables[0].Rows[0]["password"]);
-                txtpwd.Attributes["value"] = Convert.ToString(ds.Tables[0].Rows[0]["password"]);
-                txtpwd.Attributes.Add("value", Convert.ToString(ds.Tables[0].Rows[0]["password"]));
+                // The stored password stays on the server: the box is left empty and the view state keeps this row without it.
+                ds.Tables[0].Rows[0]["password"] = string.Empty;
+                ds.AcceptChanges();
             }
             if (Convert.ToString(ds.Tables[0].Rows[0]["DataProcessDate"]) != "")
             {
@@ -294,6 +294,9 @@ public partial class Masters_Policy_Config : Base.BasePage
             cls_Common objcls = new cls_Common();
             dailyHour = ConvertHoursMinsToMinutes(chkboxDailyRqrd.Checked ? Convert.ToString(txtDailyHrs.Text) : "00:00");
             String procesdate = objcls.DateConvertion(dtformat, Convert.ToString(txtProcessDate.Text));
+            // The password box left empty keeps the stored password.
+            DataTable stored = objSMS.GetPolicyConfigurationDetails().Tables[0];
+            String password = txtpwd.Text == "" && stored.Rows.Count > 0 ? Convert.ToString(stored.Rows[0]["password"]) : Convert.ToString(txtpwd.Text);
             objSMS.InsertUpdatingPolicyConfigDetails(chkboxDailyRqrd.Checked ? 1 : 0, Convert.ToInt32(dailyHour),
                 chkboxDayDeviation.Checked ? 1 : 0, chkboxDayDeviation.Checked ? Convert.ToInt32(txtdayDeviation.Text) : 0,
                 chkboxWeeklyDeviation.Checked ? 1 : 0, chkboxWeeklyDeviation.Checked ? Convert.ToInt32(txtWeeklyDeviationHrs.Text) : 0,
@@ -301,7 +304,7 @@ public partial class Masters_Policy_Config : Base.BasePage
                 chkboxContinuousAbsent.Checked ? 1 : 0, chkboxContinuousAbsent.Checked ? Convert.ToInt32(txtContinuousAbsentdays.Text) : 0, empAutoID,
                 Convert.ToString(txtApprovedAttendance.Text), Convert.ToString(txtboxEMPServer1.Text),
                 Convert.ToString(txtboxEmpServer2.Text), Convert.ToString(txtboxEmpServer3.Text), Convert.ToString(txtblockingUnblocking.Text),
-                Convert.ToString(txtlogDownloading.Text), Convert.ToString(txtuserName.Text), Convert.ToString(txtpwd.Text), procesdate);
+                Convert.ToString(txtlogDownloading.Text), Convert.ToString(txtuserName.Text), password, procesdate);
             ViewState["PolicyConfig"] = "";
             BindPolicyDetails();
             cstext1 += "<script language='javascript'>";

@@ -112,9 +112,9 @@ public partial class Masters_TA_UI_Master_LevelRights : Base.BasePage
             }
             dsLevels.Dispose();
         }
-        catch (Exception err)
+        catch (Exception)
         {
-            Response.Write(err);
+            throw;
         }
     }
 

@@ -80,7 +80,7 @@ public partial class Masters_ConfigurationControlsCreation : Base.BasePage, IReq
         builder += "<td class='td pull-left-button'><input type='text' name='txt_RoundedAs" + controlID + "'  "
         + "ID='txt_RoundedAs" + controlID + "' "
         + "Class='textbox_short' onpaste='return false' ondrop='return false' oncut='return false' "
-        + "EnableViewState='true' runat='server' MaxLength='5');\"/>";
+        + "EnableViewState='true' runat='server' MaxLength='5'/>";
         builder += "</td>";
         builder += "<td class='td pull-left-button'><input Class=\"but\" id=\"Del_Button" + controlID + "\" type=\"button\" value=\"" + rm.GetString("btn_Delete", ci) + "\" "
         + "runat=\"server\" "

@@ -43,6 +43,8 @@ public partial class Masters_EntranceServer : Base.BasePage, IRequiresSessionSta
         DataSet ds_InTerminals = new DataSet();
 
         ds_InTerminals = (DataSet)Session["ds_InTerminals"];
+        if (ds_InTerminals == null)
+            return;
 
         DataRow dr = ds_InTerminals.Tables[0].Rows[ddlno - 1];
         {
@@ -59,6 +61,8 @@ public partial class Masters_EntranceServer : Base.BasePage, IRequiresSessionSta
         DataSet ds_OutTerminals = new DataSet();
 
         ds_OutTerminals = (DataSet)Session["ds_OutTerminals"];
+        if (ds_OutTerminals == null)
+            return;
 
         DataRow dr = ds_OutTerminals.Tables[0].Rows[ddlno - 1];
         {

@@ -195,10 +195,10 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
 
             if (fixedrow >= 1)
             {
-                if (fixedrow % 1 == 0)      // right number- exact division
-                    fixedrow /= 1;
+                if (fixedrow % cols == 0)      // right number- exact division
+                    fixedrow /= cols;
                 else
-                    fixedrow++;
+                    fixedrow = fixedrow / cols + 1;
             }
             else
                 fixedrow = 1;
@@ -251,7 +251,7 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
 
             for (int i = 0; i < inNoOfINTerminals; i++)
             {
-                if (ds_Temerinals.Tables.Count > 0 && ds_Temerinals.Tables[0].Rows.Count > 0)
+                if (ds_Temerinals.Tables.Count > 0 && ds_Temerinals.Tables[0].Rows.Count > i)
                 {
                     Label ddlCombos = new Label();
                     string IDName = "lbl_InTerminal" + (i + 1);
@@ -265,9 +265,9 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
 
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Response.Write(ex.ToString());
+            throw;
         }
     }
     private void GenerateHtmlTableForOutTerminals(int inNoOfOUTTerminals)
@@ -284,10 +284,10 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
 
             if (fixedrow >= 1)
             {
-                if (fixedrow % 1 == 0)      // right number- exact division
-                    fixedrow /= 1;
+                if (fixedrow % cols == 0)      // right number- exact division
+                    fixedrow /= cols;
                 else
-                    fixedrow++;
+                    fixedrow = fixedrow / cols + 1;
             }
             else
                 fixedrow = 1;
@@ -342,7 +342,7 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
             for (int i = 0; i < inNoOfOUTTerminals; i++)
             {
 
-                if (ds_Temerinals.Tables.Count > 0 && ds_Temerinals.Tables[0].Rows.Count > 0)
+                if (ds_Temerinals.Tables.Count > 0 && ds_Temerinals.Tables[0].Rows.Count > i)
                 {
                     Label ddlCombos = new Label();
                     string IDName = "lbl_OutTerminal" + (i + 1);
@@ -355,9 +355,9 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
                 }
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Response.Write(ex.ToString());
+            throw;
         }
 
 

@@ -180,7 +180,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                     arReptValue = arFilter[i].Split('=');
                     arParameter[i] = arReptValue[1];
                 }
-                txtEmployeeName.Text = Convert.ToString(arParameter[3]).Replace("~", ",");
+                txtEmployeeName.Text = Convert.ToString(arParameter[3]).Replace("~", ",").Replace("''", "'");
                 txtEmployeeId.Text = Convert.ToString(arParameter[2]).Replace("~", ",");
                 ddlEmpCatagory.SelectedValue = Convert.ToString(arParameter[5]);
                 ddlEmpType.SelectedValue = Convert.ToString(arParameter[6]);
@@ -525,8 +525,8 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                 if (rbReportType.SelectedValue == "0")
                 {
                     strReportType = "Summary";
-                    strScript += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=EmployeeInOut&dtFrom=" + strdtFromDate + "&dtTo=" + strdtToDate + "&dtMonth=" + SelectedMonth + "&dtYear=" + SelectedYear + "&empid=" + empId + "&EmpName=" + empName + "&ReportType=" + strReportType + "&Level=" + Level + "&EmpCategory=" + employeeCategory +
-                    "&EmpType=" + employeeType + "&ParentLevelId=" + ParenetLevelid + "&UserGroupName=" + Convert.ToString(Session["UserGroupName"]) + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=" + strSwipeCard + "&mon=" + ddlMonth.SelectedValue + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue + "','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
+                    strScript += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=EmployeeInOut&dtFrom=" + strdtFromDate + "&dtTo=" + strdtToDate + "&dtMonth=" + SelectedMonth + "&dtYear=" + SelectedYear + "&empid=" + HttpUtility.JavaScriptStringEncode(empId) + "&EmpName=" + HttpUtility.JavaScriptStringEncode(empName) + "&ReportType=" + strReportType + "&Level=" + Level + "&EmpCategory=" + employeeCategory +
+                    "&EmpType=" + employeeType + "&ParentLevelId=" + ParenetLevelid + "&UserGroupName=" + HttpUtility.JavaScriptStringEncode(Convert.ToString(Session["UserGroupName"])) + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=" + HttpUtility.JavaScriptStringEncode(strSwipeCard) + "&mon=" + ddlMonth.SelectedValue + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue + "','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
                     strScript += "</script>";
                 }
                 else if (rbReportType.SelectedValue == "1")
@@ -544,8 +544,8 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                             break;
                     }
                     strReportType = "Details";
-                    strScript += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=EmployeeInOut&dtFrom=" + strdtFromDate + "&dtTo=" + strdtToDate + "&dtMonth=" + SelectedMonth + "&dtYear=" + SelectedYear + "&empid=" + empId + "&EmpName=" + empName + "&ReportType=" + strReportType + "&Level=LevelEmployeeInOut&EmpCategory=" + employeeCategory +
-                    "&EmpType=" + employeeType + "&ParentLevelId=" + ParenetLevelid + "&UserGroupName=" + Convert.ToString(Session["UserGroupName"]) + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=" + strSwipeCard + "&mon=" + ddlMonth.SelectedItem.Text + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue + "','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
+                    strScript += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=EmployeeInOut&dtFrom=" + strdtFromDate + "&dtTo=" + strdtToDate + "&dtMonth=" + SelectedMonth + "&dtYear=" + SelectedYear + "&empid=" + HttpUtility.JavaScriptStringEncode(empId) + "&EmpName=" + HttpUtility.JavaScriptStringEncode(empName) + "&ReportType=" + strReportType + "&Level=LevelEmployeeInOut&EmpCategory=" + employeeCategory +
+                    "&EmpType=" + employeeType + "&ParentLevelId=" + ParenetLevelid + "&UserGroupName=" + HttpUtility.JavaScriptStringEncode(Convert.ToString(Session["UserGroupName"])) + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&SwipeCard=" + HttpUtility.JavaScriptStringEncode(strSwipeCard) + "&mon=" + ddlMonth.SelectedItem.Text + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) + "&Gender=" + ddlGender.SelectedValue + "','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
                     strScript += "</script>";
                 }
               
@@ -638,7 +638,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                 Session["hdnReportFilters"] = string.Empty;
                 Session["hdnReportFilters"] = strBuilder;
                 string strScript = "<script language=\"javascript\">";
-                strScript += "{window.top.parent.document.getElementById('ctl00_BodyContentPH_hdnFilters').value='" + strBuilder + "'; window.top.parent.document.getElementById('ctl00_BodyContentPH_hdnCompanyId').value='" + Convert.ToInt32(Session["parentLevelId"]) + "';window.top.parent.document.getElementById('ctl00_BodyContentPH_hdnReportType').value='" + rbReportType.SelectedValue + "'}";
+                strScript += "{window.top.parent.document.getElementById('ctl00_BodyContentPH_hdnFilters').value='" + HttpUtility.JavaScriptStringEncode(strBuilder.ToString()) + "'; window.top.parent.document.getElementById('ctl00_BodyContentPH_hdnCompanyId').value='" + Convert.ToInt32(Session["parentLevelId"]) + "';window.top.parent.document.getElementById('ctl00_BodyContentPH_hdnReportType').value='" + rbReportType.SelectedValue + "'}";
                 strScript += "parent.$('#myModalReport').modal('hide');";
                 strScript += "</script>";
 
@@ -646,7 +646,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
 
             }
         }
-        catch { }
+        catch (Exception ex) { Message(ex.Message); }
     }
     protected void IDTest1_Click(object senser, EventArgs e)
     {
@@ -720,7 +720,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                  strSwipeCard, Convert.ToInt16(ParenetLevelid),
                  strdtFromDate, strdtToDate, 
                  Convert.ToInt32(ddlDesignation.SelectedValue),
-                 Convert.ToString(ddlGender.SelectedValue),Convert.ToInt32(Session["EmpAutoID"]));
+                 Convert.ToString(ddlGender.SelectedValue),Convert.ToInt32(strEmpAutoId));
              ViewState["musterSummary"] = dsEmp;
                     
              }
@@ -729,7 +729,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
              strReportType = "Details";
              sheetName = "Muster Roll Detailed";
              reportName = "MusterRollDetailed";
-             dsEmp = rptEmp.SelectInOutEmployeeNew(empId, empName, Level, Convert.ToString(employeeCategory), Convert.ToString(employeeType), Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParenetLevelid), strdtFromDate, strdtToDate, Convert.ToInt32(ddlDesignation.SelectedValue), Convert.ToString(ddlGender.SelectedValue), Convert.ToInt32(Session["EmpAutoID"]));
+             dsEmp = rptEmp.SelectInOutEmployeeNew(empId, empName, Level, Convert.ToString(employeeCategory), Convert.ToString(employeeType), Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParenetLevelid), strdtFromDate, strdtToDate, Convert.ToInt32(ddlDesignation.SelectedValue), Convert.ToString(ddlGender.SelectedValue), Convert.ToInt32(strEmpAutoId));
              ViewState["musterDetailed"] = dsEmp;
                
              }
@@ -1139,7 +1139,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
         }
         catch
         {
-
+            e.IsValid = false;
         }
     }
     /// <summary>
@@ -1176,7 +1176,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
         }
         catch
         {
-
+            e.IsValid = false;
         }
     }
     /// <summary>
@@ -1213,6 +1213,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
     protected void rbReportType_SelectedIndexChanged(object sender, EventArgs e)

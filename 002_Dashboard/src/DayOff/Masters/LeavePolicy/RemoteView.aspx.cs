@@ -46,7 +46,7 @@ public partial class Masters_LeavePolicy_RemoteView : Base.BasePage
         {
             FrmDat = Convert.ToDateTime(dr["FromDate"].ToString()).ToString(Session["MDateFormat"].ToString());
             TDat = Convert.ToDateTime(dr["ToDate"].ToString()).ToString(Session["MDateFormat"].ToString());
-            strHTML = strHTML + "<div class='row form-group'><div class='col-md-2'>" + Convert.ToString(dr["PolicyName"]) + "</div>" +
+            strHTML = strHTML + "<div class='row form-group'><div class='col-md-2'>" + HttpUtility.HtmlEncode(Convert.ToString(dr["PolicyName"])) + "</div>" +
                      "<div class='col-md-3'><label class='form-control'>" + FrmDat + "</label></div>" +
                      "<div class='col-md-3'><label class='form-control'>" + TDat + "</label></div></div>";
         }
@@ -64,7 +64,7 @@ public partial class Masters_LeavePolicy_RemoteView : Base.BasePage
                 if (idx == 0)
                 {
                     strHTML = strHTML + "<tr><th class='empheader pull-left-button' colspan=" + totalcolspan + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" +
-                                   Convert.ToString(dr["PolicyName"]) + "</b></th></tr>" + "<tr>";
+                                   HttpUtility.HtmlEncode(Convert.ToString(dr["PolicyName"])) + "</b></th></tr>" + "<tr>";
                 }
                 if (idx != 0 && idx != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
                 {
@@ -72,13 +72,13 @@ public partial class Masters_LeavePolicy_RemoteView : Base.BasePage
                        "</table><br/>" +
                        "<table id='tbl_LeavePolicydetails" + (idx) + "' class='table das-table1 TableWidth1'>" +
                        "<tr><th class='empheader pull-left-button' colspan=" + totalcolspan + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" +
-                                    Convert.ToString(dr["PolicyName"]) + "</b></th></tr>" + "<tr>";
+                                    HttpUtility.HtmlEncode(Convert.ToString(dr["PolicyName"])) + "</b></th></tr>" + "<tr>";
                 }
                 if (idx == 0 || idx != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
                 {
                     idx = Convert.ToInt32(dr["Emp_LeavePolicyId"]);
                 }
-                strHTML = strHTML + "<td><b>" + Convert.ToString(dr["LeaveType"]) + "</b><br>";
+                strHTML = strHTML + "<td><b>" + HttpUtility.HtmlEncode(Convert.ToString(dr["LeaveType"])) + "</b><br>";
                 strHTML = strHTML + "<br>" + Convert.ToString(dr["No_Of_Days"]) + "</td>";
             }
             strHTML = strHTML + "</tr></table></div><br>";

@@ -146,9 +146,9 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
             rptOrganizationCounts.DataSource = orgCountsTable;
             rptOrganizationCounts.DataBind();
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Response.Write(ex);
+            throw;
         }
     }
 
@@ -444,9 +444,9 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
                 // Check each level from the parent and assign it accordingly
                 for (int level = 1; level < levelId; level++) // Loop through previous levels
                 {
-                    if (levelId == level)
+                    if (parentRow["Level" + level] != DBNull.Value)
                     {
-                        newRow["Level " + level] = parentRow["Level " + level];
+                        newRow["Level" + level] = parentRow["Level" + level];
                     }
                 }
             }
@@ -470,7 +470,6 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
                     newEmployeeRow["Employee ID"] = value;
 
                     flattenedDt.Rows.Add(newEmployeeRow);
-                    parentLookup[id] = newEmployeeRow;
                 }
             }
             else
