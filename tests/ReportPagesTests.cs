@@ -227,6 +227,8 @@ namespace Tests
                 Assert.StartsWith("%PDF", site.Post(Grid, page, new Dictionary<string, string> { { "__EVENTTARGET", Body + "lnkbtnpdf" } }));
                 Assert.Contains("window.open('TA_UI_Report_ReportViewer.aspx?ReportName=LateEntry&dtFrom=2026-11-02",
                     site.Post(Grid, page, new Dictionary<string, string> { { "__EVENTTARGET", Body + "btn_View" } }));
+                string named = Grid.Replace("EmpName=&", "EmpName=O'Brien&");
+                Assert.Contains("&EmpName=O%27Brien&Level=", site.Post(named, site.Get(named), new Dictionary<string, string> { { "__EVENTTARGET", Body + "btn_View" } }));
             }
         }
 
@@ -339,6 +341,10 @@ namespace Tests
                 Assert.Contains("<td>E001</td><td>Asha Rao</td><td>Administration</td><td>Manager</td><td>Female</td><td>12 (09:00-10:00)</td><td>09(CL)</td>", viewer);
                 Assert.Contains("<td>E002</td><td>Ben Thomas</td><td>Production</td><td>Operator</td><td>Male</td><td></td><td>13(CL)</td>", viewer);
                 Assert.DoesNotContain("04(CL)", viewer);
+                form[Body + "txtEmployeeName"] = "O'Brien";
+                open = Regex.Match(Encoding.UTF8.GetString(site.PostBytes(url, form, out type)), "window.open\\('(TA_UI_Report_ReportViewer.aspx\\?[^']*)','',");
+                Assert.True(open.Success, "no window opened for a name with an apostrophe");
+                Assert.Contains("&EmpName=O%27%27Brien&Level=1,2,3,4&", open.Groups[1].Value);
             }
         }
 

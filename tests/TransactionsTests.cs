@@ -62,13 +62,22 @@ namespace Tests
                     string page = site.Get(url);
                     Assert.Contains("David Paul", page);
                     Assert.Contains("value=\"12\"", page);
+                    Assert.Contains("Half day &lt;4h", site.Get(url.Replace("LeaveTypeName=Test%20Leave", "LeaveTypeName=Half%20day%20%3C4h")));
                     Func<string, string, string> save = (days, reason) => site.Post(url, page, new Dictionary<string, string>
                         { { "__EVENTTARGET", P + "btn_Save" }, { P + "txt_Numberofdays", days }, { P + "txtReason", reason } });
                     Assert.Contains("Number of days applied should be less than the remaining leaves", save("13", "Too many"));
                     Assert.Contains("Number of days applied should be greater than zero", save("0", "None"));
+                    // The limit and the days saved before are the server's, whatever the page's hidden fields say.
+                    Assert.Contains("Number of days applied should be less than the remaining leaves", site.Post(url, page, new Dictionary<string, string>
+                        { { "__EVENTTARGET", P + "btn_Save" }, { P + "txt_Numberofdays", "13" }, { P + "txtReason", "Too many" }, { P + "hdnRemainingNoOfDays", "100" } }));
+                    // A reason longer than its column fails the save as a whole, and says so.
+                    Assert.DoesNotContain("updated successfully", save("5", new string('r', 250)));
                     Assert.Equal("2.00 First 2.00 10.00", Db.Scalar(state));
                     Assert.Contains("Encashment application updated successfully", save("5", "Changed"));
                     Assert.Equal("5.00 Changed 5.00 7.00", Db.Scalar(state));
+                    Assert.Contains("Encashment application updated successfully", site.Post(url, site.Get(url), new Dictionary<string, string>
+                        { { "__EVENTTARGET", P + "btn_Save" }, { P + "txt_Numberofdays", "6" }, { P + "txtReason", "Changed" }, { P + "hdnNumberOfDays", "6" } }));
+                    Assert.Equal("6.00 Changed 6.00 6.00", Db.Scalar(state));
                 }
             }
             finally

@@ -10,6 +10,7 @@ using System.Resources;
 using System.Reflection;
 using System.Globalization;
 using System.Threading;
+using System.Transactions;
 
 
 public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.BasePage
@@ -50,7 +51,7 @@ public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.Base
         Page.RegisterStartupScript("SetAlertMessages", strScript);
 
 
-        if ((this.Request.QueryString["EmployeeId"].ToString() == "") || (this.Request.QueryString["LeaveTypeId"].ToString() == "") || (this.Request.QueryString["LeaveTypeId"].ToString() == "-Select-"))
+        if ((Convert.ToString(this.Request.QueryString["EmployeeId"]) == "") || (Convert.ToString(this.Request.QueryString["LeaveTypeId"]) == "") || (Convert.ToString(this.Request.QueryString["LeaveTypeId"]) == "-Select-"))
         {
             lbl_Error.Text = "";
             return;
@@ -60,7 +61,7 @@ public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.Base
         strLeaveTypeName = Request.QueryString["LeaveTypeName"];
         strEmployeeCodeId = this.Request.QueryString["EmployeeCodeId"];
         strEmployeeName = this.Request.QueryString["EmployeeName"];
-        dNumberOfDays = Convert.ToDouble(this.Request.QueryString["NoOfDays"]);
+        dNumberOfDays = ObjEncashmentEventData.GetNumberOfDays(Convert.ToInt32(this.Request.QueryString["EncashmentId"]));
         intEncashmentId = Convert.ToInt32(this.Request.QueryString["EncashmentId"]);
         dRemainingLeaves = 0;
         ds_RemainigNoLeaves = objLeaveApplicationEventData.GetRemainingNumberOfLeave(Convert.ToString(intEmpId), intLeaveTypeId);
@@ -71,9 +72,9 @@ public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.Base
 
         if (!IsPostBack)
         {
-            lbl_EmpCode.Text = strEmployeeCodeId;
-            lbl_EmpName.Text = strEmployeeName;
-            lblLeaveTypeData.Text = strLeaveTypeName;
+            lbl_EmpCode.Text = HttpUtility.HtmlEncode(strEmployeeCodeId);
+            lbl_EmpName.Text = HttpUtility.HtmlEncode(strEmployeeName);
+            lblLeaveTypeData.Text = HttpUtility.HtmlEncode(strLeaveTypeName);
             lblRemainingNoOfDaysData.Text = dRemainingLeaves.ToString();
             hdnRemainingNoOfDays.Value = dRemainingLeaves.ToString();
             txt_Numberofdays.Text = dNumberOfDays.ToString();
@@ -114,7 +115,7 @@ public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.Base
         {
             double dNoOfDaysAvailed;
 
-            dNoOfDaysAvailed = Convert.ToDouble(hdnRemainingNoOfDays.Value);
+            dNoOfDaysAvailed = dRemainingLeaves;
             
             if (Convert.ToDouble(txt_Numberofdays.Text) > dNoOfDaysAvailed)
             {
@@ -131,11 +132,11 @@ public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.Base
             dnofdays = Convert.ToDouble(txt_Numberofdays.Text);
             double dNumberofNewDays = 0;
 
-            if ((Convert.ToDouble(hdnNumberOfDays.Value) > dnofdays) || (Convert.ToDouble(hdnNumberOfDays.Value) < dnofdays))
+            if ((dNumberOfDays > dnofdays) || (dNumberOfDays < dnofdays))
             {
-                dNumberofNewDays = dnofdays - Convert.ToDouble(hdnNumberOfDays.Value);
+                dNumberofNewDays = dnofdays - dNumberOfDays;
             }
-            else if ((Convert.ToDouble(hdnNumberOfDays.Value) == dnofdays))
+            else if ((dNumberOfDays == dnofdays))
             {
                 dNumberofNewDays = 0;
 
@@ -143,14 +144,18 @@ public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.Base
             }
             try
             {
+                using (TransactionScope scope = new TransactionScope())
+                {
                  objLeaveApplicationEventData.updateYearclosureEncashment(intEmpId.ToString(), dNumberofNewDays, intLeaveTypeId);
 
                  ObjEncashmentEventData.UpdateEncashmentDetails(intEncashmentId,dnofdays,txtReason.Text);
-             
+                 scope.Complete();
+                }
             }
             catch (Exception er)
             {
-                Response.Write(er.ToString());
+                lbl_Error.Text = HttpUtility.HtmlEncode(er.Message);
+                return;
             }
             lbl_EmpCode.Text = "";
             lbl_EmpName.Text = "";
@@ -164,9 +169,9 @@ public partial class Transactions_TA_UI_Transaction_EncashmentModify : Base.Base
             strScript += "</script>";
             Page.RegisterStartupScript("AlertEncashMod99623866", strScript);
         }
-        catch 
+        catch (Exception ex)
         {
-
+            lbl_Error.Text = HttpUtility.HtmlEncode(ex.Message);
         }
     }
     protected void btn_Back_Click(object sender, EventArgs e)

@@ -349,8 +349,8 @@ public class Reports_TA_UI_Report_YearClosure : Base.BasePage, System.Web.Sessio
                                "&empid=" + Uri.EscapeDataString(EmployeeId) + "&shft=0&EmpName=" + Uri.EscapeDataString(EmpName) + "&Level=" + Level +
                                 "&EmpCategory=" + EmpCategory + "&EmpType=" + EmpType +
                                 "&ParentLevelId=" + Convert.ToInt16(Session["parentLevelId"]) +
-                                "&UserGroupName=" + Convert.ToString(Session["UserGroupName"]) +
-                                "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) +
+                                "&UserGroupName=" + Uri.EscapeDataString(Convert.ToString(Session["UserGroupName"])) +
+                                "&GradeLevel=" + Uri.EscapeDataString(Convert.ToString(Session["GradeLevel"])) +
                                 "&YearSettingsId=" + YearSettingsId +
                                 "&SwipeCard=" + Uri.EscapeDataString(swap)
                                 +

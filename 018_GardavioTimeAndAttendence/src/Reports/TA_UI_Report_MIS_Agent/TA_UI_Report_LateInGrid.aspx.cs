@@ -344,11 +344,11 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 sValue += "<!DOCTYPE html PUBLIC '-//W3C//DTD XHTML 1.0 Transitional//EN' 'http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd'>";
                 sValue += "<meta http-equiv='X-UA-Compatible' content='IE=edge' />";
                 sValue += "<script language='javascript'>";
-                sValue += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=LateEntry&dtFrom=" + from +
-                    "&dtTo=" + to + "&empid=" + EmpID + "&shft=" + shiftID + "&EmpName=" + Empname + "&Level=" + ParentLevelid +
+                sValue += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=LateEntry&dtFrom=" + HttpUtility.UrlEncode(from) +
+                    "&dtTo=" + HttpUtility.UrlEncode(to) + "&empid=" + HttpUtility.UrlEncode(EmpID) + "&shft=" + shiftID + "&EmpName=" + HttpUtility.UrlEncode(Empname) + "&Level=" + ParentLevelid +
                     "&EmpCategory=" + employeeCategory + "&EmpType=" + employeeType + "&ParentLevelId=" + ParentLevelid +
-                    "&UserGroupName=" + userGroupName + "&GradeLevel=" + gradeLevel + "&Normal=" + strReportType + "&SwipeCard=" + strSwipeCard +
-                    "&Designation=" + Convert.ToInt32(Designation) + "&Gender=" + Gender +   
+                    "&UserGroupName=" + HttpUtility.UrlEncode(userGroupName) + "&GradeLevel=" + HttpUtility.UrlEncode(gradeLevel) + "&Normal=" + HttpUtility.UrlEncode(strReportType) + "&SwipeCard=" + HttpUtility.UrlEncode(strSwipeCard) +
+                    "&Designation=" + Convert.ToInt32(Designation) + "&Gender=" + HttpUtility.UrlEncode(Gender) +   
                     "','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
                 sValue += "</script>";
                 Response.Write(sValue);
@@ -444,6 +444,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
     protected void Grv_LateIn_Email_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
         Grv_LateIn_Email.PageIndex = e.NewPageIndex;
+        Grv_LateIn_Email.DataBind();
     }
     protected void Grv_LateIn_Email_RowDeleting(object sender, GridViewDeleteEventArgs e)
     {
@@ -607,7 +608,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
         TextBox txtReason = (TextBox)sender;
         GridViewRow row = (GridViewRow)txtReason.NamingContainer;
         TextBox txtReason1 = (TextBox)row.FindControl("TextBox1l");
-         Session["Reason"] = txtReason1;
+         Session["Reason"] = txtReason1.Text;
     }
 
     private void EmailSend()
@@ -696,7 +697,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 PUNCHtime = Convert.ToString(Session["lblLateEntryl"]);
                 hours = Convert.ToString(Session["lblLateHrsl"]);
                 mailMessage.From = new MailAddress(Rr_email);
-                mailMessage.Body = mailMessage.Body.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
+                strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", "Notification for the Late IN occurence Form");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
@@ -721,7 +722,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 PUNCHtime = Convert.ToString(Session["lblLateEntryl"]);
                 hours = Convert.ToString(Session["lblLateHrsl"]);
                 mailMessage.From = new MailAddress(Rr_email);
-                mailMessage.Body = mailMessage.Body.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
+                strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", "Notification for the Late IN occurence Form");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
@@ -758,7 +759,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 PUNCHtime = Convert.ToString(Session["lblAbsentFNa"]);
                 hours = Convert.ToString(Session["lblAbsentANa"]);
                 mailMessage.From = new MailAddress(Rr_email);
-                mailMessage.Body = mailMessage.Body.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
+                strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
@@ -784,7 +785,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 PUNCHtime = Convert.ToString(Session["lblAbsentFNa"]);
                 hours = Convert.ToString(Session["lblAbsentANa"]);
                 mailMessage.From = new MailAddress(Rr_email);
-                mailMessage.Body = mailMessage.Body.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
+                strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
@@ -819,7 +820,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 PUNCHtime = Convert.ToString(Session["lblEarlyExit"]);
                 hours = Convert.ToString(Session["lblEarlyExitHrs"]);
                 mailMessage.From = new MailAddress(Rr_email);
-                mailMessage.Body = mailMessage.Body.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
+                strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript3);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
@@ -846,7 +847,7 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 PUNCHtime = Convert.ToString(Session["lblEarlyExit"]);
                 hours = Convert.ToString(Session["lblEarlyExitHrs"]);
                 mailMessage.From = new MailAddress(Rr_email);
-                mailMessage.Body = mailMessage.Body.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
+                strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript3);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));

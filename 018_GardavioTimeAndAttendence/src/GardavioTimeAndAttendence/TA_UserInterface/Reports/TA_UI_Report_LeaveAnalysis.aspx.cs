@@ -157,6 +157,7 @@ public partial class Reports_TA_UI_Report_LeaveAnalysis : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
     /// <summary>
@@ -189,6 +190,7 @@ public partial class Reports_TA_UI_Report_LeaveAnalysis : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
     /// <summary>
@@ -221,6 +223,7 @@ public partial class Reports_TA_UI_Report_LeaveAnalysis : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
     #endregion
@@ -396,7 +399,7 @@ public partial class Reports_TA_UI_Report_LeaveAnalysis : Base.BasePage
                 strScript += "<script language='javascript'>";
                 #endregion
                 string strReportName = "LeaveAnalysis";
-                strScript += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=" + strReportName + "&dtFrom=" + fromdate + "&dtTo=" + todate + "&empid=" + strEmpID + "&EmpName=" + strEmpname + "&Level=" + strLevels + "&ParentLevelId=" + Convert.ToInt16(this.Session["parentLevelId"]) + "&UserGroupName=" + Session["UserGroupName"].ToString() + "&GradeLevel=" + Convert.ToString(Session["GradeLevel"]) + "&strLeavePlanned=" + PlannedLeave + "&strLeaveWI=" + LeaveWI + "&strLeaveWOI=" + LeaveWOI + "','','left=10px, top=60px, width=1000px, height=600px,scrollbars=yes, status=no, resizable=yes');";
+                strScript += "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=" + strReportName + "&dtFrom=" + Uri.EscapeDataString(fromdate) + "&dtTo=" + Uri.EscapeDataString(todate) + "&empid=" + Uri.EscapeDataString(strEmpID) + "&EmpName=" + Uri.EscapeDataString(strEmpname) + "&Level=" + strLevels + "&ParentLevelId=" + Convert.ToInt16(this.Session["parentLevelId"]) + "&UserGroupName=" + Uri.EscapeDataString(Session["UserGroupName"].ToString()) + "&GradeLevel=" + Uri.EscapeDataString(Convert.ToString(Session["GradeLevel"])) + "&strLeavePlanned=" + PlannedLeave + "&strLeaveWI=" + LeaveWI + "&strLeaveWOI=" + LeaveWOI + "','','left=10px, top=60px, width=1000px, height=600px,scrollbars=yes, status=no, resizable=yes');";
                 strScript += "</script>";
                 Response.Write(strScript);
                 Session["Date"] = null;

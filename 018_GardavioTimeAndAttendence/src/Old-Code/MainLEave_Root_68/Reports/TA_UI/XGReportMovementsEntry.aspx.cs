@@ -87,7 +87,7 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
 
         strSetAlert += "SetAlertCheckDate('" + rm.GetString("Alert_Validmonthdatefourdigit", ci) + "','" + rm.GetString("Alert_Validdatemonthfourdigit", ci) + "','" + rm.GetString("Alert_Invalidyearentry", ci) + "','" + rm.GetString("Alert_Invalidmonthentry", ci) + "','" + rm.GetString("Alert_Invaliddateentry", ci) + "','" + rm.GetString("Alert_IncorrectdateformatDDMONYYYY", ci) + "','" + rm.GetString("Alert_Entertime", ci) + "','" + rm.GetString("Alert_Invalidvalueforhours", ci) + "','" + rm.GetString("Alert_Invalidvalueforminites", ci) + "','" + rm.GetString("Alert_Invalidtimeformat1", ci) + "','" + rm.GetString("Alert_PleaseentervalidDateandTime", ci) + "','" + rm.GetString("Alert_ValiddatemonthMMDDYYHHMM", ci) + "','" + rm.GetString("Alert_ValiddatemonthMMDDYYHHMMTT", ci) + "','" + rm.GetString("Alert_PleaseentervalidDateandTime", ci) + "','" + rm.GetString("Alert_Invalidvalueforhours", ci) + "','" + rm.GetString("Alert_Invalidvalueforminites", ci) + "');";
         strSetAlert += "</script>";
-        Page.RegisterStartupScript("SetAlertMessages", strSetAlert);
+        Page.RegisterStartupScript("SetMaxLengthAlertMessages", strSetAlert);
 
         intIndividualUser = objCheckUser.CheckIndividualUser(Convert.ToString(Session["UserGroupName"]));
 
@@ -286,6 +286,7 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
 
@@ -316,6 +317,7 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
 
@@ -347,6 +349,7 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
 
@@ -462,6 +465,7 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
         btnExportToResponse.Enabled = false;
         btnExportToExcel.Enabled = false;
         movementsentryASPxGridView1.DataSource = null;
+        this.ViewState["AllSwipes"] = null;
         movementsentryASPxGridView1.DataBind();
         if (dsMovementsEntry != null && dsMovementsEntry.Tables.Count > 0 && dsMovementsEntry.Tables[0].Rows.Count > 0)
         {
