@@ -170,6 +170,41 @@ namespace Tests
             }
         }
 
+        /// <summary>The decoded single-quoted script string that follows the text in the response.</summary>
+        private static string ScriptString(string response, string before)
+        {
+            Match m = Regex.Match(response, Regex.Escape(before) + "'((?:[^'\\\\]|\\\\.)*)'");
+            Assert.True(m.Success, "no " + before);
+            return Regex.Unescape(m.Groups[1].Value);
+        }
+
+        /// <summary>A name with an apostrophe (Ben O'Thomas, E002) reaches the viewer and the graph whole, and the schedule dialog hands it on.</summary>
+        [Fact]
+        public void ExceptionReportKeepsAnApostropheInTheName()
+        {
+            Db.Execute("UPDATE TA_Tbl_Employee SET Employee_Name = 'Ben O''Thomas' WHERE Employee_Code_Id = 'E002'");
+            try
+            {
+                using (Site site = Site.LoggedIn("superadmin", "super123"))
+                {
+                    string type = Body + "ExceptionType", name = Body + "txtEmployeeName";
+                    string all = ScriptString(Click(site, Exceptions, site.Get(Exceptions), "btn_View", type, "rbtAll", name, "O'Thomas"), "window.open(");
+                    Assert.Contains("&EmpName=O''Thomas&", all);
+                    Site.ListsExactly(site.Get("Reports/" + all), new List<string> { "E002" });
+                    string graph = ScriptString(Click(site, Exceptions, site.Get(Exceptions), "btn_View", type, "rbtlatein", Body + "ViewType", "rbtGraphReport",
+                        name, "O'Thomas", Body + "txtSwipeCard", "C1002"), "window.open(");
+                    Assert.Contains("&EmpName=O''Thomas&", graph);
+                    Assert.Contains(">05-Nov<", site.Get("Reports/" + graph));
+                    string saved = site.Post(Exceptions + "?Source=Email", site.Get(Exceptions + "?Source=Email"), Site.Form("__EVENTTARGET", Body + "btnSave", name, "O'Thomas"));
+                    Assert.Contains(",@EmployeeName=O''Thomas,", ScriptString(saved, "hdnFilters').value="));
+                }
+            }
+            finally
+            {
+                Db.Execute("UPDATE TA_Tbl_Employee SET Employee_Name = 'Ben Thomas' WHERE Employee_Code_Id = 'E002'");
+            }
+        }
+
         [Fact]
         public void ExceptionReportRefusesAFromDateAfterTheToDate()
         {
@@ -293,6 +328,9 @@ namespace Tests
                     Assert.Contains("alert('There is no record ');", site.Post(url, page, Site.Form("__EVENTTARGET", Body + "btn_View", Body + "txtFromDate", "13/11/2026", Body + "ddl_LeaveSancAuthorityNew", "1")));
                     page = site.Get(url);
                     Assert.Contains("alert('There is no record ');", site.Post(url, page, Site.Form("__EVENTTARGET", Body + "btn_View", Body + "txtFromDate", "01/11/2026")));
+                    // A date that does not parse is refused on the page.
+                    Assert.Contains("txtFromDate", site.Post(url, site.Get(url), Site.Form("__EVENTTARGET", Body + "btn_View", Body + "txtFromDate", "31/11/2026")));
+                    Assert.EndsWith(url, site.LastUrl);
                 }
             }
             finally

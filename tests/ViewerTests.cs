@@ -54,6 +54,8 @@ namespace Tests
         [InlineData("DetailedAttendanceSummary&EmpCategory=2&EmpType=2", "E004")]
         [InlineData("Report_Monthly_Attendance&MinWorkHours=8", All)]
         [InlineData("MonthlyAttendance&MinWorkHours=8", All)]
+        [InlineData("LabourMonthlyAttendance&MinWorkHours=8", All)]
+        [InlineData("MonthlyAttendanceBreakHours&MinWorkHours=8", All)]
         [InlineData("GeneralMonthlyAttendance", All)]
         [InlineData("TotalDays&NoOfDays=1&TotalDays=>=", All)]
         [InlineData("TotalDays&NoOfDays=7&TotalDays==", "E002 E003")]
@@ -92,6 +94,10 @@ namespace Tests
         [InlineData("PayrollDetail", "E001 E002 E004", ">30720.00<")]
         [InlineData("DailyWagesPenalty&isDetailed=1", "E004", ">800.00<")]
         [InlineData("DailyWagesPenalty&isDetailed=0", "E004", ">800.00<")]
+        [InlineData("DailyWagesPenalty&isDetailed=1", "E004", "<h3>RptDailyWagesWelronix_Detailed</h3>")]
+        [InlineData("DailyWagesPenalty&isDetailed=0", "E004", "<h3>RptDailyWagesWelronix_Summary</h3>")]
+        [InlineData("OverTimewithAmount&Status=All&OverTimeReportType=Details", "E001 E002 E004", "<h3>OverTimewithAmount_DetailsReport</h3>")]
+        [InlineData("Leave_Angler&LeaveReportType=Summary&LeaveType=&Status=All&Normal=True&Planned=1", "E001 E002 E003 E005", "<h3>RptLeave_SummaryReport</h3>")]
         [InlineData("Shiftwise&shft=1&Level=1", All, ">General<", "2026-11-02", "2026-11-02")]
         [InlineData("Shift&shft=0", All, ">Morning<", "2026-11-17", "2026-11-17")]
         [InlineData("Shift&shft=0", All, ">Not Allocated<", "2025-12-15", "2025-12-15")]
@@ -104,6 +110,43 @@ namespace Tests
             string page = Open(report, from, to);
             Assert.Contains(text, page);
             Site.ListsExactly(page, expected.Split(' '));
+        }
+
+        /// <summary>E005's temporary Morning shift on a day before any permanent shift starts (2026-01-01).</summary>
+        [Fact]
+        public void ShiftReportListsATemporaryShiftOfADayWithoutPermanentShifts()
+        {
+            Db.Execute("INSERT INTO TA_Tbl_TempShift (Employee_Id, Shift_Id, FromDate, ToDate) VALUES (5, 2, '2025-12-10', '2025-12-10')");
+            try
+            {
+                string page = Open("Shift&shft=0&empid=E005", "2025-12-10", "2025-12-10");
+                Assert.Contains(">Morning<", page);
+                Site.ListsExactly(page, new[] { "E005" });
+            }
+            finally
+            {
+                Db.Execute("DELETE FROM TA_Tbl_TempShift WHERE FromDate = '2025-12-10'");
+            }
+        }
+
+        /// <summary>A group whose reports are based on the user's own employees: Elena (E005) has none reporting to her.</summary>
+        [Fact]
+        public void ReportsOfAUserLimitedToHisEmployeesKeepToThem()
+        {
+            Db.Execute("UPDATE TA_Tbl_UserGroup SET ReportsBasedOn = 'True' WHERE UserGroupName = 'Admin'");
+            try
+            {
+                using (Site site = Site.LoggedIn("admin", "admin123"))
+                {
+                    string query = Viewer + "ReportName=InOutReport" + Filter.Replace("UserGroupName=SuperAdmin", "UserGroupName=Admin");
+                    Site.ListsExactly(site.Get(query), new[] { "E005" });
+                    Site.ListsExactly(site.Get(query + "&MyEmpAutoID=0"), new[] { "E005" });
+                }
+            }
+            finally
+            {
+                Db.Execute("UPDATE TA_Tbl_UserGroup SET ReportsBasedOn = 'Level' WHERE UserGroupName = 'Admin'");
+            }
         }
 
         [Fact]
@@ -206,7 +249,9 @@ namespace Tests
         public void ScheduledRunProducesItsReport()
         {
             Db.Execute("INSERT INTO TA_Tbl_EmailSchedule (ScheduleId, displayName, ReportType, Filters, CompanyId) VALUES (91, 'Report_Permission', '0', " +
-                "'@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@EmployeeName=,@LevelID=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@Status=All,@EmpAutoId=0', 1)");
+                "'@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@EmployeeName=,@LevelID=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@Status=All,@EmpAutoId=0', 1), " +
+                "(92, 'Report_Detailed_Attendance', '0', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@EmployeeName=,@LevelID=0,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpAutoId=0', 1), " +
+                "(93, 'Exception', 'All', '@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeID=,@shift=0,@EmployeeName=,@LevelID= ,@UserGroupName=SuperAdmin,@GradeLevel=G1,@EmpAutoId=0', 1)");
             try
             {
                 using (Site site = new Site())
@@ -215,11 +260,15 @@ namespace Tests
                         "&Language=" + Encrypt("English_US");
                     ShowsExactly(site.Get(Viewer + "ScheduleId=" + Encrypt("1") + run), "E001 E002 E004");
                     Assert.Contains("School visit", site.Get(Viewer + "ScheduleId=" + Encrypt("91") + run));
+                    string detailed = site.Get(Viewer + "ScheduleId=" + Encrypt("92") + run);
+                    Assert.Contains("<h3>detailedAttendance</h3>", detailed);
+                    ShowsExactly(detailed, All);
+                    ShowsExactly(site.Get(Viewer + "ScheduleId=" + Encrypt("93") + run), "E001 E002 E004");
                 }
             }
             finally
             {
-                Db.Execute("DELETE FROM TA_Tbl_EmailSchedule WHERE ScheduleId = 91");
+                Db.Execute("DELETE FROM TA_Tbl_EmailSchedule WHERE ScheduleId IN (91, 92, 93)");
             }
         }
 

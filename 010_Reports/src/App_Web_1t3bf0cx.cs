@@ -245,12 +245,12 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         {
 
             this.dsOverTimewithAmount = this.rptEmp.SelectOverTimewithAmountDetails(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.Status, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, paylinesPerHour, Convert.ToInt32(strEmpAutoId));
-            rptFileName = Server.MapPath(rm.GetString("OverTime_withAmount_SummaryReport",ci));
+            rptFileName = Server.MapPath(rm.GetString("OverTimewithAmount_DetailsReport",ci));
         }
         else if (OverTimeReportType == "Summary")
         {
             this.dsOverTimewithAmount = this.rptEmp.SelectOverTimewithAmountSummary();
-            rptFileName = Server.MapPath(rm.GetString("OverTimewithAmount_DetailsReport",ci));
+            rptFileName = Server.MapPath(rm.GetString("OverTime_withAmount_SummaryReport",ci));
         }
             
 
@@ -374,6 +374,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         }
         else if (LeaveReportType == "Summary")
         {
+            this.dsEmp = this.rptEmp.SelectLeaveSummary(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName,  this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(this.strEmpAutoId), this.YrSettingID);
             rptFileName = Server.MapPath(rm.GetString("RptLeave_SummaryReport", ci));
         }
         if (((this.dsEmp.Tables["Table"] == null) || (this.dsEmp.Tables["Table"].Rows.Count == 0)))
@@ -490,6 +491,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         if (Request.QueryString["ScheduleId"] != null)
         {
             dsEmp = rptEmp.SelectReportData(Filters,ReportName,ReportType);
+            rptFileName = Getreportpath(rm.GetString("detailedAttendanceReport",ci));
         }
         else
         {

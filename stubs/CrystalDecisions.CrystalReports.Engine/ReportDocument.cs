@@ -46,15 +46,15 @@ namespace CrystalDecisions.CrystalReports.Engine
             parameters.Add(new KeyValuePair<string, object>(key, val));
         }
 
-        public object Clone()
+        public void Close()
         {
-            ReportDocument copy = new ReportDocument();
-            copy.fileName = fileName;
-            copy.PrintOptions.PaperSize = PrintOptions.PaperSize;
-            copy.parameters.AddRange(parameters);
-            foreach (Table t in database.Tables.All)
-                copy.database.Tables[t.Name].SetDataSource(t.Source);
-            return copy;
+            fileName = null;
+            parameters.Clear();
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
 
         public void ExportToHttpResponse(ExportFormatType formatType, HttpResponse response, bool asAttachment, string attachmentName)

@@ -593,6 +593,8 @@ public class GetReports
                 return SelectEarlyEntryReport(f.EmpId, f.Level, f.From, f.To, f.Name, f.Shift, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, 1, min, f.AutoId);
             case "Report_Late_Exit":
                 return SelectLateExit(f.From, f.To, f.EmpId, f.Shift, f.Name, f.Level, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, min, f.AutoId);
+            case "Exception":
+                return SelectExceptionReport(f.EmpId, f.Level, f.From, f.To, f.Name, f.Shift, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, min, f.AutoId);
             case "Report_Absent":
                 return SelectAbsent(f.From, f.To, f.EmpId, f.Shift, f.Name, f.Level, 0, 0, f.Group, f.Grade, f.Card, 0, f.Designation, f.Gender, 0, f.AutoId, 0, n(new[] { "ContAbsentDays" }));
             case "Report_Detailed_Attendance":

@@ -54,7 +54,7 @@ public partial class Reports_ReportViewer : Base.BasePage
                         dsEmp = (DataSet)Session["MonthlyAttendanceBreakHours"];
                     }
                 }
-                else if (Convert.ToString(Session["MonthlyAttendanceVertical"]) != "")
+                if (Convert.ToString(Session["MonthlyAttendanceVertical"]) != "")
                 {
                     dsEmp = (DataSet)Session["MonthlyAttendanceVertical"];
                 }

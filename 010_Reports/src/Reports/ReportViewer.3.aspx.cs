@@ -99,6 +99,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         catch (Exception ee)
         {
             Response.Write(ee.Message);
+            dtTemp = null;
         }
 
         return dtTemp;
@@ -155,7 +156,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         else
         {
             dsEmp = rptEmp.SelectPayslipReport(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, (Int16)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, shft, Convert.ToInt32(strEmpAutoId));
-
+        }
             if (dsEmp.Tables["Table"] == null || dsEmp.Tables["Table"].Rows.Count == 0)
             {
                 blnCheckDataExits = false;
@@ -185,7 +186,6 @@ public partial class Reports_ReportViewer : Base.BasePage
                 Session["Ses_dtSource_Payslip"] = dtSource;
                 Session["Ses_rptFileName_Payslip"] = rptFileName;
             }
-        }
     }
 
     public void NearestShiftDetails()
@@ -293,11 +293,11 @@ public partial class Reports_ReportViewer : Base.BasePage
 
             if (isDetailed == 1)
             {
-                rptFileName = Getreportpath(rm.GetString("RptDailyWagesWelronix_Summary", ci));
+                rptFileName = Getreportpath(rm.GetString("RptDailyWagesWelronix_Detailed", ci));
             }
             else
             {
-                rptFileName = Getreportpath(rm.GetString("RptDailyWagesWelronix_Detailed", ci));
+                rptFileName = Getreportpath(rm.GetString("RptDailyWagesWelronix_Summary", ci));
             }
 
             if (!File.Exists(rptFileName))

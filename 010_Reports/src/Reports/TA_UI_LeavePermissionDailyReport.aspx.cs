@@ -158,6 +158,7 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
         }
         catch
         {
+            e.IsValid = false;
         }
     }
 
@@ -214,7 +215,7 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
             DataSet dsTablel = new DataSet();
             DataSet dsTablem = new DataSet();
             DataSet dsTableum = new DataSet();
-            String strEmp_Autoid = String.Empty;
+            String strEmp_Autoid = "0";
 
 
            
@@ -306,9 +307,9 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
                 Response.Write(strRedirect);
             }
         }
-        catch
+        catch (Exception ex)
         {
-
+            Message(ex.Message);
         }
     }
     protected void IDTest1_Click(object senser, EventArgs e)

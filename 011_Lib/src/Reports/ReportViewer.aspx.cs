@@ -1349,7 +1349,6 @@ public partial class Reports_ReportViewer : Base.BasePage
 
                 rptViewer.ReportSource = rptDoc;
                 rptViewer.DataBind();
-                rptDoc.Clone();
                 return;
             }
         }
@@ -1363,7 +1362,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptDoc.SetParameterValue("UTCDateTime", Convert.ToString(this.Session["EmployeeCountryGetDateTime"]));
             rptViewer.ReportSource = rptDoc;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
         else if (strReportName == "MonthlyAttendance" || strReportName == "ContractorAttendanceReport")
@@ -1381,7 +1379,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptDoc.SetParameterValue("UTCDateTime", Convert.ToString(this.Session["EmployeeCountryGetDateTime"]));
             rptViewer.ReportSource = rptDoc;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
 
@@ -1404,7 +1401,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             }
             rptViewer.ReportSource = rptDoc;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
         else if (strReportName == "TimeSheet")
@@ -1415,7 +1411,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptDoc.Database.Tables["dt_Header"].SetDataSource(dtHdr);
             rptViewer.ReportSource = rptDoc;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
         else if (strReportName == "RawData")
@@ -1428,7 +1423,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptDoc.SetParameterValue("UTCDateTime", Convert.ToString(this.Session["EmployeeCountryGetDateTime"]));
             rptViewer.ReportSource = rptDoc;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
         else if (strReportName == "Exception")
@@ -1441,7 +1435,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptDoc.SetParameterValue("UTCDateTime", Convert.ToString(this.Session["EmployeeCountryGetDateTime"]));
             rptViewer.ReportSource = rptDoc;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
         else if (strReportName == "RawData_Latest")
@@ -1455,7 +1448,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptViewer.ReportSource = rptDoc;
             rptViewer.ID = strReportName;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
         else if (strReportName == "Payslip")
@@ -1466,7 +1458,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptDoc.Database.Tables["Table_1"].SetDataSource(rptHeader);
             rptViewer.ID = strReportName;
             rptViewer.DataBind();
-            rptDoc.Clone();
         }
 
         rptDoc.Load(rptFileName);
@@ -1502,7 +1493,6 @@ public partial class Reports_ReportViewer : Base.BasePage
             rptDoc.Database.Tables["Details"].SetDataSource(dtSourceDetails);
             rptViewer.ReportSource = rptDoc;
             rptViewer.DataBind();
-            rptDoc.Clone();
             return;
         }
 
@@ -1592,7 +1582,13 @@ public partial class Reports_ReportViewer : Base.BasePage
         rptViewer.ReportSource = rptDoc;
         rptViewer.ID = strReportName;
         rptViewer.DataBind();
-        rptDoc.Clone();
+    }
+
+    /// <summary>Releases the report document once the page has been rendered.</summary>
+    protected void Page_Unload(object sender, EventArgs e)
+    {
+        rptDoc.Close();
+        rptDoc.Dispose();
     }
     #endregion
 }

@@ -105,7 +105,7 @@ public partial class Reports_ReportViewer : Base.BasePage
                     strEmpAutoId = Convert.ToString(Session["EmpAutoID"]);
                 }
             }
-            if (Request.QueryString["MyEmpAutoID"] != null)
+            if (Request.QueryString["MyEmpAutoID"] != null && strEmpAutoId == "0")
             {
                 strEmpAutoId = Convert.ToString(Request.QueryString["MyEmpAutoID"]);
             }

@@ -256,6 +256,8 @@ public partial class Reports_ReportViewer
         byte[] Photo = ((byte[])(dtOrg.Rows[0]["logo"]));
         MemoryStream PhotoStr = new MemoryStream(Photo);
         System.Drawing.Image logoImage = System.Drawing.Image.FromStream(PhotoStr);
+        logoImage.Dispose();
+        PhotoStr.Dispose();
         r["logo"] = Photo;
         r["name"] = Convert.ToString(dtOrg.Rows[0]["name"]);
         r["city"] = Convert.ToString(dtOrg.Rows[0]["city"]);

@@ -435,7 +435,7 @@ public partial class Reports_ReportViewer : Base.BasePage
 
 
         DataSet dsNew = new DataSet();
-        string empNam = Convert.ToString(Request.QueryString["EmpName"]).Replace("'", "''");
+        string empNam = Convert.ToString(Request.QueryString["EmpName"] ?? "").Replace("'", "''");
         string month = Convert.ToString(Request.QueryString["dtMonth"]);
         string year = Convert.ToString(Request.QueryString["dtYear"]);
 
@@ -567,6 +567,12 @@ public partial class Reports_ReportViewer : Base.BasePage
             }
             dsEarly = rptEmp.SelectEarlyEntryReport(empId, Level, dtFrom, dtTo, employeeName, shft, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, Convert.ToInt16(ParentLevelid), Designation, Gender, 1, MinExceptkHours, Convert.ToInt32(Session["EmpAutoID"]));
         }
+        if (dsEarly.Tables["Table"] == null || dsEarly.Tables["Table"].Rows.Count == 0)
+        {
+            blnCheckDataExits = false; //no data
+            MessagewithClose(rm.GetString("Alert_Thereisnorecord", ci));
+            return;
+        }
         DataTable dtEarly = new DataTable();
         dtEarly = dsEarly.Tables["Table"].Copy();
         System.Data.DataColumn dtCol = new System.Data.DataColumn("Link", System.Type.GetType("System.Int32"));
@@ -583,13 +589,6 @@ public partial class Reports_ReportViewer : Base.BasePage
         Session["Ses_dtHdr_EarlyEntry"] = dtHdr;
         Session["Ses_dtSource_EarlyEntry"] = dtSource;
         Session["Ses_rptFileName_EarlyEntry"] = rptFileName;
-
-        if (dsEarly.Tables["Table"] == null || dsEarly.Tables["Table"].Rows.Count == 0)
-        {
-            blnCheckDataExits = false; //no data
-            MessagewithClose(rm.GetString("Alert_Thereisnorecord", ci));
-            return;
-        }
         #endregion
 
     }
@@ -657,6 +656,10 @@ public partial class Reports_ReportViewer : Base.BasePage
             }
             dsEx = rptEmp.SelectExceptionReport(empId, Level, dtFrom, dtTo, employeeName, shft, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, MinExceptkHours, Convert.ToInt32(strEmpAutoId));
 
+        }
+        else
+        {
+            dsEx = rptEmp.SelectReportData(Filters, ReportName, ReportType);
         }
         if (dsEx.Tables["Table"] == null || dsEx.Tables["Table"].Rows.Count == 0)
         {

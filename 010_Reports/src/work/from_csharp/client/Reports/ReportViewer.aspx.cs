@@ -103,7 +103,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         {
             if (dsAttendanceTemp != null && dsAttendanceTemp.Tables.Count != 0)
             {
-                if (dt.Rows.Count == 0)
+                if (dt.Rows.Count == 0 && dsAttendanceTemp.Tables[0].Rows.Count == 0)
                 {
                     blnCheckDataExits = false;
                     MessagewithClose(rm.GetString("Alert_Thereisnorecord", ci));
