@@ -62,11 +62,7 @@ namespace Tests
         [Fact]
         public void FirstRunRefusesBadConnectionsThenSavesTheGoodOneEncrypted()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "web", "web.config")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            }
+            string root = Site.Checkout();
             string webConfig = Path.Combine(root, "web", "web.config");
             byte[] original = File.ReadAllBytes(webConfig);
             Dictionary<string, string> registered = new Dictionary<string, string>();

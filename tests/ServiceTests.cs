@@ -249,12 +249,7 @@ namespace Tests
         public void OvertimeColumnWithoutValueCountsAsNoOvertime()
         {
             // The overtime split of db/procedures.sql answering NULL, not 0, in the columns of the other kinds of day; put back afterwards.
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "db", "procedures.sql")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            string sql = File.ReadAllText(Path.Combine(root, "db", "procedures.sql"));
+            string sql = File.ReadAllText(Path.Combine(Site.Checkout(), "db", "procedures.sql"));
             int start = sql.IndexOf("CREATE PROCEDURE CalculateSpecialOvertimeOnWeeklyAndHolidays");
             string procedure = sql.Substring(start, sql.IndexOf("END$$", start) - start) + "END";
             try

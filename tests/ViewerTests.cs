@@ -16,6 +16,13 @@ namespace Tests
             "&UserGroupName=SuperAdmin&GradeLevel=G1&SwipeCard=&Designation=0&Gender=Both";
         private const string All = "E001 E002 E003 E004 E005";
 
+        private readonly ServiceFixture fixture;
+
+        public ViewerTests(ServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
         /// <summary>The report with the filter's values, the query's own values in place of the filter's.</summary>
         private static string Open(string query, string from = "2026-11-01", string to = "2026-11-30")
         {
@@ -75,13 +82,6 @@ namespace Tests
         public void ReportListsTheProcessedDaysItIsAbout(string report, string expected)
         {
             ShowsExactly(Open(report), expected);
-        }
-
-        private readonly ServiceFixture fixture;
-
-        public ViewerTests(ServiceFixture fixture)
-        {
-            this.fixture = fixture;
         }
 
         /// <summary>In punch deviation from an afternoon shift's start: an employee of the demo company on a 02:00 PM shift, in at 14:00

@@ -117,8 +117,10 @@ public class GetReports
     }
 
     private const string NotZero = "NOT IN ('', '00:00', '00:00:00')";
+    // The shift start as a time (the service stores it as 12-hour text with AM/PM).
+    private const string ShiftStart = "STR_TO_DATE(p.Shift_StartTime, '%h:%i %p')";
     // The service flags an early entry / late exit with 1; the time is the in punch before the shift start / the out punch after its end.
-    private const string EarlyEntryTime = "TIME_FORMAT(TIMEDIFF(STR_TO_DATE(p.Shift_StartTime, '%h:%i %p'), p.InTime), '%H:%i')";
+    private const string EarlyEntryTime = "TIME_FORMAT(TIMEDIFF(" + ShiftStart + ", p.InTime), '%H:%i')";
     private const string LateExitTime = "TIME_FORMAT(TIMEDIFF(p.OutTime, STR_TO_DATE(p.Shift_EndTime, '%h:%i %p')), '%H:%i')";
 
     #region Header and dates
@@ -500,8 +502,8 @@ public class GetReports
     public DataSet GetFirstInPunchDifference(string empId, string level, string from, string to, string name, int category, int type, string group,
         string grade, long autoId, string maxDeviationHrs, string punchType, int parentId)
     {
-        return Days(DayColumns + ", (TIME_TO_SEC(p.InTime) - TIME_TO_SEC(STR_TO_DATE(p.Shift_StartTime, '%h:%i %p'))) DIV 60 AS DeviationMins",
-            "AND p.InTime " + NotZero + " AND ABS(TIME_TO_SEC(p.InTime) - TIME_TO_SEC(STR_TO_DATE(p.Shift_StartTime, '%h:%i %p'))) DIV 60 >= @Max", null,
+        return Days(DayColumns + ", (TIME_TO_SEC(p.InTime) - TIME_TO_SEC(" + ShiftStart + ")) DIV 60 AS DeviationMins",
+            "AND p.InTime " + NotZero + " AND ABS(TIME_TO_SEC(p.InTime) - TIME_TO_SEC(" + ShiftStart + ")) DIV 60 >= @Max", null,
             Filter(from, to, empId, name, level, group, grade, "", 0, "", 0, autoId, category, type), "@Max", Minutes(maxDeviationHrs));
     }
 
