@@ -128,28 +128,24 @@ namespace Tests
         [Fact]
         public void MusterRollKeepsAQuotedNameInItsScripts()
         {
-            const string Literal = "((?:[^'\\\\]|\\\\.)*)'";
             Db.Execute("UPDATE TA_Tbl_Employee SET Employee_Name = 'Ben O''Thomas' WHERE Employee_Code_Id = 'E002'");
             try
             {
                 using (Site site = Site.LoggedIn("superadmin", "super123"))
                 {
                     string response = Click(site, MusterRoll, site.Get(MusterRoll), "btn_View", Body + "rbReportType", "0", Body + "txtEmployeeName", "O'Thomas");
-                    Match link = Regex.Match(response, "window\\.open\\('" + Literal + ",''");
-                    Assert.True(link.Success, "no whole viewer link");
-                    string url = Regex.Unescape(link.Groups[1].Value);
+                    string url = ScriptString(response, "window.open(");
                     Assert.Contains("&EmpName=O'Thomas&", url);
                     Site.ListsExactly(site.Get("Reports/" + url), new List<string> { "E002" });
 
                     const string Dialog = MusterRoll + "?Source=Email";
                     string saved = site.Post(Dialog, site.Get(Dialog), new Dictionary<string, string>
                         { { "__EVENTTARGET", Body + "btnSave" }, { Body + "txtEmployeeName", "O'Thomas" }, { Body + "rbReportType", "0" } });
-                    Match filters = Regex.Match(saved, "hdnFilters'\\)\\.value='" + Literal + ";");
-                    Assert.True(filters.Success, "no whole filter string");
+                    string filters = ScriptString(saved, "hdnFilters').value=");
                     string page = site.Get(Dialog);
                     Assert.Equal("O'Thomas", Site.Fields(page)[Body + "txtEmployeeName"]);
                     Dictionary<string, string> restored = Site.Fields(site.Post(Dialog, page, new Dictionary<string, string>
-                        { { Body + "hdnReportFilters", Regex.Unescape(filters.Groups[1].Value) }, { Body + "IDTest1", "" } }));
+                        { { Body + "hdnReportFilters", filters }, { Body + "IDTest1", "" } }));
                     Assert.Equal("O'Thomas", restored[Body + "txtEmployeeName"]);
                 }
             }
