@@ -1,105 +1,93 @@
+#region NameSpaces
+
 using System;
 using System.Data;
-using System.Globalization;
-using System.Reflection;
-using System.Resources;
-using System.Threading;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+using System.Resources;
 
-/// <summary>The rest of the shift pattern add page: company list, number of days, a shift list a day, the insert.</summary>
-public partial class Masters_TA_UI_Master_ShiftPatternAdd
+#endregion NameSpaces
+
+public partial class Masters_TA_UI_Master_ShiftPatternAdd : Base.BasePage
 {
-    private int Count;
-    private int intCompanyId;
-    private ResourceManager rm;
-    private CultureInfo ci;
+    private string strflag = "";
+    DataSet ds_Shift = new DataSet();
+    ShiftPatternEventData objShiftpattern = new ShiftPatternEventData();
+    ShiftEvenData objShift = new ShiftEvenData();
+    Cls_CheckUser objCheckUser = new Cls_CheckUser();
+    DataSet ds_Checkuser = new DataSet();
+    cls_Common objCommon = new cls_Common();
+    string gstrUserGroupName = string.Empty;
+    #region EventHandlers
 
-    protected override void Page_Load(object sender, EventArgs e)
+    protected void btn_Add_Click(object sender, EventArgs e)
     {
-        base.Page_Load(sender, e);
-        rm = new ResourceManager(Convert.ToString(Session["Session_ActiveLanguage"]), Assembly.Load("App_GlobalResources"));
-        ci = Thread.CurrentThread.CurrentCulture;
-        if (!Page.IsPostBack)
+        //==============================
+        //INSERT RECORDS INTO THE DATABASE
+        //==============================
+        if (ddlCompany.SelectedValue != "0")
         {
-            CheckPages(201);
-            objCommon.menu("ShiftPattern", "201");
-            LoadStrings();
-            ddlCompany.DataSource = objShift.SelectCompany(Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["LevelRights"]), 0);
-            ddlCompany.DataTextField = "CompanyName";
-            ddlCompany.DataValueField = "CompanyId";
-            ddlCompany.DataBind();
-            ddlCompany.Items.Insert(0, new ListItem(rm.GetString("ddl_Select", ci), "0"));
-            for (int i = 1; i <= 31; i++)
-            {
-                ddl_NoDays.Items.Add(Convert.ToString(i));
-            }
+            intCompanyId = Convert.ToInt32(ddlCompany.SelectedValue);
         }
-        CreateDayShiftLists();
-    }
-
-    private void LoadStrings()
-    {
-        lbl_Header.Text = rm.GetString("ShiftPattern_Header", ci);
-        lbl_Company.Text = rm.GetString("ShiftPattern_Company", ci);
-        lbl_PatternName.Text = rm.GetString("ShiftPattern_Name", ci);
-        lbl_NoDays.Text = rm.GetString("ShiftPattern_NoOfDays", ci);
-        btn_Add.Text = rm.GetString("btn_Add", ci);
-        btn_Cancel.Text = rm.GetString("btn_Cancel", ci);
-    }
-
-    /// <summary>One shift list a day of the pattern, with the chosen company's shifts (rebuilt on every request).</summary>
-    private void CreateDayShiftLists()
-    {
-        DataSet ds = objShiftpattern.SelectShiftByCompany(Convert.ToInt32(ddlCompany.SelectedValue));
-        int days = Convert.ToInt32(ddl_NoDays.SelectedValue);
-        for (int i = 1; i <= days; i++)
+        else
         {
-            DropDownList ddl = new DropDownList();
-            ddl.ID = "ddlShiftDay" + i;
-            ddl.DataSource = ds;
-            ddl.DataTextField = "Shift_Name";
-            ddl.DataValueField = "Shift_Id";
-            ddl.DataBind();
-            ddl.Items.Insert(0, new ListItem(rm.GetString("ddl_Select", ci), "0"));
-            phDays.Controls.Add(new LiteralControl("<p>" + rm.GetString("ShiftPattern_Day", ci) + " " + i + "<br />"));
-            phDays.Controls.Add(ddl);
-            phDays.Controls.Add(new LiteralControl("</p>"));
-        }
-    }
-
-    private void InsertShiftPattern()
-    {
-        string name = txtPatternName.Text.Trim();
-        if (name == string.Empty)
-        {
-            Alert("Alert_Enter_ShiftPatternName");
+            ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + rm.GetString("Alert_Select_Company", ci) + "');", true);
             return;
         }
-        int days = Convert.ToInt32(ddl_NoDays.SelectedValue);
-        string shiftIds = string.Empty;
-        for (int i = 1; i <= days; i++)
+        InsertShiftPattern();
+        //==============
+        //Dispay Success Message
+        //================
+        if (Count == 0 && strflag != "true")
         {
-            DropDownList ddl = (DropDownList)phDays.FindControl("ddlShiftDay" + i);
-            if (ddl == null || ddl.SelectedValue == "0")
-            {
-                Alert("Alert_SelectShiftForEachDay");
-                return;
-            }
-            shiftIds += (i > 1 ? "," : "") + ddl.SelectedValue;
+            string scriptString = "";
+            scriptString += "<script language='javascript'>";
+            scriptString += "alert('" + rm.GetString("Alert_ShiftPatternsavedsuccessfully", ci) + "');";
+            scriptString += "location.replace('TA_UI_Master_ShiftPattern.aspx');";
+            scriptString += "</script>";
+
+            ScriptManager.RegisterStartupScript(this, GetType(), "Alert", scriptString, false);
         }
-        Count = objShiftpattern.CheckShiftPatternName(intCompanyId, name);
-        if (Count > 0)
-        {
-            Alert("Alert_ShiftPatternalreadyexists");
-            return;
-        }
-        objShiftpattern.InsertShiftPattern(intCompanyId, name, days, shiftIds, Convert.ToInt32(Session["EmpAutoID"]));
+
     }
 
-    private void Alert(string key)
+    //======================
+    // STATE CHANGED
+    //======================
+
+    protected void ddl_NoDays_SelectedIndexChanged(object sender, EventArgs e)
     {
-        strflag = "true";
-        ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + rm.GetString(key, ci) + "');", true);
     }
+    //=================
+    // CANCEL
+    //=================
+    protected void btn_Cancel_Click(object sender, EventArgs e)
+    {
+        Response.Redirect("../Masters/TA_UI_Master_ShiftPattern.aspx");
+    }
+
+    protected void butSelect_Click(object sender, EventArgs e)
+    {
+    }
+
+    #endregion EventHandlers
+
+
+    #region  Functions
+
+    protected void ddlCompany_DataBound(object sender, System.EventArgs e)
+    {
+        DropDownList lstView = sender as DropDownList;
+        if (lstView != null)
+        {
+            foreach (ListItem li in lstView.Items)
+            {
+                li.Attributes["title"] = li.Text;
+            }
+        }
+    }
+    #endregion Functions
 }
