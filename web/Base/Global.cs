@@ -1,6 +1,6 @@
 using System.Web;
 
-/// <summary>The application class that ASP.global_asax (004_part) derives from.</summary>
+/// <summary>The application class that ASP.global_asax (Global.asax.cs) derives from.</summary>
 public class Global : HttpApplication
 {
 }

@@ -65,13 +65,8 @@ namespace __ASP {
     using System.Web.SessionState;
     using System.Security.Principal;
     using System.Web.Security;
-
-using System;
-using System.Web;
-using System.Web.Caching;
-using System.Web.Compilation;
-using System.Web.UI;
-using System.Web.SessionState;
+    using System.Web.Compilation;
+    using System.Web.UI;
    
     internal class FastObjectFactory_app_global_asax {
         
