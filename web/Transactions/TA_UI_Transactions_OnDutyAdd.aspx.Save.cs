@@ -5,7 +5,7 @@ using System.Resources;
 using System.Threading;
 using System.Web.UI.WebControls;
 
-/// <summary>Second piece of the on-duty entry page: the page around the first commit's ToConvertProperFormat.</summary>
+/// <summary>The on-duty entry page as it loads and saves an entry, its dates put in form by ToConvertProperFormat.</summary>
 public partial class Transactions_TA_UI_Transactions_OnDutyAdd
 {
     OnDutyEventData objOnDutyEventData = new OnDutyEventData();
