@@ -1,10 +1,30 @@
 using System;
-using System.Data;
 using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Shared;
+using CrystalDecisions.Web;
+using System.Data;
+using System.Globalization;
+using System.Resources;
 
-/// <summary>The fields that every piece of the report viewer uses and none declares; forms as in GetGraphicalReportData.</summary>
-public partial class Reports_ReportViewer
+public partial class Reports_ReportViewer : Base.BasePage
 {
+    public DataTable dtHdr, dtSource, dtSource1, dtSourceDetails, rptHeader, rptHeaderLabels, dtMovShiftNotAllocated, dtSourceShift, dtMontlyAttendance2;
+
+    private ResourceManager rm;
+    private CultureInfo ci;
+
+    private int shft, rptType, ContAbsentDays, YrSettingID, absentType;
+    private int EmployeeCategory, EmployeeType, NoOfDays, Designation, AllSwipesReportType, RawDataDashboard, ProcessType;
+    private string rptFileName = string.Empty, dtFrom, dtTo, UserGroupName, GradeLevel, ReportName, Normal, Status, LeaveType, MinWorkHours, EmpStatus;
+    private string TableDescription = string.Empty, Operation = string.Empty, MonthClosureId = string.Empty, YearSettingsId = string.Empty, DeviceId = string.Empty;
+    private string dtIntime, dtOutTime;
+    private int MonthlydataLoading;
+    private int chkunplan;
+    public DataTable dtMonthName;
+
+    private int ParentLevelid;
+
+    // Filters, data sets and report objects that every piece of the viewer reads.
     DataSet dsEmp = new DataSet();
     DataSet dsOverTimewithAmount = new DataSet();
     GetReports rptEmp = new GetReports();
@@ -45,4 +65,14 @@ public partial class Reports_ReportViewer
     string hours = string.Empty;
     string Minutes = string.Empty;
     DateTime ConvertUTCTime;
+
+    protected System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)this.Context.Profile; }
+    }       
+
+    protected ASP.global_asax ApplicationInstance
+    {
+        get { return (ASP.global_asax)this.Context.ApplicationInstance; }
+    }
 }
