@@ -1,5 +1,5 @@
-// The attendance calculation that ProcessData calls for every unprocessed employee-day and no first-commit piece
-// defines: NonFlexibleHoursCalculation and FlexibleHoursCalculation, built from the helpers beside them.
+// The attendance calculation that ProcessData calls for every unprocessed employee-day:
+// NonFlexibleHoursCalculation and FlexibleHoursCalculation, built from the helpers beside them.
 // Days without punches (and full-day leave) go through UpdateAttendance_PunchesNotAvailed; a day with a first in but
 // no last out through UpdateAttendance_Absent; days with both punches get the UPDATE below, whose columns are those
 // that the two existing UPDATE builders write. Then the company's rules: an absent day may turn the weekly offs and

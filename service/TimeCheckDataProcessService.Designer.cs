@@ -1,5 +1,5 @@
-// The designer fields of TimeCheckDataProcessService that no first-commit piece declares;
-// Dispose and InitializeComponent stand in 019_.../TimeCheckDataProcessService/TimeCheckDataProcessService.cs.
+// The designer fields of TimeCheckDataProcessService; its Dispose and InitializeComponent stand in
+// TimeCheckDataProcessService.Queries.cs.
 namespace TimecheckDataProcess
 {
     partial class TimeCheckDataProcessService
