@@ -90,7 +90,7 @@ public partial class Masters_TA_UI_Master_groupEdit : Base.BasePage
     {
         Cls_CheckUser objUsers = new Cls_CheckUser();
         DataSet ds_Master;
-        ds_Master = objUsers.checkRights(21, (int)Convert.ToInt32(Session["userGroup_Id"]), "modifyPrv");
+        ds_Master = objUsers.checkRights(21, Convert.ToInt32(Session["userGroup_Id"]), "modifyPrv");
         if (ds_Master.Tables[0].Rows.Count == 0)
         {
             Response.Redirect("TA_UI_Master_groupView.aspx");
@@ -138,7 +138,7 @@ public partial class Masters_TA_UI_Master_groupEdit : Base.BasePage
             AllowLeaveApprovalPastEntry = 1;
         }
 
-        usrRights.insertUserGroup("U", (int)(Convert.ToInt16(Session["gid"])), Convert.ToString(txt_groupName.Text.Replace("'", "''").Trim()), 0, indUsers, hasSpecialRights, Convert.ToString(Session["EmpAutoID"]), System.DateTime.Now, ReportsBasedOn, AllowLeaveApprovalPastEntry);
+        usrRights.insertUserGroup("U", Convert.ToInt16(Session["gid"]), Convert.ToString(txt_groupName.Text.Replace("'", "''").Trim()), 0, indUsers, hasSpecialRights, Convert.ToString(Session["EmpAutoID"]), System.DateTime.Now, ReportsBasedOn, AllowLeaveApprovalPastEntry);
 
         string strScript = "alert('" + rm.GetString("Alert_SavedSuccessfully", ci) + "');location.replace('TA_UI_Master_groupView.aspx');";
         ClientScript.RegisterStartupScript(GetType(), "alertBox", strScript, true);
