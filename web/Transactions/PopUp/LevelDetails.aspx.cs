@@ -129,14 +129,13 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
                     }
                 }
             }
-            DataSet ds3 = ds;
 
             // Load organization counts
             DataTable orgCountsTable = new DataTable();
             orgCountsTable.Columns.Add("LevelName", typeof(string));
             orgCountsTable.Columns.Add("LevelCount", typeof(string));
 
-            foreach (DataRow row in ds3.Tables[1].Rows)
+            foreach (DataRow row in ds.Tables[1].Rows)
             {
                 string levelName = row["LevelName"].ToString();
                 string levelCount = row["LevelCount"].ToString();
@@ -199,10 +198,10 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
 
         DataTable dtSql = new DataTable("Ta_Tbl_LevelRights");
         DataColumn groupid = new DataColumn("GroupId", System.Type.GetType("System.Int32"));
-        DataColumn modid = new DataColumn("LevelId", System.Type.GetType("System.String"));
+        DataColumn levelid = new DataColumn("LevelId", System.Type.GetType("System.String"));
         DataColumn empid = new DataColumn("emp_id", System.Type.GetType("System.String"));
         dtSql.Columns.Add(groupid);
-        dtSql.Columns.Add(modid);
+        dtSql.Columns.Add(levelid);
         dtSql.Columns.Add(empid);
         foreach (TreeNode checkedLevel in nodeList)
         {
@@ -318,14 +317,14 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
                     TreeNode[] nodeList = new TreeNode[nodeColl.Count];
                     nodeColl.CopyTo(nodeList, 0);
 
-                    foreach (TreeNode checkedLevel in nodeList)
+                    foreach (TreeNode levelNode in nodeList)
                     {
                         string[] LevelIDs = Levels.Split(',');
-                        foreach (string LevelIDsss in LevelIDs)
+                        foreach (string LevelID in LevelIDs)
                         {
-                            if (LevelIDsss == checkedLevel.Value)
+                            if (LevelID == levelNode.Value)
                             {
-                                checkedLevel.Checked = true;
+                                levelNode.Checked = true;
                             }
                         }
                     }
@@ -342,10 +341,10 @@ public partial class Transactions_PopUp_LevelDetails : Base.BasePage
     {
         if (tnode != null)
         {
-            string[] LevelIDss = LevelIDs.Split(',');
-            foreach (string LevelIDsss in LevelIDss)
+            string[] LevelIDList = LevelIDs.Split(',');
+            foreach (string LevelID in LevelIDList)
             {
-                if (LevelIDsss == tnode.Value)
+                if (LevelID == tnode.Value)
                 {
                     tnode.Checked = true;
                 }
