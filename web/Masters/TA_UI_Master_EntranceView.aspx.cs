@@ -253,12 +253,12 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
             {
                 if (ds_Temerinals.Tables.Count > 0 && ds_Temerinals.Tables[0].Rows.Count > i)
                 {
-                    Label ddlCombos = new Label();
+                    Label lblTerminal = new Label();
                     string IDName = "lbl_InTerminal" + (i + 1);
-                    ddlCombos = (Label)Table1.FindControl(IDName);
-                    if (ddlCombos != null)
+                    lblTerminal = (Label)Table1.FindControl(IDName);
+                    if (lblTerminal != null)
                     {
-                        ddlCombos.Text = "<b>" + Convert.ToString(ds_Temerinals.Tables[0].Rows[i]["Terminal_ReaderID"]) + "</b>";
+                        lblTerminal.Text = "<b>" + Convert.ToString(ds_Temerinals.Tables[0].Rows[i]["Terminal_ReaderID"]) + "</b>";
                     }
 
                 }
@@ -344,12 +344,12 @@ public partial class Masters_TA_UI_Master_EntranceView : Base.BasePage, IRequire
 
                 if (ds_Temerinals.Tables.Count > 0 && ds_Temerinals.Tables[0].Rows.Count > i)
                 {
-                    Label ddlCombos = new Label();
+                    Label lblTerminal = new Label();
                     string IDName = "lbl_OutTerminal" + (i + 1);
-                    ddlCombos = (Label)Table1.FindControl(IDName);
-                    if (ddlCombos != null)
+                    lblTerminal = (Label)Table1.FindControl(IDName);
+                    if (lblTerminal != null)
                     {
-                        ddlCombos.Text = "<b>" + Convert.ToString(ds_Temerinals.Tables[0].Rows[i]["Terminal_ReaderID"]) + "</b>";
+                        lblTerminal.Text = "<b>" + Convert.ToString(ds_Temerinals.Tables[0].Rows[i]["Terminal_ReaderID"]) + "</b>";
                     }
 
                 }
