@@ -57,26 +57,26 @@ public partial class Masters_LeavePolicy_RemoteView : Base.BasePage
             _ds = objEmployee.select_EmpLeavepolicyLeaveDetails(EmpID);
             strHTML = strHTML + "<div id='div_LeavePolicydetails'><table id='tbl_LeavePolicydetails'class='table das-table1 TableWidth1'>";
 
-            int idx = 0;
+            int leavePolicyId = 0;
             int totalcolspan = _ds.Tables[0].Rows.Count;
             foreach (DataRow dr in _ds.Tables[0].Rows)
             {
-                if (idx == 0)
+                if (leavePolicyId == 0)
                 {
                     strHTML = strHTML + "<tr><th class='empheader pull-left-button' colspan=" + totalcolspan + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" +
                                    HttpUtility.HtmlEncode(Convert.ToString(dr["PolicyName"])) + "</b></th></tr>" + "<tr>";
                 }
-                if (idx != 0 && idx != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
+                if (leavePolicyId != 0 && leavePolicyId != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
                 {
                     strHTML = strHTML + "</tr>" +
                        "</table><br/>" +
-                       "<table id='tbl_LeavePolicydetails" + (idx) + "' class='table das-table1 TableWidth1'>" +
+                       "<table id='tbl_LeavePolicydetails" + (leavePolicyId) + "' class='table das-table1 TableWidth1'>" +
                        "<tr><th class='empheader pull-left-button' colspan=" + totalcolspan + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" +
                                     HttpUtility.HtmlEncode(Convert.ToString(dr["PolicyName"])) + "</b></th></tr>" + "<tr>";
                 }
-                if (idx == 0 || idx != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
+                if (leavePolicyId == 0 || leavePolicyId != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
                 {
-                    idx = Convert.ToInt32(dr["Emp_LeavePolicyId"]);
+                    leavePolicyId = Convert.ToInt32(dr["Emp_LeavePolicyId"]);
                 }
                 strHTML = strHTML + "<td><b>" + HttpUtility.HtmlEncode(Convert.ToString(dr["LeaveType"])) + "</b><br>";
                 strHTML = strHTML + "<br>" + Convert.ToString(dr["No_Of_Days"]) + "</td>";
