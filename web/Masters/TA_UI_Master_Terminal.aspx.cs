@@ -184,7 +184,7 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
             ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", script, false);
         }
     }
-    private void fillPunchtype()
+    private void FillDeviceList()
     {
         DataTable dt = new DataTable();
         dt = (DataTable)Session["DataDeviceTerminal"];
@@ -256,12 +256,12 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
                 strMessage += " </script>";
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", strMessage, false);
 
-                System.Data.DataTable dr = new System.Data.DataTable();
+                System.Data.DataTable dtDevices = new System.Data.DataTable();
 
-                dr = (DataTable)Session["DataDeviceTerminal"];
+                dtDevices = (DataTable)Session["DataDeviceTerminal"];
 
 
-                gvDeviceList.DataSource = dr;
+                gvDeviceList.DataSource = dtDevices;
                 gvDeviceList.DataBind();
                 return;
             }
@@ -347,9 +347,9 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
 
             for (int i = 0; i < selectedValues.Length; i++)
             {
-                int ilocCode = objTerminalEventData.CheckRestoreTerminal(Convert.ToInt32(selectedValues[i]));
+                int intDuplicateCount = objTerminalEventData.CheckRestoreTerminal(Convert.ToInt32(selectedValues[i]));
 
-                if (ilocCode > 0)
+                if (intDuplicateCount > 0)
                 {
                     Message(rm.GetString("Message_Cannot_Restore", ci));
                     gv_Terminal.DataBind();
@@ -535,8 +535,7 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
     private void UserRights()
     {
 
-        int terCount = 10;
-        ds_Checkuser = objCheckUser.checkRights(terCount, Convert.ToInt32(Session["userGroup_Id"]), "");
+        ds_Checkuser = objCheckUser.checkRights(10, Convert.ToInt32(Session["userGroup_Id"]), "");
 
         if (ds_Checkuser.Tables[0].Rows.Count > 0)
         {
@@ -699,12 +698,12 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
             source_Language = Convert.ToString(Session["Session_ActiveLanguage"]);
             rm = new ResourceManager(source_Language, Assembly.Load("App_GlobalResources"));
             ci = Thread.CurrentThread.CurrentCulture;
-            Label lblSignificant = (Label)gv_Terminal.FindRowCellTemplateControl(e.VisibleIndex, null, "lblIsDeleted");
-            if (lblSignificant != null)
+            Label lblIsDeleted = (Label)gv_Terminal.FindRowCellTemplateControl(e.VisibleIndex, null, "lblIsDeleted");
+            if (lblIsDeleted != null)
             {
-                if (lblSignificant.Text == "True" || lblSignificant.Text == rm.GetString("Grid_True", ci))
+                if (lblIsDeleted.Text == "True" || lblIsDeleted.Text == rm.GetString("Grid_True", ci))
                 {
-                    lblSignificant.ForeColor = System.Drawing.Color.Red;
+                    lblIsDeleted.ForeColor = System.Drawing.Color.Red;
                 }
             }
             HtmlInputCheckBox chkList = (HtmlInputCheckBox)gv_Terminal.FindRowCellTemplateControl(e.VisibleIndex, null, "chkSelect");
@@ -729,11 +728,11 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
                 }
             }
 
-            if (lblSignificant != null)
+            if (lblIsDeleted != null)
             {
-                if (lblSignificant.Text == "True")
+                if (lblIsDeleted.Text == "True")
                 {
-                    lblSignificant.Text = rm.GetString("Grid_True", ci);
+                    lblIsDeleted.Text = rm.GetString("Grid_True", ci);
                     if (hdnDeletedData.Value == string.Empty)
                     {
                         hdnDeletedData.Value = Convert.ToString(e.GetValue("Terminal_Id"));
@@ -744,9 +743,9 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
                             hdnDeletedData.Value = hdnDeletedData.Value + "," + Convert.ToString(e.GetValue("Terminal_Id"));
                     }
                 }
-                else if (lblSignificant.Text == "False")
+                else if (lblIsDeleted.Text == "False")
                 {
-                    lblSignificant.Text = rm.GetString("Grid_False", ci);
+                    lblIsDeleted.Text = rm.GetString("Grid_False", ci);
                 }
             }
         }
@@ -757,6 +756,6 @@ public partial class Masters_TA_UI_Master_Terminal : Base.BasePage
     protected void gvDeviceList_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
         gvDeviceList.PageIndex = e.NewPageIndex;
-        fillPunchtype();
+        FillDeviceList();
     }
 }
