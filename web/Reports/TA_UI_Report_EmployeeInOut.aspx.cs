@@ -102,12 +102,12 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
 
         if (ViewState["musterSummary"] != null)
         {
-            gvData.DataSource = (DataSet)ViewState["musterSummary"];
+            gvData.DataSource = ViewState["musterSummary"];
             gvData.DataBind();
         }
         if (ViewState["musterDetailed"] != null)
         {
-            gvDataDetailed.DataSource = (DataSet)ViewState["musterDetailed"];
+            gvDataDetailed.DataSource = ViewState["musterDetailed"];
             gvDataDetailed.DataBind();
         }
         if (!IsPostBack)
@@ -648,7 +648,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
         }
         catch (Exception ex) { Message(ex.Message); }
     }
-    protected void IDTest1_Click(object senser, EventArgs e)
+    protected void IDTest1_Click(object sender, EventArgs e)
     {
         if (hdnReportFilters.Value != "")
         {
@@ -799,7 +799,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
             Response.Write("</tr>");
             Response.Write("<tr>");
 
-            int H = 1;
+            int headerDay = 1;
             if (rbReportType.SelectedValue == "0")
             {
                 #region "Summary Report"  
@@ -845,7 +845,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
                     {
                         break;
                     }
-                    H = GenerateHeaders(dt1, H, col);
+                    headerDay = GenerateHeaders(dt1, headerDay, col);
 
                 }
                 Response.Write("</tr><tr>");
@@ -949,11 +949,11 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : Base.BasePage
 
                 foreach (DataColumn col in dt.Columns)
                 {
-                    if (H == 32)
+                    if (headerDay == 32)
                     {
                         break;
                     }
-                    H = GenerateHeaders(dt1, H, col);
+                    headerDay = GenerateHeaders(dt1, headerDay, col);
                 }
                 Response.Write("</tr><tr>");
                 foreach (DataRow dr in dt.Rows)
