@@ -141,7 +141,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                 string landmarkIDsBind = "";
                 string latitude = "", longitude = "";
                 string IDsChecked = "";
-                int rowcount =  Convert.ToInt32(grvLandmarkIds.Rows.Count.ToString());
+                int rowcount =  grvLandmarkIds.Rows.Count;
                 for (int i = 0; i < rowcount; i++)
                 {
                     IDsChecked = Convert.ToString(hdnSelectLandamrkIdsRow.Value);
@@ -149,13 +149,12 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
                     landmarkIDsBind = (grvLandmarkIds.Rows[i].FindControl("lblLandID") as Label).Text;
                     foreach (string strcontain in selected)
                     {                        
-                        string strcheck = strcontain;
-                        if (landmarkIDsBind == strcheck)
+                        if (landmarkIDsBind == strcontain)
                         {
                             (grvLandmarkIds.Rows[i].FindControl("chkSelects") as HtmlInputCheckBox).Checked = true;                           
                             latitude = (grvLandmarkIds.Rows[i].FindControl("lbllatitude") as Label).Text;
                             longitude = (grvLandmarkIds.Rows[i].FindControl("lbllongitude") as Label).Text;
-                            hdnSelectedLandmarkValue.Value += strcheck + ",";
+                            hdnSelectedLandmarkValue.Value += strcontain + ",";
                             hdnSelectedLat.Value += latitude + ",";
                             hdnSelectedLong.Value += longitude + ",";
                                
@@ -329,8 +328,8 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
     {
         string strScript = "";
         strScript += "<script language='javascript'>";
-        string strPwdResetMsg = isAddOrupdate == "add" ? "Location Details Saved Successfully" : "Location Details Modified Successfully";
-        strScript += "showControls(document.getElementById('ctl00_BodyContentPH_ddlType').selectedIndex);alert('" + strPwdResetMsg + "');";
+        string strAlertMsg = isAddOrupdate == "add" ? "Location Details Saved Successfully" : "Location Details Modified Successfully";
+        strScript += "showControls(document.getElementById('ctl00_BodyContentPH_ddlType').selectedIndex);alert('" + strAlertMsg + "');";
         strScript += "</script>";
         System.Web.UI.ScriptManager.RegisterStartupScript(this, GetType(), "Alert", strScript, false);
     }
@@ -405,7 +404,7 @@ public partial class Masters_Landmarks : Base.BasePage, System.Web.SessionState.
             var cityName = Convert.ToString(grvLandmarks.GetRowValuesByKeyValue(hdnStrIds, "City"));
             var countryName = Convert.ToString(grvLandmarks.GetRowValuesByKeyValue(hdnStrIds, "Country"));
             this.ViewState["Id"] = hdnStrIds;
-            ddlType.SelectedIndex = type == "addr" ? Convert.ToInt16(1) : 2;
+            ddlType.SelectedIndex = type == "addr" ? 1 : 2;
             txtLocationName.Text = name;
             txtRadius.Text = radius;
             txtLocationDesc.Text = description;
