@@ -141,9 +141,7 @@ public partial class Reports_Excel_Export : BasePage
         }
 
 
-        int option = rptoption;
-
-        if (option == 0)
+        if (rptoption == 0)
         {
             dtData = dsData.Tables[0];
         }
@@ -250,7 +248,7 @@ public partial class Reports_Excel_Export : BasePage
                         continue;
                     break;
                 case "Monthly Attendance":
-                    if (reportType != 1 && Convert.ToString(Session["packageID"]) != "" && Convert.ToString(Session["packageID"]) == "161" && j > Convert.ToInt32(24))
+                    if (reportType != 1 && Convert.ToString(Session["packageID"]) != "" && Convert.ToString(Session["packageID"]) == "161" && j > 24)
                         continue;
                     break;
                 case "Labour - Monthly Attendance":
@@ -514,7 +512,7 @@ public partial class Reports_Excel_Export : BasePage
                         break;
                     if (rptName == "Monthly Attendance")
                     {
-                        if (reportType != 1 && Convert.ToString(Session["packageID"]) != "" && Convert.ToString(Session["packageID"]) == "161" && i > Convert.ToInt32(24))
+                        if (reportType != 1 && Convert.ToString(Session["packageID"]) != "" && Convert.ToString(Session["packageID"]) == "161" && i > 24)
                             break;
                     }
                     if (rptName == "Raw Data" && i > 6)
