@@ -42,8 +42,8 @@ public partial class Transactions_AjaxRemainingNoOfHolidays : Base.BasePage
 
                     if ((dsMaximumHolidays.Tables[0].Rows[0]["RetrictedHolidays"].ToString() != null))
                     {
-                        decimal maximumHolidays;
-                        decimal holidaysTaken = new decimal(0);
+                        decimal remainingHolidays;
+                        decimal holidaysTaken = 0m;
                         dsRemainingNoOfHolidays = objLeaveApplicationEventData.GetNumberOfHolidaysTaken(intEmpId, intLeaveTypeId, intYearSettingsId);
 
                         if (dsRemainingNoOfHolidays.Tables[0].Rows.Count > 0)
@@ -58,12 +58,12 @@ public partial class Transactions_AjaxRemainingNoOfHolidays : Base.BasePage
                                 }
                             }
 
-                            maximumHolidays = (Convert.ToInt32(dsMaximumHolidays.Tables[0].Rows[0]["RetrictedHolidays"])) - holidaysTaken;
+                            remainingHolidays = (Convert.ToInt32(dsMaximumHolidays.Tables[0].Rows[0]["RetrictedHolidays"])) - holidaysTaken;
 
                             Response.Clear();
                             Response.ContentType = "text/xml";
 
-                            Response.Write(FromDate == null ? "Fail" : Convert.ToString(maximumHolidays) + "," + DateTime.Parse(FromDate).ToString(Session["MDateFormat"].ToString()) + "," + DateTime.Parse(ToDate).ToString(Session["MDateFormat"].ToString()));
+                            Response.Write(FromDate == null ? "Fail" : Convert.ToString(remainingHolidays) + "," + DateTime.Parse(FromDate).ToString(Session["MDateFormat"].ToString()) + "," + DateTime.Parse(ToDate).ToString(Session["MDateFormat"].ToString()));
                         }
                         else
                         {
