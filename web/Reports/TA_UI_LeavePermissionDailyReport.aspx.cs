@@ -149,8 +149,8 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
 
             TimeSpan t = d1.Subtract(Today);
 
-            var dt = t.Days;
-            if (dt <= 0)
+            var days = t.Days;
+            if (days <= 0)
                 e.IsValid = true;
             else
                 e.IsValid = false;
@@ -199,8 +199,8 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
                 fromDate1 = strFromdate;
             }
 
-            DataSet dsTimings;
-            dsTimings = new DataSet();
+            DataSet dsPlannedLeaves;
+            dsPlannedLeaves = new DataSet();
             string strLevel = string.Empty;
 
             if (intIndividualUser >= 1)
@@ -212,9 +212,9 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
                 strLevel = rptcommon.getNodes(Convert.ToInt16(Session["parentLevelId"]), Convert.ToString(Session["LevelRights"]));
             }
 
-            DataSet dsTablel = new DataSet();
-            DataSet dsTablem = new DataSet();
-            DataSet dsTableum = new DataSet();
+            DataSet dsUnplannedLeaves = new DataSet();
+            DataSet dsPlannedPermissions = new DataSet();
+            DataSet dsUnplannedPermissions = new DataSet();
             String strEmp_Autoid = "0";
 
 
@@ -232,15 +232,15 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
             }
 
 
-            dsTimings = rptEmp.SelectLeavePermissionDailyReport_Leaves_Angler(fromDate1, strLevel, "P", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
+            dsPlannedLeaves = rptEmp.SelectLeavePermissionDailyReport_Leaves_Angler(fromDate1, strLevel, "P", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
 
 
-            dsTablel = rptEmp.SelectLeavePermissionDailyReport_Leaves_Angler(fromDate1, strLevel, "U", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
+            dsUnplannedLeaves = rptEmp.SelectLeavePermissionDailyReport_Leaves_Angler(fromDate1, strLevel, "U", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
 
 
-            dsTablem = rptEmp.SelectLeavePermissionDailyReport_Permission_Angler(fromDate1, strLevel, "P", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
+            dsPlannedPermissions = rptEmp.SelectLeavePermissionDailyReport_Permission_Angler(fromDate1, strLevel, "P", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
 
-            dsTableum = rptEmp.SelectLeavePermissionDailyReport_Permission_Angler(fromDate1, strLevel, "U", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
+            dsUnplannedPermissions = rptEmp.SelectLeavePermissionDailyReport_Permission_Angler(fromDate1, strLevel, "U", Convert.ToInt64(strEmp_Autoid), ddl_ReportingToNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_ReportingToNew.SelectedValue), ddl_LeaveSancAuthorityNew.SelectedIndex == 0 ? 0 : Convert.ToInt64(ddl_LeaveSancAuthorityNew.SelectedValue), Convert.ToInt16(Session["parentLevelId"]), Session["UserGroupName"].ToString());
         #endregion
             if (ddl_ReportingToNew.SelectedValue != "-Select-")
                 Session["ddlReportingTo"] = ddl_ReportingToNew.SelectedValue;
@@ -251,7 +251,7 @@ public partial class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
                 Session["ddlSanctioningAuthority"] = ddl_LeaveSancAuthorityNew.SelectedValue;
             else
                 Session["ddlSanctioningAuthority"] = "0";
-            if (dsTimings.Tables["Table"].Rows.Count == 0 && dsTablel.Tables["Table"].Rows.Count == 0 && dsTablem.Tables["Table"].Rows.Count == 0 && dsTableum.Tables["Table"].Rows.Count == 0)
+            if (dsPlannedLeaves.Tables["Table"].Rows.Count == 0 && dsUnplannedLeaves.Tables["Table"].Rows.Count == 0 && dsPlannedPermissions.Tables["Table"].Rows.Count == 0 && dsUnplannedPermissions.Tables["Table"].Rows.Count == 0)
             {
                 String strMsg = "<script language='javascript'>";
                 strMsg += "alert('There is no record ');";
