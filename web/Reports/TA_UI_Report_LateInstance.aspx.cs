@@ -1164,10 +1164,10 @@ namespace ASP
     {
         NPOI.HSSF.UserModel.HSSFWorkbook hssfworkbook = new NPOI.HSSF.UserModel.HSSFWorkbook();
         #region Report Heder
-        DataTable getWorkingHourdr = new DataTable();
+        DataTable dtHeader = new DataTable();
         if (Convert.ToInt16(this.Session["parentLevelId"]) != 0)
         {
-            getWorkingHourdr = rptEmp.getHeader(Convert.ToInt16(this.Session["parentLevelId"]));
+            dtHeader = rptEmp.getHeader(Convert.ToInt16(this.Session["parentLevelId"]));
         }
         #endregion
         if (rbtlatein.Checked == true)
@@ -1216,7 +1216,7 @@ namespace ASP
         NPOI.HSSF.UserModel.HSSFFont fonttotal = (NPOI.HSSF.UserModel.HSSFFont)hssfworkbook.CreateFont();
         fonttotal.Boldweight = (short)NPOI.SS.UserModel.FontBoldWeight.Bold;
         fonttotal.Color = NPOI.HSSF.Util.HSSFColor.Maroon.Index;
-        fonttotal.FontHeightInPoints = (short)10;
+        fonttotal.FontHeightInPoints = 10;
 
         NPOI.HSSF.UserModel.HSSFCellStyle cb2 = (NPOI.HSSF.UserModel.HSSFCellStyle)hssfworkbook.CreateCellStyle();
         cb2.SetFont(fonttotal);
@@ -1237,9 +1237,9 @@ namespace ASP
         normalStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
         normalStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
         #region Header
-        if (getWorkingHourdr.Rows.Count > 0)
+        if (dtHeader.Rows.Count > 0)
         {
-            row.CreateCell(0).SetCellValue(Convert.ToString(getWorkingHourdr.Rows[0][0]));
+            row.CreateCell(0).SetCellValue(Convert.ToString(dtHeader.Rows[0][0]));
             sheet.AddMergedRegion(new NPOI.SS.Util.CellRangeAddress(rowindex, rowindex, 0, Cellvalcount));
             row.GetCell(0).CellStyle = contentStyle;
             rowindex++;
