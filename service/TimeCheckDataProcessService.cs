@@ -209,37 +209,37 @@ namespace TimecheckDataProcess
                 {
                     foreach (DataRow dr in _dtempdetail.Rows)
                     {
-                        bool fflag = false;
+                        bool isFlexibleHours = false;
                         string strFlexible = "False";
-                        string strovereligible = "False";
-                        string strconpoff = "False";
+                        string strOTEligible = "False";
+                        string strCompOff = "False";
                         if (dr["IsFlexible"] != DBNull.Value && Convert.ToString(dr["IsFlexible"]) != string.Empty)
                         {
                             strFlexible = Convert.ToString(dr["IsFlexible"]);
                         }
                         if (IsFlexible == "True" & strFlexible == "True")
                         {
-                            fflag = AllowFlexibleHours(FlexibleFlag, strFlexible);
+                            isFlexibleHours = AllowFlexibleHours(FlexibleFlag, strFlexible);
                         }
 
                         if (dr["OT_Eligible"] != DBNull.Value && Convert.ToString(dr["OT_Eligible"]) != string.Empty)
                         {
-                            strovereligible = Convert.ToString(dr["OT_Eligible"]);
+                            strOTEligible = Convert.ToString(dr["OT_Eligible"]);
                         }
                         if (dr["CompOff_Eligible"] != DBNull.Value && Convert.ToString(dr["CompOff_Eligible"]) != string.Empty)
                         {
-                            strconpoff = Convert.ToString(dr["CompOff_Eligible"]);
+                            strCompOff = Convert.ToString(dr["CompOff_Eligible"]);
                         }
                         string strLevelId = string.Empty;
                         if (dr["LevelId"] != DBNull.Value && Convert.ToString(dr["LevelId"]) != string.Empty)
                         {
                             strLevelId = Convert.ToString(dr["LevelId"]);
                         }
-                        if (fflag == false)
+                        if (isFlexibleHours == false)
                         {
                             try
                             {
-                                NonFlexibleHoursCalculation(long.Parse(Convert.ToString(dr["Process_Rec_ID"])), int.Parse(Convert.ToString(dr["Employee_Id"])), Convert.ToString(dr["Employee_Code_Id"]), Convert.ToString(dr["Date"]), Convert.ToString(dr["InTime"]), strovereligible, Convert.ToString(dr["Status"]), MonthlyWeekOfftOTMin, MonthlyHolidayOTMin, otOption, ShiftSettingId, OTRoundoffEnable, strLevelId,strconpoff,EarlyComeEntry,LateGoOTMargin);
+                                NonFlexibleHoursCalculation(long.Parse(Convert.ToString(dr["Process_Rec_ID"])), int.Parse(Convert.ToString(dr["Employee_Id"])), Convert.ToString(dr["Employee_Code_Id"]), Convert.ToString(dr["Date"]), Convert.ToString(dr["InTime"]), strOTEligible, Convert.ToString(dr["Status"]), MonthlyWeekOfftOTMin, MonthlyHolidayOTMin, otOption, ShiftSettingId, OTRoundoffEnable, strLevelId,strCompOff,EarlyComeEntry,LateGoOTMargin);
                             }
                             catch (Exception ex)
                             {
@@ -256,7 +256,7 @@ namespace TimecheckDataProcess
                         {
                             try
                             {
-                                FlexibleHoursCalculation(long.Parse(Convert.ToString(dr["Process_Rec_ID"])), int.Parse(Convert.ToString(dr["Employee_Id"])), Convert.ToString(dr["Employee_Code_Id"]), Convert.ToString(dr["Date"]), Convert.ToString(dr["InTime"]), strovereligible, Convert.ToString(dr["Status"]), MonthlyWeekOfftOTMin, MonthlyHolidayOTMin, otOption, ShiftSettingId, OTRoundoffEnable, HalfDayInitialOption, strLevelId, strconpoff, LateComeOTMargin, LateGoOTMargin, EarlyComeEntry, EarlyGoExit);
+                                FlexibleHoursCalculation(long.Parse(Convert.ToString(dr["Process_Rec_ID"])), int.Parse(Convert.ToString(dr["Employee_Id"])), Convert.ToString(dr["Employee_Code_Id"]), Convert.ToString(dr["Date"]), Convert.ToString(dr["InTime"]), strOTEligible, Convert.ToString(dr["Status"]), MonthlyWeekOfftOTMin, MonthlyHolidayOTMin, otOption, ShiftSettingId, OTRoundoffEnable, HalfDayInitialOption, strLevelId, strCompOff, LateComeOTMargin, LateGoOTMargin, EarlyComeEntry, EarlyGoExit);
                             }
                             catch (Exception ex)
                             {
