@@ -23,8 +23,8 @@ namespace TimecheckDataProcess
             try
             {
                 OleDbParameter personnel = new OleDbParameter("@inSwipeCardNo", inSwipeCardNo);
-                OleDbParameter year = new OleDbParameter("@inDate", inDate);
-                OleDbParameter[] parameters = { personnel, year };
+                OleDbParameter date = new OleDbParameter("@inDate", inDate);
+                OleDbParameter[] parameters = { personnel, date };
                 dtbl = objDatafunction.SelectDatas(parameters, "Proc_Ta_GetFirstInDetailsForService");
                 if ((dtbl.Rows.Count > 0) && (dtbl.Rows[0]["FirstIn"] != DBNull.Value) && (Convert.ToString(dtbl.Rows[0]["FirstIn"]) != string.Empty))
                 {
@@ -47,10 +47,10 @@ namespace TimecheckDataProcess
             try
             {
                 OleDbParameter personnel = new OleDbParameter("@Employeecode", inSwipeCardNo);
-                OleDbParameter year = new OleDbParameter("@Date", inDate);
+                OleDbParameter date = new OleDbParameter("@Date", inDate);
                 OleDbParameter CompId = new OleDbParameter("@CompanyId", gstrCompanyId);
                 OleDbParameter shiftid = new OleDbParameter("@intShiftId", intShiftId);
-                OleDbParameter[] parameters = { personnel, year, CompId, shiftid };
+                OleDbParameter[] parameters = { personnel, date, CompId, shiftid };
                 dtbl = objDatafunction.SelectDatas(parameters, "Proc_Ta_GetLastOutForServiceDataProcess");
                 if ((dtbl.Rows.Count > 0) && (dtbl.Rows[0]["LastOut"] != DBNull.Value) && (Convert.ToString(dtbl.Rows[0]["LastOut"]) != string.Empty))
                 {
@@ -126,9 +126,9 @@ namespace TimecheckDataProcess
                 compid = Convert.ToInt32(GetLevelId(inEmployee_Code_Id, dtmDate.ToString()));
 
                 OleDbParameter personnel = new OleDbParameter("@EMPLOYEEAUTOID", inEmployeeId);
-                OleDbParameter year = new OleDbParameter("@DATE", dtmDate);
+                OleDbParameter date = new OleDbParameter("@DATE", dtmDate);
                 OleDbParameter CompanyId = new OleDbParameter("@COMPANYID", compid);
-                OleDbParameter[] parameters = { personnel, year,CompanyId };
+                OleDbParameter[] parameters = { personnel, date,CompanyId };
                 intShiftId = objDatafunction.SP_ExecuteScalar(parameters, "Proc_TA_SelectShiftIdForService");
 
             }
@@ -200,8 +200,8 @@ namespace TimecheckDataProcess
             try
             {
                 OleDbParameter personnel = new OleDbParameter("@SwipeCardNo", SwipeCardNo);
-                OleDbParameter year = new OleDbParameter("@dtmDate", dtmDate);
-                OleDbParameter[] parameters = { personnel, year };
+                OleDbParameter date = new OleDbParameter("@dtmDate", dtmDate);
+                OleDbParameter[] parameters = { personnel, date };
                 DataTable dtbl = new DataTable();
                 dtbl = objDatafunction.SelectDatas(parameters, "Proc_Ta_CheckAdditionalWeekOffForService");
                 for (int i = 0; i < dtbl.Rows.Count; i++)
@@ -316,8 +316,8 @@ namespace TimecheckDataProcess
             DataTable dtbl = new DataTable();
             try
             {
-                OleDbParameter intShiftid = new OleDbParameter("@intShiftId", intShiftId);
-                OleDbParameter[] parameters = { intShiftid };
+                OleDbParameter shiftId = new OleDbParameter("@intShiftId", intShiftId);
+                OleDbParameter[] parameters = { shiftId };
                 dtbl = objDatafunction.SelectDatas(parameters, "Proc_TA_ShiftDetailsByIdForService");
             }
             catch (Exception ex)
@@ -375,11 +375,11 @@ namespace TimecheckDataProcess
             int intReturnValue = 0;
             try
             {
-                OleDbParameter personnel = new OleDbParameter("@FromDate", Date);
-                OleDbParameter year = new OleDbParameter("@ToDate", Date);
-                OleDbParameter Munth = new OleDbParameter("@HolidayType", "G");
-                OleDbParameter Munth1 = new OleDbParameter("@EmployeeAutoId", inEmployee_Id);
-                OleDbParameter[] parameters = { personnel, year, Munth,Munth1 };
+                OleDbParameter fromDate = new OleDbParameter("@FromDate", Date);
+                OleDbParameter toDate = new OleDbParameter("@ToDate", Date);
+                OleDbParameter holidayType = new OleDbParameter("@HolidayType", "G");
+                OleDbParameter employeeAutoId = new OleDbParameter("@EmployeeAutoId", inEmployee_Id);
+                OleDbParameter[] parameters = { fromDate, toDate, holidayType,employeeAutoId };
 
                 intReturnValue = objDatafunction.SP_ExecuteWithReturn(parameters, "Proc_TA_CheckHolidayBasedOnLevel");
             }
@@ -398,8 +398,8 @@ namespace TimecheckDataProcess
             DataTable dtbl = new DataTable();
             try
             {
-                OleDbParameter intempid = new OleDbParameter("@CompanyId", intCompanyId);
-                OleDbParameter[] parameters = { intempid };
+                OleDbParameter companyId = new OleDbParameter("@CompanyId", intCompanyId);
+                OleDbParameter[] parameters = { companyId };
                 dtbl = objDatafunction.SelectDatas(parameters, "Proc_Ta_GetBasicShiftSettingDetailsForService");
             }
             catch (Exception ex)
