@@ -393,11 +393,11 @@ namespace TimecheckDataProcess
             {
 
                 OleDbParameter parShiftSettingId = new OleDbParameter("@inShiftSettingId", inShiftSettingId);
-                OleDbParameter parDayHoursWorkedInMins = new OleDbParameter("@inOvertimeMins", inOvertimeMins);
+                OleDbParameter parOvertimeMins = new OleDbParameter("@inOvertimeMins", inOvertimeMins);
                 OleDbParameter parIsOTRoundOff = new OleDbParameter("@inIsOTRoundOff", inIsOTRoundOff);
 
 
-                OleDbParameter[] parameterList = { parShiftSettingId, parDayHoursWorkedInMins, parIsOTRoundOff };
+                OleDbParameter[] parameterList = { parShiftSettingId, parOvertimeMins, parIsOTRoundOff };
 
                 dtblOvertimeRoundOff = objDatafunction.SelectDatas(parameterList, "Proc_Ta_GettingOTRoundOffValuesForService");
 

@@ -9,25 +9,25 @@ namespace TimecheckDataProcess
     {
         private string getAttendanceStatusUsingFlag(string strflag)
         {
-            string strAttSymbol = "";
+            string strAttStatus = "";
             switch (strflag)
             {
                 case "H":
-                    strAttSymbol = "Holiday";
+                    strAttStatus = "Holiday";
                     break;
                 case "A":
-                    strAttSymbol = "Absent";
+                    strAttStatus = "Absent";
                     break;
                 case "WO":
-                    strAttSymbol = "Weekly Off";
+                    strAttStatus = "Weekly Off";
                     break;
                 case "P":
-                    strAttSymbol = "Present";
+                    strAttStatus = "Present";
                     break;
                 default:
                     break;
             }
-            return strAttSymbol;
+            return strAttStatus;
         }
 
         private void UpdateAttendance_PunchesNotAvailed(long inProcess_Rec_ID, int inEmployee_Id, string inEmployee_Code_Id,
