@@ -76,20 +76,20 @@ namespace TimecheckDataProcess
             {
                 string[] ar;
                 ar = ctrArr[i].Split(new char[] { '=' }, 2);
-                string nn = ar[0].ToString().ToUpper();
-                if (nn == "DATA SOURCE")
+                string keyName = ar[0].ToString().ToUpper();
+                if (keyName == "DATA SOURCE")
                 {
                     this.serverName = ar[1].ToString();
                 }
-                if (nn == "INITIAL CATALOG")
+                if (keyName == "INITIAL CATALOG")
                 {
                     this.dbName = ar[1].ToString();
                 }
-                if (nn == "USER ID")
+                if (keyName == "USER ID")
                 {
                     this.userId = ar[1].ToString();
                 }
-                if (nn == "PWD")
+                if (keyName == "PWD")
                 {
                     this.password = ar[1].ToString();
                 }
@@ -131,8 +131,8 @@ namespace TimecheckDataProcess
                     sbSecureString.Append(";pwd=");
                     sbSecureString.Append(pw);
                     sbSecureString.Append(";");
-                    string IV = Cryptography.Encrypt(sbSecureString.ToString(), key);
-                    appValue2.Value = IV;
+                    string encryptedConnection = Cryptography.Encrypt(sbSecureString.ToString(), key);
+                    appValue2.Value = encryptedConnection;
 
                 }
             }
