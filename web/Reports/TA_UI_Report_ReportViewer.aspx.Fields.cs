@@ -24,7 +24,7 @@ public partial class Reports_ReportViewer : Base.BasePage
 
     private int ParentLevelid;
 
-    // Filters, data sets and report objects that every piece of the viewer reads.
+    // Filters, data sets and report objects that every report of the viewer reads.
     DataSet dsEmp = new DataSet();
     DataSet dsOverTimewithAmount = new DataSet();
     GetReports rptEmp = new GetReports();
