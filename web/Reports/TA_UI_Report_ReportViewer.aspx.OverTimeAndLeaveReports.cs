@@ -35,7 +35,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
                 this.MinExceptkHours=Convert.ToString(Request.QueryString["MinExceptHours"]); 
             
             }
-            this.dsEmp = this.rptEmp.SelectLateExit(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender,this.MinExceptkHours, Convert.ToInt32(this.strEmpAutoId));
+            this.dsEmp = this.rptEmp.SelectLateExit(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender,this.MinExceptkHours, Convert.ToInt32(this.strEmpAutoId));
 
 
             
@@ -52,7 +52,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         DataTable dtHr = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dtHr = rptEmp.getHeader((short)Convert.ToInt16(ParentLevelid));
+            dtHr = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_LateExit"] = dtHr;
         }
         else
@@ -81,12 +81,12 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         {
             if (SanctionType == "OTCompOff")
             {
-                this.dsEmp = this.rptEmp.SelectOverTimeCompOff(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.Status, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(strEmpAutoId));
+                this.dsEmp = this.rptEmp.SelectOverTimeCompOff(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.Status, this.strSwipeCard, Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(strEmpAutoId));
 
             }
             else
             {
-                this.dsEmp = this.rptEmp.SelectOverTime(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.Status, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, SanctionType, Convert.ToInt32(this.strEmpAutoId));
+                this.dsEmp = this.rptEmp.SelectOverTime(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.Status, this.strSwipeCard, Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, SanctionType, Convert.ToInt32(this.strEmpAutoId));
 
             }
             
@@ -101,7 +101,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         DataTable dtHr = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dtHr = rptEmp.getHeader((short)Convert.ToInt16(ParentLevelid));
+            dtHr = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_OverTime"] = dtHr;
         }
         else
@@ -159,7 +159,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         dtHeader.Rows.Add(Row);
 
 
-        dsEmp = rptEmp.SelectWorkedDaysDetailsWithDeviations_Angler(empId, Level,  dtFrom, dtTo, employeeName, EmployeeCategory, EmployeeType, Session["UserGroupName"].ToString(), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt32(strEmpAutoId), Designation, (short)Convert.ToInt16(ParentLevelid), Gender);
+        dsEmp = rptEmp.SelectWorkedDaysDetailsWithDeviations_Angler(empId, Level,  dtFrom, dtTo, employeeName, EmployeeCategory, EmployeeType, Session["UserGroupName"].ToString(), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt32(strEmpAutoId), Designation, Convert.ToInt16(ParentLevelid), Gender);
         
        
         if (dsEmp.Tables[0].Rows.Count <= 0)
@@ -170,8 +170,8 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         }
 
 
-        int i = Convert.ToInt32(ParentLevelid);
-        if (i == 0)
+        int RootLevel = Convert.ToInt32(ParentLevelid);
+        if (RootLevel == 0)
         {
             DataSet ds1 = new DataSet();
             ds1 = rptEmp.getMinLevel();
@@ -179,24 +179,24 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
             {
                 if (ds1.Tables[0].Rows[0]["minID"] != DBNull.Value)
                 {
-                    i = Convert.ToInt16(ds1.Tables[0].Rows[0]["minID"]);
+                    RootLevel = Convert.ToInt16(ds1.Tables[0].Rows[0]["minID"]);
                 }
             }
         }
-        int i1 = 0;
+        int level1 = 0;
 
         org_levelsEventData objOrgLevels = new org_levelsEventData();
-        objOrgLevels.GetOrgParentLevels_FromID(i);
+        objOrgLevels.GetOrgParentLevels_FromID(RootLevel);
         DataSet dsLvlID = new DataSet();
         dsLvlID = objOrgLevels.GetOrgParentLevels();
         if (dsLvlID.Tables[0].Rows.Count > 0)
         {
-            i1 = Convert.ToInt16(dsLvlID.Tables[0].Rows[0]["levelID"]);
+            level1 = Convert.ToInt16(dsLvlID.Tables[0].Rows[0]["levelID"]);
         }
 
 
         DataTable dtHrder = new DataTable();
-        dtHrder = rptEmp.getHeader((short)i1);
+        dtHrder = rptEmp.getHeader(level1);
         rptHeader = dtHrder;
 
         dtHdr = dtHeader;
@@ -244,7 +244,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         if (OverTimeReportType == "Details")
         {
 
-            this.dsOverTimewithAmount = this.rptEmp.SelectOverTimewithAmountDetails(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.Status, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, paylinesPerHour, Convert.ToInt32(strEmpAutoId));
+            this.dsOverTimewithAmount = this.rptEmp.SelectOverTimewithAmountDetails(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.Status, this.strSwipeCard, Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, paylinesPerHour, Convert.ToInt32(strEmpAutoId));
             rptFileName = Server.MapPath(rm.GetString("OverTimewithAmount_DetailsReport",ci));
         }
         else if (OverTimeReportType == "Summary")
@@ -264,7 +264,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         DataTable dtHr = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dtHr = rptEmp.getHeader((short)Convert.ToInt16(ParentLevelid));
+            dtHr = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_OverTimewithAmount"] = dtHr;
         }
         else
@@ -300,12 +300,12 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         {
             if (LeaveReportType == "Details")
             {
-                this.dsEmp = this.rptEmp.SelectLeave(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(this.strEmpAutoId));
+                this.dsEmp = this.rptEmp.SelectLeave(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(this.strEmpAutoId));
                 rptFileName = Server.MapPath(rm.GetString("leaveReport", ci));
             }
             else if (LeaveReportType == "Summary")
             {
-                this.dsEmp = this.rptEmp.SelectLeaveSummary(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName,  this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(this.strEmpAutoId), this.YrSettingID);
+                this.dsEmp = this.rptEmp.SelectLeaveSummary(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName,  this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(this.strEmpAutoId), this.YrSettingID);
                 rptFileName = Server.MapPath(rm.GetString("RptLeave_SummaryReport_Product", ci));
             }
         }
@@ -319,7 +319,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         DataTable dtHr = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dtHr = rptEmp.getHeader((short)Convert.ToInt16(ParentLevelid));
+            dtHr = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_Leave"] = dtHr;
         }
         else
@@ -369,12 +369,12 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         dtHeader.Rows.Add(Row);
         if (LeaveReportType == "Details")
         {
-            this.dsEmp = this.rptEmp.SelectLeave_Angler(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Session["UserGroupName"].ToString(), this.GradeLevel, this.strSwipeCard,Convert.ToInt64(strEmpAutoId), chkunplan,(short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender);
+            this.dsEmp = this.rptEmp.SelectLeave_Angler(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName, this.Level, this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Session["UserGroupName"].ToString(), this.GradeLevel, this.strSwipeCard,Convert.ToInt64(strEmpAutoId), chkunplan,Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender);
             rptFileName = Server.MapPath(chkunplan == 0 ? rm.GetString("leaveReport_Angler", ci) : rm.GetString("UnPlanedLeaveReport", ci));
         }
         else if (LeaveReportType == "Summary")
         {
-            this.dsEmp = this.rptEmp.SelectLeaveSummary(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName,  this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, (short)Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(this.strEmpAutoId), this.YrSettingID);
+            this.dsEmp = this.rptEmp.SelectLeaveSummary(this.dtFrom, this.dtTo, this.empId, this.shft, this.employeeName,  this.LeaveType, this.Status, this.EmployeeCategory, this.EmployeeType, Convert.ToString(Session["UserGroupName"]), this.GradeLevel, this.strSwipeCard, Convert.ToInt16(this.ParentLevelid), Convert.ToInt32(this.Designation), this.Gender, Convert.ToInt32(this.strEmpAutoId), this.YrSettingID);
             rptFileName = Server.MapPath(rm.GetString("RptLeave_SummaryReport", ci));
         }
         if (((this.dsEmp.Tables["Table"] == null) || (this.dsEmp.Tables["Table"].Rows.Count == 0)))
@@ -387,7 +387,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         DataTable dtHr = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dtHr = rptEmp.getHeader((short)Convert.ToInt16(ParentLevelid));
+            dtHr = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_Leave"] = dtHr;
         }
         else
@@ -449,7 +449,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         }
         else
         {
-            dsEmp = rptEmp.SelectDetailAttendSummary(dtFrom, dtTo, empId, employeeName, Level, Convert.ToString(Session["UserGroupName"]), GradeLevel, (short)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, (short)Convert.ToInt16(EmployeeCategory), (short)Convert.ToInt16(EmployeeType), Convert.ToInt32(strEmpAutoId));
+            dsEmp = rptEmp.SelectDetailAttendSummary(dtFrom, dtTo, empId, employeeName, Level, Convert.ToString(Session["UserGroupName"]), GradeLevel, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, Convert.ToInt16(EmployeeCategory), Convert.ToInt16(EmployeeType), Convert.ToInt32(strEmpAutoId));
         }
 
         if (((this.dsEmp.Tables["Table"] == null) || (this.dsEmp.Tables["Table"].Rows.Count == 0)))
@@ -468,7 +468,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         DataTable dtHr = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dtHr = rptEmp.getHeader((short)Convert.ToInt16(ParentLevelid));
+            dtHr = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_DetailedAttendanceSummary"] = dtHr;
         }
         else
@@ -498,7 +498,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
             tstRpt = objCommon.CheckPageExistsInLicense(185);
             if (tstRpt == 0)
             {
-                dsEmp = rptEmp.SelectDetailAttend(dtFrom, dtTo, empId, employeeName, Level, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, (short)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, (short)Convert.ToInt16(EmployeeCategory), (short)Convert.ToInt16(EmployeeType), Convert.ToInt32(strEmpAutoId));
+                dsEmp = rptEmp.SelectDetailAttend(dtFrom, dtTo, empId, employeeName, Level, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, Convert.ToInt16(EmployeeCategory), Convert.ToInt16(EmployeeType), Convert.ToInt32(strEmpAutoId));
 
                 switch (Normal )
                 {
@@ -545,7 +545,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
             }
             else
             {
-                dsEmp = rptEmp.SelectDetailAttend_Old(dtFrom, dtTo, empId, employeeName, Level, Session["UserGroupName"].ToString(), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt64(strEmpAutoId), Convert.ToInt32(Designation), Gender, (short)Convert.ToInt16(ParentLevelid), 0);
+                dsEmp = rptEmp.SelectDetailAttend_Old(dtFrom, dtTo, empId, employeeName, Level, Session["UserGroupName"].ToString(), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt64(strEmpAutoId), Convert.ToInt32(Designation), Gender, Convert.ToInt16(ParentLevelid), 0);
                 rptFileName = Server.MapPath(rm.GetString("detailedAttendanceReport_Angler",ci));
             }
         }
@@ -651,7 +651,7 @@ public partial class Reports_ReportViewer : global::Base.BasePage, System.Web.Se
         DataTable dtHr = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dtHr = rptEmp.getHeader((short)Convert.ToInt16(ParentLevelid));
+            dtHr = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_DetailedAttendance"] = dtHr;
         }
         else

@@ -66,10 +66,10 @@ public partial class Reports_ReportViewer : Base.BasePage
 
                         if (j > 3 && j < dTemp.Tables[0].Columns.Count - 5)
                         {
-                            foreach (DataRow Drow in dtPrefix.Rows)
+                            foreach (DataRow drPrefix in dtPrefix.Rows)
                             {
-                                if (Convert.ToString(drow[j]) == Convert.ToString(Drow["Shift_Id"]))
-                                    dtTemp.Rows[m - 1][j] = Drow["Shift_ShortName"];
+                                if (Convert.ToString(drow[j]) == Convert.ToString(drPrefix["Shift_Id"]))
+                                    dtTemp.Rows[m - 1][j] = drPrefix["Shift_ShortName"];
                                 else if (Convert.ToString(drow[j]) == "-1")
                                     dtTemp.Rows[m - 1][j] = rm.GetString("lbl_Off", ci);
                             }
@@ -113,7 +113,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         else
         {
-            dsEmp = rptEmp.SelectGeneralMonthlyAttendanceReport(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, (Int16)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, shft, Convert.ToInt32(strEmpAutoId));
+            dsEmp = rptEmp.SelectGeneralMonthlyAttendanceReport(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, shft, Convert.ToInt32(strEmpAutoId));
         }
 
         if (dsEmp.Tables["Table"] == null || dsEmp.Tables["Table"].Rows.Count == 0)
@@ -128,7 +128,7 @@ public partial class Reports_ReportViewer : Base.BasePage
             DataTable dt;
             if (Convert.ToInt16(ParentLevelid) != 0)
             {
-                dt = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+                dt = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
                 Session["Ses_rptHeader_GeneralMonthlyAttendance"] = dt;
             }
             else
@@ -155,7 +155,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         else
         {
-            dsEmp = rptEmp.SelectPayslipReport(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, (Int16)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, shft, Convert.ToInt32(strEmpAutoId));
+            dsEmp = rptEmp.SelectPayslipReport(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, shft, Convert.ToInt32(strEmpAutoId));
         }
             if (dsEmp.Tables["Table"] == null || dsEmp.Tables["Table"].Rows.Count == 0)
             {
@@ -169,7 +169,7 @@ public partial class Reports_ReportViewer : Base.BasePage
                 DataTable dt;
                 if (Convert.ToInt16(ParentLevelid) != 0)
                 {
-                    dt = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+                    dt = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
                     Session["Ses_rptHeader_Payslip"] = dt;
                 }
                 else
@@ -230,7 +230,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         DataTable rptHeader = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            rptHeader = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+            rptHeader = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_NearestShift"] = rptHeader;
         }
         else
@@ -262,7 +262,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         else
         {
-            dsEmp = rptEmp.GetDailyWagesDetails(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, (Int16)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, shft, Convert.ToInt64(strEmpAutoId), isDetailed);
+            dsEmp = rptEmp.GetDailyWagesDetails(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, shft, Convert.ToInt64(strEmpAutoId), isDetailed);
         }
 
         if (dsEmp.Tables["Table"] == null || dsEmp.Tables["Table"].Rows.Count == 0)
@@ -277,7 +277,7 @@ public partial class Reports_ReportViewer : Base.BasePage
             DataTable dt;
             if (Convert.ToInt16(ParentLevelid) != 0)
             {
-                dt = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+                dt = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
                 Session["Ses_rptHeader_DailyWages_Welronix"] = dt;
             }
             else
@@ -321,7 +321,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         else
         {
-            dsEmp = rptEmp.GetPayrollDetails(dtFrom, dtTo, employeeName, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, (Int16)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, Convert.ToInt64(strEmpAutoId));
+            dsEmp = rptEmp.GetPayrollDetails(dtFrom, dtTo, employeeName, empId, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, Convert.ToInt64(strEmpAutoId));
         }
 
         if (dsEmp.Tables["Table"] == null || dsEmp.Tables["Table"].Rows.Count == 0)
@@ -336,7 +336,7 @@ public partial class Reports_ReportViewer : Base.BasePage
             DataTable dt;
             if (Convert.ToInt16(ParentLevelid) != 0)
             {
-                dt = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+                dt = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
                 Session["Ses_rptHeader_Payroll_Welronix"] = dt;
             }
             else
@@ -399,7 +399,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         dtHdr.Rows.Add(dr);
 
-        dsEmp = rptEmp.SelectMonthlyDeviationHrs(empId, Level, dtFrom, dtTo, empName, EmployeeCategory, EmployeeType, Session["UserGroupName"].ToString(), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt32(strEmpAutoId), Link, (Int16)Convert.ToInt16(ParentLevelid));
+        dsEmp = rptEmp.SelectMonthlyDeviationHrs(empId, Level, dtFrom, dtTo, empName, EmployeeCategory, EmployeeType, Session["UserGroupName"].ToString(), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt32(strEmpAutoId), Link, Convert.ToInt16(ParentLevelid));
         if (dsEmp.Tables[0].Rows.Count > 0)
         {
             int RootLevel = Convert.ToInt32(ParentLevelid);
@@ -484,7 +484,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         short size = 0;
         if (Session["dsDailyDeviation"] == null)
         {
-            dsEmp = rptEmp.SelectDailyDeviationReport(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, UserGroupName, GradeLevel, strSwipeCard, Convert.ToInt64(strEmpAutoId), (Int16)Convert.ToInt16(ParentLevelid), Designation, Gender, size);
+            dsEmp = rptEmp.SelectDailyDeviationReport(dtFrom, dtTo, employeeName, Level, empId, EmployeeCategory, EmployeeType, UserGroupName, GradeLevel, strSwipeCard, Convert.ToInt64(strEmpAutoId), Convert.ToInt16(ParentLevelid), Designation, Gender, size);
         }
         else if (Session["dsDailyDeviation"] != null)
         {
@@ -523,7 +523,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         DataTable rptHeader = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            rptHeader = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+            rptHeader = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["reportHeader"] = rptHeader;
         }
         else
@@ -566,7 +566,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         DataTable rptHeader = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            rptHeader = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+            rptHeader = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_LeaveAnalysis"] = rptHeader;
         }
         else
@@ -611,8 +611,8 @@ public partial class Reports_ReportViewer : Base.BasePage
         DSA = rptEmp.SelectLeaveAnalysis(dtFrom, dtTo, empId, employeeName, Level, UserGroupName, GradeLevel, strLeavePlanned, strLeaveWI, strLeaveWOI, Convert.ToInt64(strEmpAutoId));
         foreach (System.Data.DataRow DRow in DSA.Tables[0].Rows)
         {
-            string text = string.Empty;
-            string text1 = string.Empty;
+            string strPermiDates = string.Empty;
+            string strLeaveDates = string.Empty;
             string strNewLeaveText = string.Empty;
 
             if (DRow["PermiDate"] != System.DBNull.Value)
@@ -623,15 +623,15 @@ public partial class Reports_ReportViewer : Base.BasePage
                 for (int i = 0; i < strarr.Length; i++)
                 {
                     string selText = strarr[i].Trim().Substring(0, 2) + strarr[i].Trim().Substring(11);
-                    if (text == string.Empty)
+                    if (strPermiDates == string.Empty)
                     {
-                        text = selText;
-                        DRow["PermiDate"] = text;
+                        strPermiDates = selText;
+                        DRow["PermiDate"] = strPermiDates;
                     }
                     else
                     {
-                        text = text + ", " + selText;
-                        DRow["PermiDate"] = text;
+                        strPermiDates = strPermiDates + ", " + selText;
+                        DRow["PermiDate"] = strPermiDates;
                     }
                 }
             }
@@ -658,15 +658,15 @@ public partial class Reports_ReportViewer : Base.BasePage
                         }
                     }
 
-                    if (text1 == string.Empty)
+                    if (strLeaveDates == string.Empty)
                     {
-                        text1 = strLeaveText;
-                        DRow["LeaveDate"] = text1;
+                        strLeaveDates = strLeaveText;
+                        DRow["LeaveDate"] = strLeaveDates;
                     }
                     else
                     {
-                        text1 = text1 + ", " + strLeaveText;
-                        DRow["LeaveDate"] = text1;
+                        strLeaveDates = strLeaveDates + ", " + strLeaveText;
+                        DRow["LeaveDate"] = strLeaveDates;
                     }
                 }
             }
@@ -767,7 +767,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         DataTable dt;
         if (Convert.ToInt16(ParentLevelid) != 0)
         {
-            dt = rptEmp.getHeader((Int16)Convert.ToInt16(ParentLevelid));
+            dt = rptEmp.getHeader(Convert.ToInt16(ParentLevelid));
             Session["Ses_rptHeader_InPunchDeviationHrs"] = dt;
         }
         else
@@ -776,7 +776,7 @@ public partial class Reports_ReportViewer : Base.BasePage
             Session["Ses_rptHeader_InPunchDeviationHrs"] = dt;
         }
 
-        DataSet dsDailyDevInPunch = rptEmp.GetFirstInPunchDifference(empId, Level, dtFrom, dtTo, employeeName, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, Convert.ToInt32(strEmpAutoId), strMaxDeviationHrs, strPunchType.Replace(":", "'"), (Int16)Convert.ToInt16(ParentLevelid));
+        DataSet dsDailyDevInPunch = rptEmp.GetFirstInPunchDifference(empId, Level, dtFrom, dtTo, employeeName, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, Convert.ToInt32(strEmpAutoId), strMaxDeviationHrs, strPunchType.Replace(":", "'"), Convert.ToInt16(ParentLevelid));
         if (dsDailyDevInPunch.Tables[0].Rows.Count <= 0)
         {
             blnCheckDataExits = false;
