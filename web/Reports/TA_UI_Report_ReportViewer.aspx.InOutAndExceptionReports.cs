@@ -207,7 +207,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         string empType = string.Empty;
         string fdt = string.Empty;
         string tdt = string.Empty;
-        string empNames = "";
+        string empIds = "";
         System.Data.DataTable dtHeader = new System.Data.DataTable();
         System.Data.DataTable dtNew = new System.Data.DataTable();
         dtHeader = hdrTable.CreateHeader();
@@ -226,7 +226,7 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         if (Request.QueryString["empid"] != null)
         {
-            empNames = Convert.ToString(Request.QueryString["empid"]);
+            empIds = Convert.ToString(Request.QueryString["empid"]);
         }
         if (Request.QueryString["EmpCategory"] != null)
         {
@@ -322,7 +322,7 @@ public partial class Reports_ReportViewer : Base.BasePage
             }
             else
             {
-                dsNew = rptEmp.SelectInOutEmployeeSummary(empNames, employeeName, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(this.strEmpAutoId));
+                dsNew = rptEmp.SelectInOutEmployeeSummary(empIds, employeeName, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(this.strEmpAutoId));
             }
 
             rptFileName = Getreportpath(rm.GetString("rptEmployeeInOutSummary", ci));
@@ -336,7 +336,7 @@ public partial class Reports_ReportViewer : Base.BasePage
             }
             else
             {
-                dsNew = rptEmp.SelectInOutEmployeeNew(empNames, employeeName, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(this.strEmpAutoId));
+                dsNew = rptEmp.SelectInOutEmployeeNew(empIds, employeeName, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(this.strEmpAutoId));
             }
 
             rptFileName = Getreportpath(rm.GetString("rptEmployeeInOut", ci));
@@ -412,9 +412,9 @@ public partial class Reports_ReportViewer : Base.BasePage
 
         dtHeader.Rows.Add(dr);
 
-        string empName = "";
+        string empIds = "";
         string empNames = Convert.ToString(Request.QueryString["EmpName"]);
-        empName = Convert.ToString(Request.QueryString["empid"]);
+        empIds = Convert.ToString(Request.QueryString["empid"]);
         if (Convert.ToString(Request.QueryString["EmpCategory"]) != "-Select-" && Convert.ToString(Request.QueryString["EmpCategory"]) != "")
         {
             empCat = Convert.ToString(Request.QueryString["EmpCategory"]);
@@ -503,12 +503,12 @@ public partial class Reports_ReportViewer : Base.BasePage
         DataSet dsrepdata = new DataSet();
         if (strReportType == "Summary")
         {
-            dsrepdata = rptEmp.SelectInOutEmployeeSummary(empName, empNam, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(Session["EmpAutoID"]));
+            dsrepdata = rptEmp.SelectInOutEmployeeSummary(empIds, empNam, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(Session["EmpAutoID"]));
             rptFileName = Server.MapPath(rm.GetString("rptEmployeeInOutSummary", ci));
         }
         else if (strReportType == "Details")
         {
-            dsrepdata = rptEmp.SelectInOutEmployeeNew(empName, empNam, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(Session["EmpAutoID"]));
+            dsrepdata = rptEmp.SelectInOutEmployeeNew(empIds, empNam, Level, empCat, empType, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), strSwipeCard, Convert.ToInt16(ParentLevelid), fdt, tdt, Convert.ToInt32(Designation), Gender, Convert.ToInt32(Session["EmpAutoID"]));
             rptFileName = Server.MapPath(rm.GetString("rptEmployeeInOut", ci));
         }
 

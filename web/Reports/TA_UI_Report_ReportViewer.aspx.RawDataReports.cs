@@ -36,8 +36,8 @@ public partial class Reports_ReportViewer : Base.BasePage
             drHeader["FromDate"] = "";
         }
         dtHeader.Rows.Add(drHeader);
-        string deviceId;
-        deviceId = Convert.ToString(Request.QueryString["empid"]);
+        string empIds;
+        empIds = Convert.ToString(Request.QueryString["empid"]);
         DataTable dtHeaderDetails;
         dtHeaderDetails = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
@@ -60,13 +60,13 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         else if (RawDataDashboard == 1)
         {
-            dtset = rptEmp.RawData(fromDate, toDate, deviceId, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, ProcessType, Convert.ToInt32(strEmpAutoId), DeviceId);
+            dtset = rptEmp.RawData(fromDate, toDate, empIds, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, ProcessType, Convert.ToInt32(strEmpAutoId), DeviceId);
             dt = dtset.Tables["Table"].Copy();
             rptFileName = Server.MapPath(rm.GetString("ReportFile_RawData", ci));
         }
         else
         {
-            dtset = rptEmp.RawDataDashBoard(fromDate, toDate, deviceId, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, Convert.ToInt32(strEmpAutoId));
+            dtset = rptEmp.RawDataDashBoard(fromDate, toDate, empIds, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, Convert.ToInt32(strEmpAutoId));
             dt = dtset.Tables["Table"].Copy();
             rptFileName = Server.MapPath("RptRawDataDashboard.rpt");
         }
@@ -120,8 +120,8 @@ public partial class Reports_ReportViewer : Base.BasePage
             drHeader["FromDate"] = "";
         }
         dtHeader.Rows.Add(drHeader);
-        string deviceId;
-        deviceId = Convert.ToString(Request.QueryString["empid"]);
+        string empIds;
+        empIds = Convert.ToString(Request.QueryString["empid"]);
         DataTable dtHeaderDetails;
         dtHeaderDetails = new DataTable();
         if (Convert.ToInt16(ParentLevelid) != 0)
@@ -144,13 +144,13 @@ public partial class Reports_ReportViewer : Base.BasePage
         }
         else if (RawDataDashboard == 1)
         {
-            dtset = rptEmp.RawData(dtFrom, dtTo, deviceId, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, ProcessType, Convert.ToInt32(strEmpAutoId), DeviceId);
+            dtset = rptEmp.RawData(dtFrom, dtTo, empIds, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, ProcessType, Convert.ToInt32(strEmpAutoId), DeviceId);
             dt = dtset.Tables["Table"].Copy();
             rptFileName = Server.MapPath(rm.GetString("ReportFile_RawDataLatest", ci));
         }
         else
         {
-            dtset = rptEmp.RawDataDashBoard(dtFrom, dtTo, deviceId, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, Convert.ToInt32(strEmpAutoId));
+            dtset = rptEmp.RawDataDashBoard(dtFrom, dtTo, empIds, employeeName, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(ParentLevelid), EmployeeCategory, EmployeeType, Convert.ToInt32(Designation), Gender, Convert.ToInt32(strEmpAutoId));
             dt = dtset.Tables["Table"].Copy();
             rptFileName = Server.MapPath(rm.GetString("ReportFile_RptRawDataDashboard", ci));
         }

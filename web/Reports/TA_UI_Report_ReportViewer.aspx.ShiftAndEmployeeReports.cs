@@ -399,8 +399,7 @@ public partial class Reports_ReportViewer : Base.BasePage
                     }
                     if (!blnExistRow)
                     {
-                        DataRow row = drTemp;
-                        dt.ImportRow(row);
+                        dt.ImportRow(drTemp);
                     }
                 }
             }

@@ -54,14 +54,14 @@ public partial class Reports_ReportViewer : Base.BasePage
             }
             if (Request.QueryString["ParentLevelId"] != null)
             {
-                string ParentLevelId = Convert.ToString(Request.QueryString["ParentLevelId"]);
-                if (ParentLevelId == "" || ParentLevelId == string.Empty)
+                string strParentLevelId = Convert.ToString(Request.QueryString["ParentLevelId"]);
+                if (strParentLevelId == "" || strParentLevelId == string.Empty)
                 {
                     ParentLevelid = 0;
                 }
                 else
                 {
-                    ParentLevelid = Convert.ToInt16(ParentLevelId);
+                    ParentLevelid = Convert.ToInt16(strParentLevelId);
                 }
             }
 
@@ -95,8 +95,8 @@ public partial class Reports_ReportViewer : Base.BasePage
             }
             if (Session["ReportsBasedOn"] != null)
             {
-                string blnempdata = Convert.ToString(Session["ReportsBasedOn"]);
-                if (blnempdata == "False")
+                string strReportsBasedOn = Convert.ToString(Session["ReportsBasedOn"]);
+                if (strReportsBasedOn == "False")
                 {
                     strEmpAutoId = "0";
                 }
