@@ -1,5 +1,5 @@
 // Stand-in for SAP Crystal Reports' CrystalDecisions.Web viewer control, written from the project's callers
-// (ReportViewer.aspx markup and the Reports_ReportViewer pieces): it renders the tables and parameter values
+// (TA_UI_Report_ReportViewer.aspx markup and the Reports_ReportViewer pieces): it renders the tables and parameter values
 // of the ReportDocument given as ReportSource as HTML tables. Only the members they use.
 using System.Web.UI;
 using System.Web.UI.WebControls;
