@@ -625,16 +625,16 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
         DateTime dt5;
 
         dt5 = Convert.ToDateTime(HdnFrom);
-        DateTime item2 = Convert.ToDateTime(dt5.ToString("dd/MMM/yyyy"));
+        DateTime dtShiftDate = Convert.ToDateTime(dt5.ToString("dd/MMM/yyyy"));
 
-        string employeeid = "";
-        string employeename = "";
+        string employeeName = "";
+        string strSubject = "";
         string departmentname = "";
         string PUNCHtime = "";
         string hours = "";
         DataSet dsMail = new DataSet();
         dsMail = getMail.SelectTriggerEmail(hdnEmpID);
-        string Rr_email = dsMail.Tables[0].Rows[0]["EmployeeEmail"].ToString();
+        string employeeEmail = dsMail.Tables[0].Rows[0]["EmployeeEmail"].ToString();
         string managerEmail = dsMail.Tables[0].Rows[1]["EmployeeEmail"].ToString();
         string ReportEmail = dsMail.Tables[0].Rows[2]["EmployeeEmail"].ToString();
         string Department_Name = dsMail.Tables[0].Rows[3]["EmployeeEmail"].ToString();
@@ -650,21 +650,21 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
             mailMessage.To.Add(new MailAddress(ReportEmail));
             if (hdnEmpID != "" & HdnReportName == "LateEntry" & HdnFrom != "" & HdnTo != "")
             {
-                employeename = "Timecheck Notification-Late Entry Reason -Forwarded ";
-                employeeid = Convert.ToString(Session["lblEmployee_Namel"]);
+                strSubject = "Timecheck Notification-Late Entry Reason -Forwarded ";
+                employeeName = Convert.ToString(Session["lblEmployee_Namel"]);
             }
             else if (hdnEmpID != "" & HdnReportName == "Absent" & HdnFrom != "" & HdnTo != "")
             {
-                employeename = "Timecheck Notification-Absent Entry Reason -Forwarded ";
-                employeeid = Convert.ToString(Session["lbl_Employee_Code_Ida"]);
+                strSubject = "Timecheck Notification-Absent Entry Reason -Forwarded ";
+                employeeName = Convert.ToString(Session["lbl_Employee_Code_Ida"]);
             }
             else if (hdnEmpID != "" & HdnReportName == "EarlyExit" & HdnFrom != "" & HdnTo != "")
             {
-                employeename = "Timecheck Notification-Early Exit Entry Reason -Forwarded ";
-                employeeid = Convert.ToString(Session["lblEmployee_NameE"]);
+                strSubject = "Timecheck Notification-Early Exit Entry Reason -Forwarded ";
+                employeeName = Convert.ToString(Session["lblEmployee_NameE"]);
             }
 
-            mailMessage.Subject = employeename + " | " + item2.ToString("dd/MMM/yyyy") + " | " + Convert.ToString(Session["hdnEmpID"]) + " - " + employeeid;
+            mailMessage.Subject = strSubject + " | " + dtShiftDate.ToString("dd/MMM/yyyy") + " | " + Convert.ToString(Session["hdnEmpID"]) + " - " + employeeName;
         }
         else
         {
@@ -672,21 +672,21 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
             mailMessage.To.Add(new MailAddress(managerEmail));
             if (hdnEmpID != "" & HdnReportName == "LateEntry" & HdnFrom != "" & HdnTo != "")
             {
-                employeename = "Timecheck Notification-Late Entry Reason -Pending ";
-                employeeid = Convert.ToString(Session["lblEmployee_Namel"]);
+                strSubject = "Timecheck Notification-Late Entry Reason -Pending ";
+                employeeName = Convert.ToString(Session["lblEmployee_Namel"]);
             }
             else if (hdnEmpID != "" & HdnReportName == "Absent" & HdnFrom != "" & HdnTo != "")
             {
-                employeename = "Timecheck Notification-Absent Entry Reason -Pending ";
-                employeeid = Convert.ToString(Session["lbl_Employee_Code_Ida"]);
+                strSubject = "Timecheck Notification-Absent Entry Reason -Pending ";
+                employeeName = Convert.ToString(Session["lbl_Employee_Code_Ida"]);
             }
             else if (hdnEmpID != "" & HdnReportName == "EarlyExit" & HdnFrom != "" & HdnTo != "")
             {
-                employeename = "Timecheck Notification-Early Entry Reason -Pending ";
-                employeeid = Convert.ToString(Session["lblEmployee_NameE"]);
+                strSubject = "Timecheck Notification-Early Entry Reason -Pending ";
+                employeeName = Convert.ToString(Session["lblEmployee_NameE"]);
             }
 
-            mailMessage.Subject = employeename + " | " + item2.ToString("dd/MMM/yyyy") + " | " + Convert.ToString(Session["hdnEmpID"]) + " - " + employeeid;
+            mailMessage.Subject = strSubject + " | " + dtShiftDate.ToString("dd/MMM/yyyy") + " | " + Convert.ToString(Session["hdnEmpID"]) + " - " + employeeName;
         }
 
         if (hdnEmpID != "" & HdnReportName == "LateEntry" & HdnFrom != "" & HdnTo != "")
@@ -696,17 +696,17 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 departmentname = Department_Name;
                 PUNCHtime = Convert.ToString(Session["lblLateEntryl"]);
                 hours = Convert.ToString(Session["lblLateHrsl"]);
-                mailMessage.From = new MailAddress(Rr_email);
+                mailMessage.From = new MailAddress(employeeEmail);
                 strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", "Notification for the Late IN occurence Form");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
-                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeid);
+                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeName);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeename>>", "Employee Name");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblDepartmentname>>", "Department");
                 mailMessage.Body = mailMessage.Body.Replace("<<departmentname>>", departmentname);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblShiftdate>>", "Shift Date");
-                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", item2.ToString("dd/MMM/yyyy"));
+                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", dtShiftDate.ToString("dd/MMM/yyyy"));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblPunchtime>>", "Shift In Time");
                 mailMessage.Body = mailMessage.Body.Replace("<<punchtime>>", Convert.ToString(PUNCHtime));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblhours>>", "Late In Hours");
@@ -721,17 +721,17 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 departmentname = Department_Name;
                 PUNCHtime = Convert.ToString(Session["lblLateEntryl"]);
                 hours = Convert.ToString(Session["lblLateHrsl"]);
-                mailMessage.From = new MailAddress(Rr_email);
+                mailMessage.From = new MailAddress(employeeEmail);
                 strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
                 mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", "Notification for the Late IN occurence Form");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
-                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeid);
+                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeName);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeename>>", "Employee Name");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblDepartmentname>>", "Department");
                 mailMessage.Body = mailMessage.Body.Replace("<<departmentname>>", departmentname);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblShiftdate>>", "Shift Date");
-                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", item2.ToString("dd/MMM/yyyy"));
+                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", dtShiftDate.ToString("dd/MMM/yyyy"));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblPunchtime>>", "Shift In Time");
                 mailMessage.Body = mailMessage.Body.Replace("<<punchtime>>", Convert.ToString(PUNCHtime));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblhours>>", "Late In Hours");
@@ -746,29 +746,29 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
         }
         else if (hdnEmpID != "" & HdnReportName == "Absent" & HdnFrom != "" & HdnTo != "")
         {
-            string strscript = "";
+            string strFormTitle = "";
             DateTime dt4;
             dt4 = Convert.ToDateTime(HdnFrom);
-            DateTime item1 = Convert.ToDateTime(dt4.ToString("dd/MMM/yyyy"));
+            DateTime dtAbsentDate = Convert.ToDateTime(dt4.ToString("dd/MMM/yyyy"));
 
             
             if (ReportEmail == managerEmail)
             {
-                strscript = "Notification for the Absent occurence Form";
+                strFormTitle = "Notification for the Absent occurence Form";
                 departmentname = Department_Name;
                 PUNCHtime = Convert.ToString(Session["lblAbsentFNa"]);
                 hours = Convert.ToString(Session["lblAbsentANa"]);
-                mailMessage.From = new MailAddress(Rr_email);
+                mailMessage.From = new MailAddress(employeeEmail);
                 strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
-                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript);
+                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strFormTitle);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
-                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeid);
+                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeName);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeename>>", "Employee Name");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblDepartmentname>>", "Department");
                 mailMessage.Body = mailMessage.Body.Replace("<<departmentname>>", departmentname);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblShiftdate>>", "Shift Date");
-                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", item1.ToString("dd/MMM/yyyy"));
+                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", dtAbsentDate.ToString("dd/MMM/yyyy"));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblPunchtime>>", "First Session");
                 mailMessage.Body = mailMessage.Body.Replace("<<punchtime>>", Convert.ToString(PUNCHtime));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblhours>>", "Secound Session");
@@ -780,21 +780,21 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
             }
             else
             {
-                strscript = "Notification for the Absent occurence Form";
+                strFormTitle = "Notification for the Absent occurence Form";
                 departmentname = Department_Name;
                 PUNCHtime = Convert.ToString(Session["lblAbsentFNa"]);
                 hours = Convert.ToString(Session["lblAbsentANa"]);
-                mailMessage.From = new MailAddress(Rr_email);
+                mailMessage.From = new MailAddress(employeeEmail);
                 strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
-                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript);
+                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strFormTitle);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
-                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeid);
+                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeName);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeename>>", "Employee Name");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblDepartmentname>>", "Department");
                 mailMessage.Body = mailMessage.Body.Replace("<<departmentname>>", departmentname);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblShiftdate>>", "Shift Date");
-                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", item1.ToString("dd/MMM/yyyy"));
+                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", dtAbsentDate.ToString("dd/MMM/yyyy"));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblPunchtime>>", "First Session");
                 mailMessage.Body = mailMessage.Body.Replace("<<punchtime>>", Convert.ToString(PUNCHtime));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblhours>>", "Secound Session");
@@ -807,29 +807,29 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
         }
         else if (hdnEmpID != "" & HdnReportName == "EarlyExit" & HdnFrom != "" & HdnTo != "")
         {
-            string strscript3 = "";
+            string strFormTitle = "";
             DateTime dt2;
             dt2 = Convert.ToDateTime(HdnFrom);
-            DateTime item = Convert.ToDateTime(dt2.ToString("dd/MMM/yyyy"));
+            DateTime dtEarlyExitDate = Convert.ToDateTime(dt2.ToString("dd/MMM/yyyy"));
 
 
             if (ReportEmail == managerEmail)
             {
-                strscript3 = "Notification for the Early Exit occurence Form";
+                strFormTitle = "Notification for the Early Exit occurence Form";
                 departmentname = Department_Name;
                 PUNCHtime = Convert.ToString(Session["lblEarlyExit"]);
                 hours = Convert.ToString(Session["lblEarlyExitHrs"]);
-                mailMessage.From = new MailAddress(Rr_email);
+                mailMessage.From = new MailAddress(employeeEmail);
                 strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
-                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript3);
+                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strFormTitle);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
-                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeid);
+                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeName);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeename>>", "Employee Name");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblDepartmentname>>", "Department");
                 mailMessage.Body = mailMessage.Body.Replace("<<departmentname>>", departmentname);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblShiftdate>>", "Shift Date");
-                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", item.ToString("dd/MMM/yyyy"));
+                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", dtEarlyExitDate.ToString("dd/MMM/yyyy"));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblPunchtime>>", "Early Out");
                 mailMessage.Body = mailMessage.Body.Replace("<<punchtime>>", Convert.ToString(PUNCHtime));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblhours>>", "Early Hrs");
@@ -842,21 +842,21 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
             else
             {
 
-                strscript3 = "Notification for the Early Exit occurence Form";
+                strFormTitle = "Notification for the Early Exit occurence Form";
                 departmentname = Department_Name;
                 PUNCHtime = Convert.ToString(Session["lblEarlyExit"]);
                 hours = Convert.ToString(Session["lblEarlyExitHrs"]);
-                mailMessage.From = new MailAddress(Rr_email);
+                mailMessage.From = new MailAddress(employeeEmail);
                 strbody = strbody.Replace("<<ltr_rtl>>", rm.GetString("Direction", objCultureInfo));
-                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strscript3);
+                mailMessage.Body = strbody.Replace("<<lblEmailNotificationapplicationform>>", strFormTitle);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeeid>>", "Employee ID");
                 mailMessage.Body = mailMessage.Body.Replace("<<employeeid>>", Convert.ToString(hdnEmpID));
-                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeid);
+                mailMessage.Body = mailMessage.Body.Replace("<<employeename>>", employeeName);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblemployeename>>", "Employee Name");
                 mailMessage.Body = mailMessage.Body.Replace("<<lblDepartmentname>>", "Department");
                 mailMessage.Body = mailMessage.Body.Replace("<<departmentname>>", departmentname);
                 mailMessage.Body = mailMessage.Body.Replace("<<lblShiftdate>>", "Shift Date");
-                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", item.ToString("dd/MMM/yyyy"));
+                mailMessage.Body = mailMessage.Body.Replace("<<Shiftdate>>", dtEarlyExitDate.ToString("dd/MMM/yyyy"));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblPunchtime>>", "Early Out");
                 mailMessage.Body = mailMessage.Body.Replace("<<punchtime>>", Convert.ToString(PUNCHtime));
                 mailMessage.Body = mailMessage.Body.Replace("<<lblhours>>", "Early Hrs");
