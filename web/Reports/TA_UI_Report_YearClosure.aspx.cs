@@ -337,9 +337,9 @@ public class Reports_TA_UI_Report_YearClosure : Base.BasePage, System.Web.Sessio
                     Level = rptcommon.getNodes(Convert.ToInt16(Session["parentLevelId"]), Convert.ToString(Session["LevelRights"]));
                 }
                 
-                string swap = "";                
+                string strSwipeCard = "";                
 
-                swap =   txtSwipeCard.Text.ToString().Trim().Replace("'", "''");
+                strSwipeCard =   txtSwipeCard.Text.ToString().Trim().Replace("'", "''");
                                 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("<!DOCTYPE html PUBLIC '-//W3C//DTD XHTML 1.0 Transitional//EN' 'http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd'>");
@@ -352,7 +352,7 @@ public class Reports_TA_UI_Report_YearClosure : Base.BasePage, System.Web.Sessio
                                 "&UserGroupName=" + Uri.EscapeDataString(Convert.ToString(Session["UserGroupName"])) +
                                 "&GradeLevel=" + Uri.EscapeDataString(Convert.ToString(Session["GradeLevel"])) +
                                 "&YearSettingsId=" + YearSettingsId +
-                                "&SwipeCard=" + Uri.EscapeDataString(swap)
+                                "&SwipeCard=" + Uri.EscapeDataString(strSwipeCard)
                                 +
                                 "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue) +
                                 "&Gender=" + ddlGender.SelectedValue +
