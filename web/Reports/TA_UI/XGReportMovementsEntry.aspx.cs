@@ -201,15 +201,15 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
    
     protected void btnExportToResponse_Click(object sender, EventArgs e)
     {
-        DataTable dtcliPage = new DataTable();
-        dtcliPage = this.ViewState["AllSwipes"] as DataTable;
-        if (dtcliPage.Columns.Count <= 12)
+        DataTable dtAllSwipes = new DataTable();
+        dtAllSwipes = this.ViewState["AllSwipes"] as DataTable;
+        if (dtAllSwipes.Columns.Count <= 12)
         {
             this.ASPxGridViewExporter1.Styles.Header.Font.Size = 5;
             this.ASPxGridViewExporter1.Styles.Cell.Font.Size = 5;
              
         }
-        if (dtcliPage.Columns.Count > 12)
+        if (dtAllSwipes.Columns.Count > 12)
         {
             this.ASPxGridViewExporter1.Styles.Header.Font.Size = 3;
             this.ASPxGridViewExporter1.Styles.Cell.Font.Size = 3;
@@ -227,15 +227,15 @@ public partial class Reports_TA_UI_XGReportMovementsEntry : Base.BasePage
 
     protected void btnExportToExcel_Click(object sender, EventArgs e)
     {
-        DataTable dtcliPage = new DataTable();
-        dtcliPage = this.ViewState["AllSwipes"] as DataTable;
-        if (dtcliPage.Columns.Count <= 12)
+        DataTable dtAllSwipes = new DataTable();
+        dtAllSwipes = this.ViewState["AllSwipes"] as DataTable;
+        if (dtAllSwipes.Columns.Count <= 12)
         {
             this.ASPxGridViewExporter1.Styles.Header.Font.Size = 5;
             this.ASPxGridViewExporter1.Styles.Cell.Font.Size = 5;
              
         }
-        if (dtcliPage.Columns.Count > 12)
+        if (dtAllSwipes.Columns.Count > 12)
         {
             this.ASPxGridViewExporter1.Styles.Header.Font.Size = 3;
             this.ASPxGridViewExporter1.Styles.Cell.Font.Size = 3;
