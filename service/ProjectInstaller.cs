@@ -232,7 +232,7 @@ namespace TimecheckDataProcess
                         {
                             case 3:
                                 {
-                                    osName = "Windows NT 3.101";
+                                    osName = "Windows NT 3.51";
                                     break;
                                 }
                             case 4:
