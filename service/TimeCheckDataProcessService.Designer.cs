@@ -1,4 +1,4 @@
-// The designer fields of TimeCheckDataProcessService; its Dispose and InitializeComponent stand in
+// The designer fields of TimeCheckDataProcessService; its Dispose and InitializeComponent are in
 // TimeCheckDataProcessService.Queries.cs.
 namespace TimecheckDataProcess
 {
